@@ -320,17 +320,17 @@ namespace Agilent.Vee.ObjectModel
 
     /// <summary>
     /// No explicit values, so members are numbered 0 to 5 in declaration order and
-    /// default(ExecutionMode) is Vee3. Inserting or reordering members shifts the integer value of
+    /// default(ExecutionMode) is VEE3. Inserting or reordering members shifts the integer value of
     /// every later member.
     /// </summary>
     public enum ExecutionMode
     {
-        Vee3,
-        Vee4,
-        Vee5,
-        Vee6and7,
-        Vee8,
-        Vee85
+        VEE3,
+        VEE4,
+        VEE5,
+        VEE67,
+        VEE8,
+        VEE85
     }
 
     /// <summary>
@@ -764,7 +764,7 @@ namespace Agilent.Vee.ObjectModel
     {
         VeePro,
         VeeRun,
-        VeeExpress,
+        Express,
         VeeStudent
     }
 
@@ -788,14 +788,23 @@ namespace Agilent.Vee.ObjectModel
         Stopped,
         Running,
         Paused,
-        Errored
+        Errored,
+        Ready,
+        Reset,
+        Unknown,
+        Init,
+        Agent_Init,
+        Agent_StartExec,
+        Persona_Running
     }
 
     public enum SelectionType
     {
-        VeeView,
+        VeeObject,
         Text,
-        Transaction
+        Transaction,
+        Internal,
+        NothingSelected
     }
 
     public interface ISolution
@@ -818,7 +827,7 @@ namespace Agilent.Vee.ObjectModel
     {
         Normal,
         Important,
-        Error
+        Critical
     }
 
     /// <summary>
@@ -844,9 +853,9 @@ namespace Agilent.Vee.ObjectModel
 
     public enum StepType
     {
-        StepOver,
-        StepInto,
-        StepOut
+        Over,
+        Into,
+        Out
     }
 
     public enum ToolBarDockPosition
@@ -944,7 +953,10 @@ namespace Agilent.Vee.ObjectModel
         DockableInsideHost,
         DockableOutsideHost,
         Floating,
-        TabbedDocument
+        TabbedDocument,
+        DockedLeft,
+        DockedRight,
+        Closed
     }
 
     public interface ITrackSelection
@@ -1106,4 +1118,77 @@ namespace Agilent.Vee.ObjectModel
         DTVEEdata = 998,
         NIL = 999
     }
+
+    public interface IUserObject : IContext
+    {
+    }
+
+    public interface IMainUserObject : IUserObject
+    {
+    }
+
+    public interface ICompiledFunction : IFunction
+    {
+    }
+
+    public interface ICompiledFunctionLibrary : ILibrary
+    {
+    }
+
+    public interface IRemoteFunctionLibrary : ILibrary
+    {
+    }
+
+    public interface IDeclaredGlobalVariable : IGlobalVariable
+    {
+    }
+
+    public interface IUndeclaredGlobalVariable : IGlobalVariable
+    {
+    }
+
+    public interface IApplicationProject : ICodeProject
+    {
+    }
+
+    public interface ICommandBarMenuBar : ICommandBar
+    {
+        bool Visible { get; set; }
+    }
+
+    public interface ICommandPopupButton : ICommand, INotifyPropertyChanged
+    {
+    }
+
+    public interface ICommandLinkButton : ICommandLink
+    {
+    }
+
+    public interface ICommandLinkExpanderButton : ICommandLink
+    {
+    }
+
+    #region Service keys
+
+    // Empty marker interfaces: ServiceManager registers and looks up each service under the
+    // typeof() of its key, and the implementing classes list the key beside MarshalByRefObject.
+    public interface SApplication { }
+    public interface SColorCodingSettings { }
+    public interface SCommandBarManager { }
+    public interface SDebugger { }
+    public interface SHttpServer { }
+    public interface SIdleProcessor { }
+    public interface SMruActiveXControls { }
+    public interface SMruBuiltInDotNetControls { }
+    public interface SMruDotNetControls { }
+    public interface SMruFiles { }
+    public interface SMruManagedVeeObjects { }
+    public interface SOutputWindow { }
+    public interface SStatusBar { }
+    public interface STrackSelection { }
+    public interface SUserSettings { }
+    public interface SVeeObjectFactory { }
+    public interface SWindowManager { }
+
+    #endregion
 }

@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Builds if needed and starts the program under Mono (inside xvfb-run when there is no display).
+set -euo pipefail
+cd "$(dirname "$0")"
+exe=001_AgilentVeeIde/bin/Debug/net48/AgilentVeeIde.exe
+if [ ! -f "$exe" ] || [ -n "$(find 001_AgilentVeeIde 002_AgilentVeeObjectModel 003_AgilentVEEUtils 004_AgilentVee stubs -newer "$exe" -type f -not -path '*/bin/*' -not -path '*/obj/*' 2>/dev/null | head -1)" ]; then
+    dotnet build 001_AgilentVeeIde/AgilentVeeIde.csproj -c Debug -nologo -v q >&2
+fi
+export MONO_IOMAP=all
+if [ -z "${DISPLAY:-}" ]; then
+    exec xvfb-run -a mono "$exe" "$@"
+else
+    exec mono "$exe" "$@"
+fi
