@@ -129,8 +129,8 @@ namespace Agilent.Vee.UIControls
                 Win32NativeMethods.PostMessage(m_parentHandle,
                     message.Msg, (int)message.WParam, (int)message.LParam);
             }
-            else if(message.Msg == Win32NativeMethods.WM_KEYDOWN && 
-                          Win32NativeMethods.GetKeyState((int)Win32NativeMethods.VirtualKeys.VK_CONTROL) < 0)
+            else if(message.Msg == Win32Constants.WM_KEYDOWN && 
+                          Win32NativeMethods.GetKeyState((int)Win32Constants.VK_CONTROL) < 0)
             {
                 // GetKeyState is negative while Ctrl is held down.
                 int keyCode = (int)message.WParam;
@@ -138,23 +138,23 @@ namespace Agilent.Vee.UIControls
                 {
                     // These Ctrl shortcuts go only to the parent, preceded by a Ctrl key-down so
                     // the parent sees the modifier. All other Ctrl keys stay with the combo.
-                    case (int)Win32NativeMethods.VirtualKeys.VK_E:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_F:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_G:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_H:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_M:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_N:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_O:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_R:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_S:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_T:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_U:
-                    case (int)Win32NativeMethods.VirtualKeys.VK_W:
+                    case (int)Win32Constants.VK_E:
+                    case (int)Win32Constants.VK_F:
+                    case (int)Win32Constants.VK_G:
+                    case (int)Win32Constants.VK_H:
+                    case (int)Win32Constants.VK_M:
+                    case (int)Win32Constants.VK_N:
+                    case (int)Win32Constants.VK_O:
+                    case (int)Win32Constants.VK_R:
+                    case (int)Win32Constants.VK_S:
+                    case (int)Win32Constants.VK_T:
+                    case (int)Win32Constants.VK_U:
+                    case (int)Win32Constants.VK_W:
                         //If Ctrl key is combined with other key, 
                         //translate it and send directly to parent window.
                         Win32NativeMethods.PostMessage(m_parentHandle,
-                            Win32NativeMethods.WM_KEYDOWN,
-                            (int)Win32NativeMethods.VirtualKeys.VK_CONTROL,
+                            Win32Constants.WM_KEYDOWN,
+                            (int)Win32Constants.VK_CONTROL,
                             0x1D000);
                         Win32NativeMethods.PostMessage(m_parentHandle,
                             message.Msg, message.WParam, message.LParam);
@@ -164,11 +164,11 @@ namespace Agilent.Vee.UIControls
                         break;
                 }
             }
-            else if(message.Msg == Win32NativeMethods.WM_KEYDOWN)
+            else if(message.Msg == Win32Constants.WM_KEYDOWN)
             {
                 // F5 and F1 go only to the parent.
-                if ((int)message.WParam == (int)Win32NativeMethods.VirtualKeys.VK_F5 ||
-                    (int)message.WParam == (int)Win32NativeMethods.VirtualKeys.VK_F1)
+                if ((int)message.WParam == (int)Win32Constants.VIRTUAL_KEY_F5 ||
+                    (int)message.WParam == (int)Win32Constants.VIRTUAL_KEY_F1)
                 {
                     Win32NativeMethods.PostMessage(m_parentHandle,
                         message.Msg, message.WParam, message.LParam);
@@ -178,13 +178,13 @@ namespace Agilent.Vee.UIControls
                     base.WndProc(ref message);
                 }
             }
-            else if (message.Msg == Win32NativeMethods.WM_RBUTTONUP ||
-                     message.Msg == Win32NativeMethods.WM_RBUTTONDOWN)
+            else if (message.Msg == Win32Constants.WM_RBUTTONUP ||
+                     message.Msg == Win32Constants.WM_RBUTTONDOWN)
             {
                 //Pass right mouse events to parent window.
                 TranslateOriginAndSendMouseMessage(message);
             }
-            else if (message.Msg == Win32NativeMethods.WM_LBUTTONDOWN)
+            else if (message.Msg == Win32Constants.WM_LBUTTONDOWN)
             {
                 // Outside modal behavior the click is sent to the parent synchronously first, then
                 // focus is taken, and only then does the combo handle it.

@@ -3,7 +3,6 @@ using System.Text;
 using System.Security.Policy;
 using System.Reflection;
 using System.Windows.Forms;
-using Agilent.ZaltaVia.Eesofcomlib;
 using Agilent.Vee.FileUtils;
 using System.IO;
 using Agilent.Vee.VeerunInterop;

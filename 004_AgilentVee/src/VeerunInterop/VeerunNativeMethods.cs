@@ -1158,6 +1158,17 @@ namespace Agilent.Vee.VeerunInterop
 		[DllImport(VeeRunDllFileName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
 		public static extern IntPtr libraryGetName(IntPtr library);
 
+		/// <summary>
+		/// Scope codes for the scope argument of isDotNetObject and isExternalCOMObject; the same
+		/// numbers as ObjectModel.VariableScope.
+		/// </summary>
+		public static class VARIABLE_SCOPE
+		{
+			public const int VARIABLE_SCOPE_LOCAL = 1;
+			public const int VARIABLE_SCOPE_LIBRARY = 2;
+			public const int VARIABLE_SCOPE_GLOBAL_DECLARED = 3;
+		}
+
 		[DllImport(VeeRunDllFileName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
 		public static extern bool isDotNetObject(string variableName, IntPtr objectPtr, int scope);
 		
