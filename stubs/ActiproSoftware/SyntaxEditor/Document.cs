@@ -250,15 +250,12 @@ namespace ActiproSoftware.SyntaxEditor
     /// <summary>A text found.</summary>
     public class FindReplaceResult
     {
-        internal FindReplaceResult(int startOffset, int length)
+        internal FindReplaceResult(int startOffset)
         {
             StartOffset = startOffset;
-            Length = length;
         }
 
         public int StartOffset { get; }
-
-        public int Length { get; }
     }
 
     /// <summary>The results of a find.</summary>
@@ -312,7 +309,7 @@ namespace ActiproSoftware.SyntaxEditor
                 found = -1;
             else
                 found = text.LastIndexOf(find, startOffset - 1, startOffset, StringComparison.Ordinal);
-            return new FindReplaceResultSet(false, found < 0 ? null : new FindReplaceResult(found, find.Length));
+            return new FindReplaceResultSet(false, found < 0 ? null : new FindReplaceResult(found));
         }
     }
 
@@ -332,11 +329,6 @@ namespace ActiproSoftware.SyntaxEditor
         public void Add(int offset, int length)
         {
             m_spans.Add(new KeyValuePair<int, int>(offset, length));
-        }
-
-        public int Count
-        {
-            get { return m_spans.Count; }
         }
 
         public void Clear()

@@ -88,11 +88,6 @@ namespace ActiproSoftware.SyntaxEditor
             get { return m_items.Count; }
         }
 
-        public IntelliPromptMemberListItem this[int index]
-        {
-            get { return m_items[index]; }
-        }
-
         public bool Visible
         {
             get { return m_visible; }
@@ -103,6 +98,7 @@ namespace ActiproSoftware.SyntaxEditor
             get { return m_visible && m_listBox.SelectedIndex >= 0 ? m_items[m_listBox.SelectedIndex] : null; }
         }
 
+        /// <summary>Adds an item (the engine fills the list while the box builds it).</summary>
         public void Add(IntelliPromptMemberListItem item)
         {
             m_items.Add(item);
