@@ -7,6 +7,9 @@ if [ ! -f "$exe" ] || [ -n "$(find 001_AgilentVeeIde 002_AgilentVeeObjectModel 0
     dotnet build 001_AgilentVeeIde/AgilentVeeIde.csproj -c Debug -nologo -v q >&2
 fi
 export MONO_IOMAP=all
+# The VEE .NET AppDomain (Vee2NetWrapper) is rooted at an empty cache folder; it finds the program's
+# assemblies here, where it found them in the GAC.
+export MONO_PATH="$PWD/001_AgilentVeeIde/bin/Debug/net48${MONO_PATH:+:$MONO_PATH}"
 if [ -z "${DISPLAY:-}" ]; then
     exec xvfb-run -a mono "$exe" "$@"
 else

@@ -6,6 +6,9 @@ cd "$(dirname "$0")"
 dotnet build AgilentVee.sln -c Debug -nologo -v q
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 export MONO_IOMAP=all
+# The VEE .NET AppDomain (Vee2NetWrapper) is rooted at an empty cache folder; it finds the program's
+# assemblies here, where it found them in the GAC.
+export MONO_PATH="$PWD/tests/bin/Debug/net48${MONO_PATH:+:$MONO_PATH}"
 cmd=(mono "$runner" tests/bin/Debug/net48/AgilentVee.Tests.dll -noshadow -parallel none "$@")
 if [ -z "${DISPLAY:-}" ]; then
     xvfb-run -a "${cmd[@]}"

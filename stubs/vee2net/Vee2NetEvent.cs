@@ -1,6 +1,9 @@
 // Stand-in for vee2net.dll's Vee2NetEvent: subscribes to the named events of a .NET object given by
 // its IUnknown and hands each raised event to Managed2Vee.CallVeeUserFunction. A pointer that Mono
-// can't resolve to an object of its own is answered with false.
+// can't resolve to an object of its own is answered with false. Mono can't carry the IntPtr[] of
+// CallVeeUserFunction from one domain to another (NotSupportedException in its cross-domain message
+// path), so this class travels by value: GetVee2NetEvent hands a copy to the caller's domain, where
+// it works beside the Managed2Vee.
 using System;
 using System.Collections;
 using System.Linq;
@@ -13,7 +16,8 @@ using System.Runtime.InteropServices;
 /// the names of its events, which are also the names under which the engine finds the user
 /// function (getDotNetEventHandlerUF).
 /// </summary>
-public class Vee2NetEvent : MarshalByRefObject
+[Serializable]
+public class Vee2NetEvent
 {
     private class Connection
     {
@@ -24,16 +28,12 @@ public class Vee2NetEvent : MarshalByRefObject
     }
 
     private readonly object m_managed2Vee;
-    private readonly Hashtable m_connections = new Hashtable();
+    [NonSerialized]
+    private Hashtable m_connections;
 
     public Vee2NetEvent(object managed2Vee)
     {
         m_managed2Vee = managed2Vee;
-    }
-
-    public override object InitializeLifetimeService()
-    {
-        return null;
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public class Vee2NetEvent : MarshalByRefObject
         Connection connection = new Connection();
         connection.Target = target;
         connection.IdNPort = idNPort;
-        m_connections[pIUnknown] = connection;
+        Connections[pIUnknown] = connection;
         return Hook(connection, handlerNames);
     }
 
@@ -60,13 +60,13 @@ public class Vee2NetEvent : MarshalByRefObject
     /// </summary>
     public bool RemoveFromEvent(IntPtr pIUnknown)
     {
-        Connection connection = m_connections[pIUnknown] as Connection;
+        Connection connection = Connections[pIUnknown] as Connection;
         if (connection == null)
         {
             return false;
         }
         Unhook(connection);
-        m_connections.Remove(pIUnknown);
+        Connections.Remove(pIUnknown);
         return true;
     }
 
@@ -75,13 +75,25 @@ public class Vee2NetEvent : MarshalByRefObject
     /// </summary>
     public bool AddEventHandlers(IntPtr pIUnknown, string[] handlerNames)
     {
-        Connection connection = m_connections[pIUnknown] as Connection;
+        Connection connection = Connections[pIUnknown] as Connection;
         if (connection == null)
         {
             return false;
         }
         Unhook(connection);
         return Hook(connection, handlerNames);
+    }
+
+    private Hashtable Connections
+    {
+        get
+        {
+            if (m_connections == null)
+            {
+                m_connections = new Hashtable();
+            }
+            return m_connections;
+        }
     }
 
     /// <summary>
@@ -153,8 +165,7 @@ public class Vee2NetEvent : MarshalByRefObject
     }
 
     /// <summary>
-    /// Hands the event's arguments, as VARIANTs, to Managed2Vee.CallVeeUserFunction in the IDE's
-    /// domain. An argument that can't be made a VARIANT here goes as VT_EMPTY.
+    /// Hands the event's arguments, as VARIANTs, to Managed2Vee.CallVeeUserFunction. An argument that can't be made a VARIANT here goes as VT_EMPTY.
     /// </summary>
     private void OnEvent(IntPtr idNPort, string eventName, object[] args, int[] isByRefs)
     {
