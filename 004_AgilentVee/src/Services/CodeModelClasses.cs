@@ -1,6 +1,5 @@
 using System;
 using Agilent.Vee.ObjectModel;
-using Agilent.ZaltaVia.Common.DataAnalysisClasses;
 using Agilent.Vee.VeerunInterop;
 
 
