@@ -29,11 +29,16 @@ namespace Agilent.Vee.Tests
             }
         }
 
-        private static void SaveEmptyAssembly(string folder, string name)
+        /// <summary>
+        /// The file's assembly may be named otherwise than the file: Mono hands a new domain the
+        /// assemblies that its first one already bound (the real vee2net once Vee2NetWrapper ran),
+        /// and LoadFrom then answers with the loaded one of the same name.
+        /// </summary>
+        private static void SaveEmptyAssembly(string folder, string name, string file)
         {
             var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), System.Reflection.Emit.AssemblyBuilderAccess.Save, folder);
-            builder.DefineDynamicModule(name, name + ".dll");
-            builder.Save(name + ".dll");
+            builder.DefineDynamicModule(name, file + ".dll");
+            builder.Save(file + ".dll");
         }
 
         [Fact]
@@ -43,8 +48,8 @@ namespace Agilent.Vee.Tests
             Directory.CreateDirectory(folder);
             string managed2Vee = Path.Combine(folder, "Managed2VeeHost.dll");
             string vee2net = Path.Combine(folder, "vee2net.dll");
-            SaveEmptyAssembly(folder, "Managed2VeeHost");
-            SaveEmptyAssembly(folder, "vee2net");
+            SaveEmptyAssembly(folder, "Managed2VeeHost", "Managed2VeeHost");
+            SaveEmptyAssembly(folder, "vee2net-probe", "vee2net");
 
             AppDomain domain = AppDomain.CreateDomain("resolver", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(Probe).Assembly.Location) });
             try
