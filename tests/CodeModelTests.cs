@@ -152,6 +152,7 @@ namespace Agilent.Vee.Tests
             Assert.Equal(function.CallingName + "()", function.CallingNameWithInputParameters);
             Assert.False(function.IsSecured);
         }
+
         /// <summary>The program explorer, as the IDE registers it, to which devices report.</summary>
         private class ProgramExplorer : SProgramExplorerInternal, IProgramExplorerInternal
         {
