@@ -6,9 +6,11 @@
  * MulDiv, GetCurrentThreadId and PathCompactPathEx compute their real results. There is no Win32
  * window system here, so the message, focus, keyboard and device-context functions answer
  * neutrally: nothing is sent, no key is down, and a device context has 96 dots per inch and no
- * mapping (MM_TEXT).
+ * mapping (MM_TEXT). CreateCompatibleBitmap makes a real bitmap, in the form that Mono's
+ * System.Drawing takes for an HBITMAP (a GDI+ bitmap of libgdiplus).
  */
 #define _GNU_SOURCE
+#include <dlfcn.h>
 #include <stdint.h>
 #include <string.h>
 #include <unistd.h>
@@ -17,6 +19,7 @@
 #define c_logPixelsY 90
 #define c_mmText 1
 #define c_dotsPerInch 96
+#define c_pixelFormat32bppRgb 0x00022009
 
 /* ---- kernel32 ---- */
 
@@ -130,4 +133,15 @@ int SetMapMode(void *hDC, int nMapMode) { return c_mmText; }
 /* MM_TEXT maps logical to device units one to one, so the points stay as they are. */
 int LPtoDP(void *hDC, void *lpPoints, int nCount) { return 1; }
 
-void *CreateCompatibleBitmap(void *hDC, int width, int height) { return NULL; }
+/* A screen-compatible (32 bits per pixel) bitmap of the size asked for; Image.FromHbitmap under
+   Mono copies it. NULL when the size is empty or libgdiplus cannot make it. */
+void *CreateCompatibleBitmap(void *hDC, int width, int height)
+{
+    typedef int (*CreateBitmapFromScan0)(int, int, int, int, void *, void **);
+    void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
+    CreateBitmapFromScan0 create = gdiplus ? (CreateBitmapFromScan0)dlsym(gdiplus, "GdipCreateBitmapFromScan0") : NULL;
+    void *bitmap = NULL;
+    if (!create || width <= 0 || height <= 0 || create(width, height, 0, c_pixelFormat32bppRgb, NULL, &bitmap) != 0)
+        return NULL;
+    return bitmap;
+}

@@ -33,7 +33,7 @@ namespace Agilent.Vee.InstrumentSampleFinder
             if (schemaName == @"Agilent.Vee.InstrumentSampleFinder.InstrSampleSnippet")
                 resourceName = @"Agilent.Vee.InstrumentSampleFinder.InstrSampleSnippet.xsd";
             else
-                throw new ArgumentException(@"schemaName", @"unrecognized value");
+                throw new ArgumentException(@"unrecognized value", @"schemaName");
 
             Assembly thisExe = Assembly.GetExecutingAssembly();
             string fullName = thisExe.FullName;
@@ -92,7 +92,7 @@ namespace Agilent.Vee.InstrumentSampleFinder
                         // Only the first element is checked, for both local name and namespace;
                         // the loop then breaks and the rest of the file is read just for schema
                         // validation.
-                        if (reader.Name != m_rootElementName)
+                        if (reader.LocalName != m_rootElementName)
                         {
                             throw new Exception(@"Root element must be <"
                                 + m_rootElementName + @">");

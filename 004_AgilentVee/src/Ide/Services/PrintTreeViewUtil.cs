@@ -56,11 +56,11 @@ namespace Agilent.Vee.Ide.Services
             PrintDialog pd = new PrintDialog();
             PrintDocument pdoc = new PrintDocument();
             pdoc.PrintPage += new PrintPageEventHandler(this.printDocument_PrintPage);
+            pd.Document = pdoc;
 
             DialogResult result = pd.ShowDialog();
             if (result == DialogResult.OK)
             {
-                pd.Document = pdoc;
                 pdoc.Print();
                 // Puts the control's saved settings back after printing.
                 ResetTreeViewInfo();
