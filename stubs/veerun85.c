@@ -27,8 +27,19 @@
 
 #define c_maxPath 4096
 
-/* Size in bytes that Marshal.SizeOf gives for the managed VeeProperty (see propDebugSizeofVeeProperty). */
-#define c_sizeofVeeProperty 0
+/* One property as the engine describes it, laid out as the IDE's VeeProperty class (whose
+   Marshal.SizeOf the IDE passes to propDebugSizeofVeeProperty). This stand-in never fills one. */
+struct VeeProperty
+{
+    int flags;
+    int propertyType;
+    void *category;
+    void *isBrowsableSel;
+    void *isReadOnlySel;
+    void *setFromNonGetSavePropSel;
+    int refreshAllPropertiesOnSet;
+    int isDefaultProperty;
+};
 
 /* The folder under the user's documents that holds the runtime's programs and its Cache. */
 static const char c_programsDir[] = "VeePrograms";
@@ -274,8 +285,9 @@ void veerunWriteErrorEventLog(const char *pszMessages) { report("Error", 0, pszM
 /* The IDE passes the size of its VeeProperty so that a layout mismatch shows. */
 void propDebugSizeofVeeProperty(int size)
 {
-    if (size != c_sizeofVeeProperty)
-        fprintf(stderr, "Caution: VeeProperty is %d bytes in the IDE, %d here\n", size, c_sizeofVeeProperty);
+    if (size != (int)sizeof(struct VeeProperty))
+        fprintf(stderr, "Caution: VeeProperty is %d bytes in the IDE, %d here\n", size,
+                (int)sizeof(struct VeeProperty));
 }
 
 /* ---- Answers that must not be zero ---- */
