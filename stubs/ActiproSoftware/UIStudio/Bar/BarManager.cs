@@ -389,6 +389,16 @@ namespace ActiproSoftware.UIStudio.Bar
         internal void PlaceToolBar(DockableToolBar bar, bool requiresNewRow)
         {
             TakeOut(bar);
+            if (bar is MenuBar)
+            {
+                // The menu stays along the top of the form, outside the toolbar areas.
+                if (bar.m_strip.Parent != m_hostForm)
+                {
+                    m_hostForm.Controls.Add(bar.m_strip);
+                }
+                bar.m_strip.Visible = bar.Active;
+                return;
+            }
             if (bar.m_position == DockableToolBarPosition.Floating)
             {
                 FloatingForm form = new FloatingForm(m_hostForm, false);

@@ -161,8 +161,8 @@ namespace ActiproSoftware.UIStudio.Bar
         }
 
         /// <summary>
-        /// Docks the toolbar at an edge in the given row (rows count outward from the edge
-        /// inward, the menu bar being row 0) and column, opening a new row there when
+        /// Docks the toolbar at an edge in the given row (rows count from the edge inward, below
+        /// the menu bar at the top) and column, opening a new row there when
         /// <paramref name="requiresNewRow"/> is true; Floating puts it in its own window.
         /// </summary>
         public void DockTo(DockableToolBarPosition position, int row, int column, bool requiresNewRow)
@@ -235,13 +235,13 @@ namespace ActiproSoftware.UIStudio.Bar
         }
     }
 
-    /// <summary>The host form's main menu, a MenuStrip docked in the top row.</summary>
+    /// <summary>The host form's main menu, a MenuStrip docked along the top of the form, outside the toolbars.</summary>
     public class MenuBar : DockableToolBar
     {
         internal MenuBar(string key)
             : base(key, new MenuStrip())
         {
-            m_row = 0;
+            m_strip.Dock = DockStyle.Top;
             // The commands of the top-level links update their state as the menu is entered.
             ((MenuStrip)m_strip).MenuActivate += delegate { BarItems.UpdateStates(CommandLinks); };
         }
@@ -390,12 +390,6 @@ namespace ActiproSoftware.UIStudio.Bar
                         row = bar.m_row;
                     }
                     ToolStrip strip = bar.m_strip;
-                    if (bar is MenuBar)
-                    {
-                        // The menu fills its row.
-                        strip.AutoSize = false;
-                        strip.Size = new Size(ClientSize.Width, strip.GetPreferredSize(Size.Empty).Height);
-                    }
                     strip.Location = Vertical ? new Point(depth, across) : new Point(across, depth);
                     across += Vertical ? strip.Height : strip.Width;
                     rowDepth = Math.Max(rowDepth, Vertical ? strip.Width : strip.Height);

@@ -36,7 +36,7 @@ namespace ActiproSoftware.UIStudio.Bar
                 {
                     using (SolidBrush brush = new SolidBrush(panel.BackgroundFill.Color))
                     {
-                        e.Graphics.FillRectangle(brush, new Rectangle(Point.Empty, e.Item.Size));
+                        e.Graphics.FillRectangle(brush, new Rectangle(Point.Empty, e.Item.Bounds.Size));
                     }
                 }
             }
@@ -79,9 +79,9 @@ namespace ActiproSoftware.UIStudio.Bar
             m_strip.Dock = DockStyle.Fill;
             m_strip.SizingGrip = false;
             m_strip.ShowItemToolTips = true;
-            Controls.Add(m_strip);
             Dock = DockStyle.Bottom;
             Height = m_strip.Height;
+            Controls.Add(m_strip);
             m_panels = new StatusBarPanelCollection(this);
         }
 

@@ -194,7 +194,7 @@ namespace ActiproSoftware.UIStudio.Dock
 
             m_caption.Text = m_selected == null ? string.Empty : m_selected.Text;
             m_caption.Image = m_selected == null ? null : m_selected.Image;
-            m_pinButton.Text = m_mode == DockContainerMode.Docked ? "_" : "|";
+            m_pinButton.Text = m_mode == DockContainerMode.Docked ? "-" : "+";
             m_pinButton.ToolTipText = m_mode == DockContainerMode.Docked ? "Auto Hide" : "Dock";
             m_floatButton.Visible = m_mode != DockContainerMode.Floating;
             if (m_floatForm != null)

@@ -128,6 +128,14 @@ namespace ActiproSoftware.UIStudio.Dock
                 hostForm.Controls.Add(strip);
             }
             m_autoHideTimer.Tick += HandleAutoHideTimerTick;
+            // A fill control the form adds later must still be laid out inside the docked groups.
+            hostForm.ControlAdded += delegate(object sender, ControlEventArgs e)
+            {
+                if (e.Control.Dock == DockStyle.Fill)
+                {
+                    Arrange();
+                }
+            };
             Arrange();
         }
 
