@@ -66,35 +66,70 @@ namespace ActiproSoftware.UIStudio.Bar
         public string Text
         {
             get { return m_text; }
-            set { m_text = value; RefreshLinks(); }
+            set
+            {
+                if (m_text != value)
+                {
+                    m_text = value;
+                    RefreshLinks();
+                }
+            }
         }
 
         /// <summary>Gets or sets the tool tip text.</summary>
         public string ToolTipText
         {
             get { return m_toolTipText; }
-            set { m_toolTipText = value; RefreshLinks(); }
+            set
+            {
+                if (m_toolTipText != value)
+                {
+                    m_toolTipText = value;
+                    RefreshLinks();
+                }
+            }
         }
 
         /// <summary>Gets or sets whether the tool tip shows.</summary>
         public bool ToolTipEnabled
         {
             get { return m_toolTipEnabled; }
-            set { m_toolTipEnabled = value; RefreshLinks(); }
+            set
+            {
+                if (m_toolTipEnabled != value)
+                {
+                    m_toolTipEnabled = value;
+                    RefreshLinks();
+                }
+            }
         }
 
         /// <summary>Gets or sets whether the command can be clicked.</summary>
         public bool Enabled
         {
             get { return m_enabled; }
-            set { m_enabled = value; RefreshLinks(); }
+            set
+            {
+                if (m_enabled != value)
+                {
+                    m_enabled = value;
+                    RefreshLinks();
+                }
+            }
         }
 
         /// <summary>Gets or sets the image.</summary>
         public Image Image
         {
             get { return m_image; }
-            set { m_image = value; RefreshLinks(); }
+            set
+            {
+                if (m_image != value)
+                {
+                    m_image = value;
+                    RefreshLinks();
+                }
+            }
         }
 
         /// <summary>
@@ -168,14 +203,28 @@ namespace ActiproSoftware.UIStudio.Bar
         public bool Checkable
         {
             get { return m_checkable; }
-            set { m_checkable = value; RefreshLinks(); }
+            set
+            {
+                if (m_checkable != value)
+                {
+                    m_checkable = value;
+                    RefreshLinks();
+                }
+            }
         }
 
         /// <summary>Gets or sets the checked state.</summary>
         public bool Checked
         {
             get { return m_checked; }
-            set { m_checked = value; RefreshLinks(); }
+            set
+            {
+                if (m_checked != value)
+                {
+                    m_checked = value;
+                    RefreshLinks();
+                }
+            }
         }
 
         internal override bool IsChecked
