@@ -83,7 +83,7 @@ namespace Agilent.Vee.Ide.ToolWindows
                 m_fobService.Activated = true;
                 // In single key mode the service is initialized again each time this window is
                 // activated.
-                if (m_fobService.FobMode == FOBModeType.SingleKeyMode )   
+                if (m_fobService.FobMode == FobMode.SingleKeyMode )   
                 {   
                     m_fobService.Initialize();
                 }

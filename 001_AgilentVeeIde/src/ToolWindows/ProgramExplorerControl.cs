@@ -1136,7 +1136,7 @@ namespace Agilent.Vee.Ide.ToolWindows
         void IProgramExplorerView.OnTreeViewNodeKeyDownEvent(ProgramExplorerTreeNodeKeyDownEventArgs ea, ICommandBarManager commandBarManager)
         {
             // Don't allow delete command when we are paused.
-            Boolean vrIsRunning = VeerunNativeMethods.dbgGetRunStateIsPaused();
+            Boolean vrIsRunning = VeerunNativeMethods.dbgGetRunStateIsRunning();
             Boolean vrIsPaused = VeerunNativeMethods.dbgGetRunStateIsPaused();
             if(vrIsPaused || vrIsRunning)
             {

@@ -17,9 +17,9 @@ namespace Agilent.Vee.Ide.ToolWindows
 		private bool m_isUpdatesEnabled = false;
 
 		/// <summary>
-		/// All subscriptions are made here, and updates start disabled. In this code only
-		/// HandleSolutionClosed turns them back on, so nothing reaches the view before the first
-		/// SolutionClosed event.
+		/// The service, application and view subscriptions are made here, and updates start
+		/// disabled. HandleSolutionOpened and HandleSolutionClosed turn them back on, so nothing
+		/// reaches the view before a solution is opened or closed.
 		/// </summary>
 		public ProgramExplorerPresenter(ProgramExplorerInternal progExplInternal, IApplication applicationService, ICommandBarManager commandBarManager, IProgramExplorerView view)
 		{
@@ -122,6 +122,32 @@ namespace Agilent.Vee.Ide.ToolWindows
 			// after this are processed.
 			m_isUpdatesEnabled = true;
 			m_programExplorerView.OnSolutionClosed();
+		}
+		// Callback for SolutionOpened event. Show the opened solution, then register listeners on
+		// its code model and pass the view what the code model holds already: Main, the loaded
+		// libraries and the global variables
+		private void HandleSolutionOpened(object sender, ApplicationSolutionOpenedEventArgs ea)
+		{
+			m_isUpdatesEnabled = true;
+			m_programExplorerView.OnSolutionOpened(ea, m_commandBarManager);
+			if (ea.Solution == null)
+				return;
+
+			foreach (IProject project in ea.Solution.Projects)
+			{
+				ICodeModel codeModel = ((ICodeProject)project).CodeModel;
+				codeModel.GlobalVariableAdded += new EventHandler<VariableEventArgs>(HandleVariableAdded);
+				codeModel.GlobalVariableDeleted += new EventHandler<VariableEventArgs>(HandleVariableDeleted);
+				((ICodeModelInternal)codeModel).RefreshLocalUserFunction += new EventHandler<VariableEventArgs>(HandleLocalUserFunctionRefresh);
+
+				HandleContextVeeObjectAdded(codeModel, new VeeObjectEventArgs(codeModel.Main));
+				if (codeModel.LocalUserFunctionLibrary != null)
+					HandleLibraryLoaded(codeModel, new LibraryEventArgs(codeModel.LocalUserFunctionLibrary));
+				foreach (ILibrary library in codeModel.ImportedLibraries)
+					HandleLibraryLoaded(codeModel, new LibraryEventArgs(library));
+				foreach (IGlobalVariable variable in codeModel.GlobalVariables)
+					HandleVariableAdded(codeModel, new VariableEventArgs(variable));
+			}
 		}
 		// Callback for Application Closing event. Freeze the Program Explorer's updates until the
 		// Application is finished closing

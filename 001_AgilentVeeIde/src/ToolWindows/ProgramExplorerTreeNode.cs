@@ -37,10 +37,16 @@ namespace Agilent.Vee.Ide.ToolWindows
 	abstract class ProgramExplorerSearchableTreeNode : ProgramExplorerTreeNode
 	{
 		internal ProgramExplorerSearchableTreeNode(string name) : base(name){}
-		
+	}
+
+	/// <summary>
+	/// The searches over Program Explorer nodes, called on a node collection or a node.
+	/// </summary>
+	static class ProgramExplorerTreeNodeSearch
+	{
 		// Locates a particular VeeObject in the Program Explorer, by recursively searching
 		// through the items represented by the Program Explorer's tree nodes	
-		internal static ProgramExplorerVeeObjectTreeNode VeeObjectTreeNode(TreeNodeCollection cltn, IVeeObject veeObj)
+		internal static ProgramExplorerVeeObjectTreeNode VeeObjectTreeNode(this TreeNodeCollection cltn, IVeeObject veeObj)
 		{
 			foreach (TreeNode node in cltn)
 			{
@@ -71,7 +77,7 @@ namespace Agilent.Vee.Ide.ToolWindows
 
 		// Locates a particular Library in the Program Explorer, by recursively searching
 		// through the items represented by the Program Explorer's tree nodes
-		internal static ProgramExplorerLibraryTreeNode LibraryTreeNode(TreeNodeCollection cltn, ILibrary library)
+		internal static ProgramExplorerLibraryTreeNode LibraryTreeNode(this TreeNodeCollection cltn, ILibrary library)
 		{
 			foreach (TreeNode node in cltn)
 			{
@@ -100,7 +106,7 @@ namespace Agilent.Vee.Ide.ToolWindows
 
 		// Locates a particular Function within a treeNode in the Program Explorer, by recursively searching
 		// through the items represented by the Program Explorer's tree nodes
-		internal static ProgramExplorerFunctionTreeNode FunctionTreeNode(TreeNodeCollection cltn, IFunction function)
+		internal static ProgramExplorerFunctionTreeNode FunctionTreeNode(this TreeNodeCollection cltn, IFunction function)
 		{
 			// A user function is one of the program explorer's vee objects, and
 			// is handled during search for tree nodes representing vee objects,
@@ -133,7 +139,7 @@ namespace Agilent.Vee.Ide.ToolWindows
 
 		// Locates a particular Context ( UserFunction / UserObject ) in the Program Explorer,
 		// by recursively searching through the items represented by the Program Explorer's tree nodes
-		internal static ProgramExplorerContextTreeNode ContextTreeNode(TreeNodeCollection cltn, IContext context)
+		internal static ProgramExplorerContextTreeNode ContextTreeNode(this TreeNodeCollection cltn, IContext context)
 		{
 			if (context == null)
 				return null;
@@ -147,7 +153,7 @@ namespace Agilent.Vee.Ide.ToolWindows
 
 		// Find tree nodes recursively, (not just the immediate children ), whose key
 		// matches the given text
-		internal static TreeNode[] VariableTreeNodes(TreeNodeCollection cltn, string variableName)
+		internal static TreeNode[] VariableTreeNodes(this TreeNodeCollection cltn, string variableName)
 		{
 			// Find with searchAllChildren set to true matches the Name key across the whole
 			// subtree. It returns an empty array, not null, when nothing matches.
@@ -156,7 +162,7 @@ namespace Agilent.Vee.Ide.ToolWindows
 
 		// Locates the event handler tree node among the immediate children of the given
 		// node, and returns it
-		internal static ProgramExplorerTreeNode EventHandlerTreeNode(ProgramExplorerTreeNode parent)
+		internal static ProgramExplorerTreeNode EventHandlerTreeNode(this ProgramExplorerTreeNode parent)
 		{
 			if (parent == null)
 				return null;
