@@ -347,7 +347,7 @@ namespace Agilent.Vee.Ide
                 }
                 else
                 {
-                    if (ServerModeInfo == ServerModeInfo.None
+                    if (ServerModeInfo == ServerModeInfo.NotRunning
                         && !VeerunNativeMethods.vmainIsAutoExit())
                     {
                         VeerunNativeMethods.veerunShowWelcomeBox();
@@ -407,7 +407,7 @@ namespace Agilent.Vee.Ide
                 }
 
                 // For server mode, hide the main form
-                if (ServerModeInfo != ServerModeInfo.None)
+                if (ServerModeInfo != ServerModeInfo.NotRunning)
                     m_mainForm.Hide();
             }
             catch (Exception ex)
@@ -421,7 +421,7 @@ namespace Agilent.Vee.Ide
             // When we're auto-exiting or running in server mode, we don't care about saving
             // modified solution files, so reset the solution to unmodified.
             if (VeerunNativeMethods.vmainIsAutoExit()
-                || ServerModeInfo != ServerModeInfo.None)
+                || ServerModeInfo != ServerModeInfo.NotRunning)
             {
                 IApplication application = (IApplication)m_serviceContainer.GetService(typeof(SApplication));
                 if (application != null && application.Solution != null)
@@ -562,7 +562,7 @@ namespace Agilent.Vee.Ide
             }
 
             // Don't update window title text when in server "instance" mode.
-            if (ServerModeInfo != ServerModeInfo.None)
+            if (ServerModeInfo != ServerModeInfo.NotRunning)
                 return;
 
             StringBuilder sb = new StringBuilder();

@@ -479,19 +479,19 @@ toolBar = commandBarManager.Toolbars.AddToolBar(c_standardToolbarName);
 toolBar.Text = c_standardToolbarName;
 // All five toolbars share the first row. The third argument sets their left-to-right order, from 1
 // to 5.
-toolBar.DockTo(ToolBarDockPosition.RowOne, 1, 1, false);
+toolBar.DockTo(ToolBarDockPosition.Top, 1, 1, false);
 toolBar = commandBarManager.Toolbars.AddToolBar(c_debugToolbarName);
 toolBar.Text = c_debugToolbarName;
-toolBar.DockTo(ToolBarDockPosition.RowOne, 1, 2, false);
+toolBar.DockTo(ToolBarDockPosition.Top, 1, 2, false);
 toolBar = commandBarManager.Toolbars.AddToolBar(c_toolsToolbarName);
 toolBar.Text = c_toolsToolbarName;
-toolBar.DockTo(ToolBarDockPosition.RowOne, 1, 3, false);
+toolBar.DockTo(ToolBarDockPosition.Top, 1, 3, false);
 toolBar = commandBarManager.Toolbars.AddToolBar(c_alignToolbarName);
 toolBar.Text = c_alignToolbarName;
-toolBar.DockTo(ToolBarDockPosition.RowOne, 1, 4, false);
+toolBar.DockTo(ToolBarDockPosition.Top, 1, 4, false);
 toolBar = commandBarManager.Toolbars.AddToolBar(c_watchWindowToolbarName);
 toolBar.Text = c_watchWindowToolbarName;
-toolBar.DockTo(ToolBarDockPosition.RowOne, 1, 5, false);
+toolBar.DockTo(ToolBarDockPosition.Top, 1, 5, false);
 }
 /// <summary>
 /// Place all the commands onto the toolbars.
