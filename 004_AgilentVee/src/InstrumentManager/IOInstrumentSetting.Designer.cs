@@ -1,5 +1,4 @@
 using System;
-using VeeInterop;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Resources;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using VeeInterop;
 namespace Agilent.Vee.InstrumentManager
 {
     partial class IOInterfaceSelectDialog

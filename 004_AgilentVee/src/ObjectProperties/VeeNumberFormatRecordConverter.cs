@@ -6,12 +6,6 @@ using System.Drawing.Design;
 using System.Globalization;
 using System.Windows.Forms.Design;
 
-using Agilent.TMFramework.DataAnalysis.Evaluation;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Symtable;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Parse;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Misc;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Exceptions;
-using Agilent.TMFramework.DataAnalysis.Objects;
 using Agilent.TMFramework.DataAnalysis;
 #endregion
 

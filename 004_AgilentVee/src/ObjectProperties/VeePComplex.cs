@@ -1,12 +1,6 @@
 #region Using directives
 
 
-using Agilent.TMFramework.DataAnalysis.Evaluation;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Symtable;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Parse;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Misc;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Exceptions;
-using Agilent.TMFramework.DataAnalysis.Objects;
 using Agilent.TMFramework.DataAnalysis;
 
 #endregion

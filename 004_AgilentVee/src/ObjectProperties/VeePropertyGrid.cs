@@ -4,14 +4,6 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using ActiproSoftware.Drawing;
-using ActiproSoftware.Products.Text;
-using ActiproSoftware.Products.SyntaxEditor;
-using Agilent.TMFramework.DataAnalysis.Evaluation;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Symtable;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Parse;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Misc;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Exceptions;
-using Agilent.TMFramework.DataAnalysis.Objects;
 using Agilent.TMFramework.DataAnalysis;
 
 using Agilent.Vee.RunTimeEngine;

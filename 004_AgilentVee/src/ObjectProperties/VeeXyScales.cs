@@ -1,4 +1,7 @@
 using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+using Agilent.Vee.VeerunInterop;
 
 namespace Agilent.Vee.ObjectProperties
 {
@@ -33,5 +36,24 @@ namespace Agilent.Vee.ObjectProperties
     	{
     		 get { return m_readOnly; }
     	}
+    }
+
+    /// <summary>
+    /// Modal editor of an XY display's scales: the engine's own scales dialog edits them through
+    /// the display handle, so the same value comes back.
+    /// </summary>
+    public class VeeXyScalesEditor : UITypeEditor
+    {
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+        {
+            return UITypeEditorEditStyle.Modal;
+        }
+
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            VeeXyScales scales = (VeeXyScales)value;
+            VeerunNativeMethods.propShowOldVeeXyScalesDialog(scales.XyDisplay, scales.HelpLinkName, scales.ReadOnly);
+            return value;
+        }
     }
 }

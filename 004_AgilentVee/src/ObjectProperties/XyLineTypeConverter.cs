@@ -7,14 +7,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using ActiproSoftware.Drawing;
-using ActiproSoftware.Products.Text;
-using ActiproSoftware.Products.SyntaxEditor;
-using Agilent.TMFramework.DataAnalysis.Evaluation;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Symtable;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Parse;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Misc;
-using Agilent.TMFramework.DataAnalysis.Evaluation.Exceptions;
-using Agilent.TMFramework.DataAnalysis.Objects;
 using Agilent.TMFramework.DataAnalysis;
 
 #endregion

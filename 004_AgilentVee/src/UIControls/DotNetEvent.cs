@@ -4,10 +4,8 @@ namespace Agilent.Vee.UIControls
     using System.Text;
     using System.Windows.Forms;
     using Agilent.Vee.VeerunInterop;
-    using Agilent.Vee.VeerunInterop.Structures;
     using Agilent.Vee.Win32Interop;
     using Agilent.Vee.Vee2NetInterop;
-    using Agilent.Vee.Vee2NetInterop.Structures;
     using Agilent.Vee.ErrorManagement;
 
     /// <summary>
