@@ -6,10 +6,7 @@ namespace Agilent.Vee.Ide.Services
     using Agilent.Vee.ObjectModel;
 
     using Agilent.Vee.VeerunInterop;
-    using Vee.Host.Remoting.Common.RemoteTypes;
 
-    using Agilent.Vee.ObjectModel.ObjectMapping;
-    using Vee.Host.Remoting.Common;
 
 
     /// <summary>

@@ -7,8 +7,6 @@ namespace Agilent.Vee.Ide.Services
     using Agilent.Vee;
     using Agilent.Vee.ObjectModel;
     using Agilent.Vee.VeerunInterop;
-    using Agilent.Vee.ObjectModel.ObjectMapping;
-    using Vee.Host.Remoting.Common.RemoteTypes;
 
 
     /// <summary>

@@ -1,9 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Text;
-using Agilent.Vee.Ide.Common;
 using Agilent.Vee.ObjectModel;
-using Agilent.Vee.ObjectModel.Diagnostics;
 using Agilent.Vee.VeerunInterop;
 
 

@@ -6,8 +6,6 @@ using Agilent.Vee.ObjectModel;
 using System.Security.Principal;
 using System.Security.AccessControl;
 
-using SInstrumentManagerInternal = Agilent.Vee.VeerunInterop.InstrumentManagerInternal;
-using IInstrumentManagerInternal = Agilent.Vee.VeerunInterop.IInstrumentManagerInternal;
 
 namespace Agilent.Vee.Ide.Services
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Agilent.Vee.Common;
 using Agilent.Vee.ObjectModel;
 using Agilent.Vee.Ide.Commands;
 using Agilent.Vee.Ide.Properties;

@@ -12,7 +12,7 @@ namespace Agilent.Vee.Ide.Services
 	/// Keeps up to c_maxNumFiles recent files, newest first. They are loaded from user settings at
 	/// construction and saved when the application closes.
 	/// </summary>
-	internal class MruFiles : MarshalByRefObject, SMruFiles
+	internal class MruFiles : MarshalByRefObject, SMruFiles, IMruFiles
 	{
     private void HandleApplicationClosing(object sender, EventArgs e)
     {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using Agilent.Vee.Common;
 using Agilent.Vee.ObjectModel;
 using Agilent.Vee.Ide.Commands;
 

@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using Agilent.Vee.VeerunInterop;
 using Agilent.Vee.SharedTypesEng;
 using Agilent.Vee.Services;
-using Agilent.Vee.Project;
-using Agilent.Vee.AgeDesign.Util;
 using Agilent.Vee.ObjectModel;
 
 using Agilent.Vee.Ide.ToolWindows;

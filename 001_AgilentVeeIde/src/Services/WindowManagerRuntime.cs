@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Agilent.Vee.Ide.Common.VeeErrorReporting;
 using Agilent.Vee.ObjectModel;
-using Agilent.Vee.ObjectModel.Diagnostics;
-using Agilent.Vee.Ide.AgileProProject;
 using System.Collections.Generic;
 using System.Drawing;
 
