@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Agilent.Vee.AgentInterfaces;
-using Agilent.Vee.Marshals;
-using Agilent.Vee.UserInterfaces;
-using Agilent.Vee.Navigators;
 using Agilent.Vee.ObjectModel;
 using Agilent.Vee.VeerunInterop;
 

@@ -347,7 +347,7 @@ namespace Agilent.Vee.Ide
                 }
                 else
                 {
-                    if (ServerModeInfo == ServerModeInfo.NotRunning
+                    if (ServerModeInfo == ServerModeInfo.None
                         && !VeerunNativeMethods.vmainIsAutoExit())
                     {
                         VeerunNativeMethods.veerunShowWelcomeBox();
@@ -407,7 +407,7 @@ namespace Agilent.Vee.Ide
                 }
 
                 // For server mode, hide the main form
-                if (ServerModeInfo != ServerModeInfo.NotRunning)
+                if (ServerModeInfo != ServerModeInfo.None)
                     m_mainForm.Hide();
             }
             catch (Exception ex)
@@ -421,7 +421,7 @@ namespace Agilent.Vee.Ide
             // When we're auto-exiting or running in server mode, we don't care about saving
             // modified solution files, so reset the solution to unmodified.
             if (VeerunNativeMethods.vmainIsAutoExit()
-                || ServerModeInfo != ServerModeInfo.NotRunning)
+                || ServerModeInfo != ServerModeInfo.None)
             {
                 IApplication application = (IApplication)m_serviceContainer.GetService(typeof(SApplication));
                 if (application != null && application.Solution != null)
@@ -562,7 +562,7 @@ namespace Agilent.Vee.Ide
             }
 
             // Don't update window title text when in server "instance" mode.
-            if (ServerModeInfo != ServerModeInfo.NotRunning)
+            if (ServerModeInfo != ServerModeInfo.None)
                 return;
 
             StringBuilder sb = new StringBuilder();

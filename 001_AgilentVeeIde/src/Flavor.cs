@@ -1,20 +1,18 @@
 namespace Agilent.Vee
 {
     /// <summary>
-    /// The product flavors the host starts; the numbers are the engine's (veerunApplyFlavor,
-    /// appGetVeeFlavor).
+    /// The editions the program starts as; the number goes to the engine (veerunApplyFlavor) and
+    /// comes back from appGetVeeFlavor.
     /// </summary>
     public static class Flavor
     {
-        /// <summary>The full development environment.</summary>
+        /// <summary>The professional edition.</summary>
         public const int VeePro = 0;
-        /// <summary>The flavor that registers automation servers.</summary>
+        /// <summary>The classic edition.</summary>
         public const int VeeClassic = 1;
-        /// <summary>The reduced development environment.</summary>
+        /// <summary>The express edition.</summary>
         public const int VeeExpress = 2;
-        /// <summary>The run-only flavor, without the development environment.</summary>
+        /// <summary>The run-only edition, which runs programs without editing them.</summary>
         public const int VeeRunOnly = 3;
-        /// <summary>The student edition.</summary>
-        public const int VeeStudent = 4;
     }
 }

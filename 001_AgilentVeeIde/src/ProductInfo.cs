@@ -1,45 +1,41 @@
 namespace Agilent.Vee
 {
     /// <summary>
-    /// The product's names and version, as the title bar, the error dialogs and the user
-    /// settings folder show them.
+    /// The names and version under which the program shows itself and keeps its user files
+    /// (ApplicationData\ShortCompanyName\product name\MajorVersionString).
     /// </summary>
     public static class ProductInfo
     {
-        /// <summary>The company name, the first folder of the user settings path.</summary>
+        /// <summary>The company's short name, the first folder of the user files.</summary>
         public const string ShortCompanyName = "Agilent";
 
-        /// <summary>The major version, the last folder of the user settings path.</summary>
+        /// <summary>The major version, a decimal number such as "8.5".</summary>
         public const string MajorVersionString = "8.5";
 
         /// <summary>
-        /// Gets the product name of a flavor, without company or version; an unknown flavor
-        /// gets the name of VeePro.
+        /// The product's name for a flavor (Flavor), e.g. "VEE Pro".
         /// </summary>
         public static string GetProductName(int flavor)
         {
             switch (flavor)
             {
                 case Flavor.VeeClassic:
-                    return "VEE Classic";
+                    return "VEE";
                 case Flavor.VeeExpress:
                     return "VEE Express";
                 case Flavor.VeeRunOnly:
                     return "VEE Runtime";
-                case Flavor.VeeStudent:
-                    return "VEE Student";
                 default:
                     return "VEE Pro";
             }
         }
 
         /// <summary>
-        /// Gets the full product name of a flavor: company, product and major version, for
-        /// example "Agilent VEE Pro 8.5".
+        /// The name shown in the main window's title, e.g. "Agilent VEE Pro 8.5".
         /// </summary>
         public static string GetFullProductName(int flavor)
         {
-            return string.Format("{0} {1} {2}", ShortCompanyName, GetProductName(flavor), MajorVersionString);
+            return ShortCompanyName + " " + GetProductName(flavor) + " " + MajorVersionString;
         }
     }
 }
