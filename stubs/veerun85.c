@@ -7,8 +7,9 @@
  * and the display driver site, the command line's program file and flags, the loaded program's
  * path, modified flag and compatibility mode, the run state, whether breakpoints are enabled, the
  * HTTP server's settings (no socket is opened), whether the profiler is enabled, and the pending
- * caution lines, which it writes to stderr. Every other entry point answers 0, NULL, false, "" or
- * an empty collection. It never parses program files, formats values or calls managed code.
+ * caution lines, which it writes to stderr. The menu selectors that act on that state (open:, run,
+ * pause, stop, notRunning) have this library as their command target. Every other entry point
+ * answers 0, NULL, false, "" or an empty collection. It never parses program files, formats values or calls managed code.
  * The licence check always refuses: there is no licence server here.
  *
  * Marshalling: C int for every C# bool; a StringBuilder arrives as a buffer with room for the
@@ -317,16 +318,44 @@ int veerunIsESigTermError(void) { return 0; }
 int veerunIsSeriousVeeErrorFromUnknown(uint32_t exceptionCode) { return 0; }
 void httpGetDirectory(char *returnValue, int stringBuilderCapacity) { clear(returnValue); }
 void internalDispDbgMenu(int x, int y) { }
-void *ocmsgGetSelector(const char *selectorStr) { return NULL; }
-void *ocmsgFindCmdTargetReceiverForSelector(void *selector) { return NULL; }
-void ocmsgCallMethodWithParmsVoidReturningVoid(void *receiver, void *selector) { }
-int ocmsgCallMethodWithParmsVoidReturningBool(void *receiver, void *selector) { return 0; }
+
+/* ---- Command targets: the selectors whose work this stand-in holds (the loaded program and the
+   run state); the selector is its name in this table, and this library answers them itself ---- */
+
+static const char *const c_selectors[] = { "open:", "run", "pause", "stop", "notRunning" };
+
+void *ocmsgGetSelector(const char *selectorStr)
+{
+    size_t i;
+    for (i = 0; selectorStr && i < sizeof c_selectors / sizeof c_selectors[0]; i++)
+        if (strcmp(selectorStr, c_selectors[i]) == 0)
+            return (void *)c_selectors[i];
+    return NULL;
+}
+void *ocmsgFindCmdTargetReceiverForSelector(void *selector) { return selector ? (void *)c_selectors : NULL; }
+void ocmsgCallMethodWithParmsVoidReturningVoid(void *receiver, void *selector)
+{
+    if (receiver && selector == c_selectors[1])
+        dbgRun();
+    else if (receiver && selector == c_selectors[2])
+        dbgPause();
+    else if (receiver && selector == c_selectors[3])
+        dbgStop();
+}
+int ocmsgCallMethodWithParmsVoidReturningBool(void *receiver, void *selector)
+{
+    return receiver && selector == c_selectors[4] && m_runState == c_stopped;
+}
 void ocmsgCallMethodWithParmsVoidReturningSharedCharPtr(void *receiver, void *selector, char *returnValue,
     int stringBuilderCapacity)
 {
     clear(returnValue);
 }
-void ocmsgCallMethodWithParmsStringReturningVoid(void *receiver, void *selector, const char *arg1) { }
+void ocmsgCallMethodWithParmsStringReturningVoid(void *receiver, void *selector, const char *arg1)
+{
+    if (receiver && selector == c_selectors[0])
+        workspaceGetProgram(arg1, 0);
+}
 void ocmsgCallMethodWithTwoParmsStringReturningVoid(void *receiver, void *selector, const char *arg1,
     const char *arg2)
 {

@@ -223,6 +223,8 @@ IOutputWindowPane outputPane = outputWindowService.CreatePane("General");
 // be removed either.
 IOutputWindowPane debugPane = outputWindowService.CreatePane(c_debugToolbarName);
 ((OutputWindowPane)debugPane).Removable = false;
+// Trace output goes to the Debug pane.
+Trace.Listeners.Add(new OutputWindowTraceListener(debugPane));
 m_serviceContainer.AddService(typeof(SOutputWindow), outputWindowService);
 m_serviceContainer.AddService(typeof(SVeeObjectFactory), new VeeObjectFactory());
 ITrackSelection trackSelectionService = new TrackSelection();

@@ -15,8 +15,11 @@ namespace Agilent.Vee.Ide
         public static void ErrorReport(Exception ex)
         {
             // Reads the code of the exception currently being handled, so this only gives a
-            // meaningful code when called from inside exception handling.
-            int exceptionCode = Marshal.GetExceptionCode();
+            // meaningful code when called from inside exception handling. Mono has no such code:
+            // there the exception reported is the managed one.
+            int exceptionCode = unchecked((int)CLR_EXCEPTION);
+            try { exceptionCode = Marshal.GetExceptionCode(); }
+            catch (PlatformNotSupportedException) { }
 
             // A dump is written before reporting because the report calls below may end the
             // process.

@@ -172,9 +172,7 @@ namespace Agilent.Vee.Ide.Services
       for (int j = m_filenames.Count - 1; j >= 0; j--)
       {
         string filename = GetFilenameForComparison(m_filenames[j]);
-        // The existence check uses the lower-cased key. This matches only on file systems that
-        // ignore case.
-        if (!System.IO.File.Exists(filename))
+        if (!System.IO.File.Exists(m_mruFiles[filename].Filename))
         {
           m_filenames.Remove(filename);
           m_mruFiles.Remove(filename);
