@@ -1,0 +1,141 @@
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ActiproSoftware.UIStudio.Bar;
+using Agilent.Vee.Ide;
+using Agilent.Vee.Ide.Services;
+using Agilent.Vee.ObjectModel;
+using Xunit;
+
+namespace Agilent.Vee.Tests
+{
+    /// <summary>
+    /// Jobs 10, 14 and 19 on the main window built behind the licence: the main menu from its
+    /// definition, the customize form, and the window layouts saved, loaded and reset.
+    /// </summary>
+    [Collection("IDE")]
+    public class MainFormTests
+    {
+        private readonly IdeFixture m_ide;
+
+        public MainFormTests(IdeFixture ide)
+        {
+            m_ide = ide;
+        }
+
+        private BarManager Bars
+        {
+            get { return m_ide.Form.BarManager; }
+        }
+
+        private string UserFile(string name)
+        {
+            IUserSettingsInternal settings = (IUserSettingsInternal)IdeFixture.Service<IUserSettings>(typeof(SUserSettings));
+            return Path.Combine(settings.VeeUserFolderPath(), name);
+        }
+
+        [Fact]
+        public void Job10_MainMenuIsBuiltFromTheDefinition()
+        {
+            Collection<MenuItemInfo> items;
+            using (StreamReader reader = new StreamReader(typeof(AppController).Assembly.GetManifestResourceStream("MainMenu.txt")))
+                items = new MenuParser().Parse(reader);
+            Assert.Equal(items.Where(i => i.InsertionPoint == null).Select(i => "MainMenu." + i.Name),
+                Bars.MenuBar.CommandLinks.Select(l => l.CommandCore.FullName));
+
+            BarPopupButtonLink file = (BarPopupButtonLink)Bars.MenuBar.CommandLinks["MainMenu.File"];
+            BarCommand newCommand = file.CommandLinks[0].CommandCore;
+            Assert.Equal(new[] { "File.New", "&New" }, new[] { newCommand.FullName, newCommand.Text });
+            Assert.Equal(Keys.Control | Keys.N, newCommand.KeyboardShortcuts[0].Key);
+            Assert.True(file.CommandLinks["File.Save"].BeginAGroup);
+            Assert.False(file.CommandLinks["File.SaveAs"].BeginAGroup);
+
+            BarPopupButtonLink view = (BarPopupButtonLink)Bars.MenuBar.CommandLinks["MainMenu.View"];
+            Assert.Equal("&Output", view.CommandLinks["View.OutputWindow"].CommandCore.Text);
+        }
+
+        [Fact]
+        public void Job14_CustomizeFormShowsOverTheMainWindowSelectsLinksHidesToolbarsAndEndsTheMode()
+        {
+            DockableToolBar debug = Bars.DockableToolBars["Debug"];
+            Bars.CustomizeMode = BarCustomizeMode.Default;
+            IdeFixture.Pump();
+            Form customize = m_ide.Form.OwnedForms.Single(f => f is BarCustomizeForm);
+            try
+            {
+                Assert.True(customize.Visible);
+                BarCommandLink stop = debug.CommandLinks["Debug.Stop"];
+                ToolStripItem item = m_ide.Form.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<ToolStrip>())
+                    .SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Tag == stop);
+                item.PerformClick();
+                Assert.Contains(customize.Controls.OfType<Label>(), l => l.Text == "Debug.Stop");
+
+                CheckedListBox toolbars = customize.Controls.OfType<CheckedListBox>().Single();
+                int index = toolbars.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf("Debug");
+                toolbars.SetItemChecked(index, false);
+                Assert.False(debug.Active);
+            }
+            finally
+            {
+                customize.Close();
+                debug.Active = true;
+            }
+            Assert.Equal(BarCustomizeMode.None, Bars.CustomizeMode);
+        }
+
+        [Fact]
+        public void Job19_LayoutsAreCopiedAtStartSavedForTheUserLoadedAndReset()
+        {
+            DockableToolBar tools = Bars.DockableToolBars["Tools"];
+            Assert.True(File.Exists(UserFile("CommandBar.config")));
+            Assert.True(File.Exists(UserFile("ToolWindow.config")));
+            try
+            {
+                tools.Active = false;
+                m_ide.Call("SaveUserWindowLayout");
+                Assert.True(File.Exists(UserFile("UserToolWindow.config")));
+                tools.Active = true;
+                IdeFixture.AnswerNextDialog(DialogResult.Yes);
+                m_ide.Call("LoadUserWindowLayout");
+                Assert.False(tools.Active);
+
+                IdeFixture.AnswerNextDialog(DialogResult.No);
+                m_ide.Call("ResetWindowLayout");
+                Assert.False(tools.Active);
+                IdeFixture.AnswerNextDialog(DialogResult.Yes);
+                m_ide.Call("ResetWindowLayout");
+                Assert.True(tools.Active);
+            }
+            finally
+            {
+                tools.Active = true;
+            }
+        }
+
+        [Fact]
+        public void StartLoadsTheUsersLayoutWhenItExistsInsteadOfTheDefault()
+        {
+            DockableToolBar align = Bars.DockableToolBars["Align"];
+            try
+            {
+                align.Active = false;
+                Bars.SaveBarLayoutToFile(UserFile("CommandBar.config"), false);
+                align.Active = true;
+                m_ide.Call("LoadControlsSettings");
+                Assert.False(align.Active);
+                // Without the user's file the default is copied in and loaded over the layout as it is.
+                align.Active = true;
+                File.Delete(UserFile("CommandBar.config"));
+                m_ide.Call("LoadControlsSettings");
+                Assert.True(align.Active);
+                Assert.Equal(File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "DefaultCommandBar.config")),
+                    File.ReadAllText(UserFile("CommandBar.config")));
+            }
+            finally
+            {
+                align.Active = true;
+            }
+        }
+    }
+}
