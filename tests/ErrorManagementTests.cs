@@ -107,7 +107,7 @@ namespace Agilent.Vee.Tests
             {
                 timer.Tick += delegate
                 {
-                    foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
                         shown.Add(form.Text);
                         form.Close();

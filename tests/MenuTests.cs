@@ -3,13 +3,17 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Runtime.InteropServices;
 using Agilent.Vee.Ide;
+using Agilent.Vee.Ide.Commands;
+using Agilent.Vee.VeerunInterop;
 using Xunit;
 
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Job 9 (parse a menu definition) and the scanner's and parser's rules.
+    /// Jobs 9 (parse a menu definition) and 12 (menu items routed to the engine), and the
+    /// scanner's, parser's and routed commands' rules.
     /// </summary>
     public class MenuTests
     {
@@ -62,6 +66,44 @@ namespace Agilent.Vee.Tests
             Exception e = Record.Exception(() => Parse(text));
             Assert.IsType(exceptionType, e);
             Assert.Contains(message, e.Message);
+        }
+
+        [Fact]
+        public void Job12_ItemsReachTheEnginesCommandTargetWithTheirArgument()
+        {
+            string program = Path.GetTempFileName();
+            var debug = Parse("(Debug (&Run run [desc \"Run it\"]) (\"&Open\\aCtrl+O\" open: \"" + program
+                + "\" [visibleWhen notRunning] [commandName File.OpenIt]) (Other other) (Stop stop))")[0].ChildItems;
+            var run = new RoutedObjcCommand("Debug", debug[0]);
+            var open = new RoutedObjcCommand("Debug", debug[1]);
+            var other = new RoutedObjcCommand("Debug", debug[2]);
+            Assert.Equal(new[] { "Debug.Run", "File.OpenIt" }, new[] { run.FullName, open.FullName });
+            Assert.Equal(new object[] { "&Open", Keys.Control | Keys.O, "Run it" }, new object[] { open.Caption, open.KeyBinding, run.ToolTipText });
+
+            open.UpdateState();
+            other.UpdateState();
+            Assert.True(open.Enabled);
+            Assert.False(other.Enabled);
+            open.Execute();
+            Assert.Equal(program, Marshal.PtrToStringAnsi(VeerunNativeMethods.slnGetRootCarrierFilename()));
+            run.Execute();
+            Assert.True(VeerunNativeMethods.dbgGetRunStateIsRunning());
+            open.UpdateState();
+            Assert.False(open.Enabled);
+            new RoutedObjcCommand("Debug", debug[3]).Execute();
+            Assert.True(VeerunNativeMethods.dbgGetRunStateIsStopped());
+            File.Delete(program);
+        }
+
+        [Fact]
+        public void AnItemWithoutSelectorOrAMissingFileGoesNowhere()
+        {
+            Assert.Throws<MenuParseException>(() => new RoutedObjcCommand("File", Parse("(File (Nothing [desc \"x\"]))")[0].ChildItems[0]));
+
+            string loaded = Marshal.PtrToStringAnsi(VeerunNativeMethods.slnGetRootCarrierFilename());
+            var open = new RoutedObjcCommand("File", Parse("(Open open: \"/nowhere/gone.vee\")")[0]);
+            open.Execute();
+            Assert.Equal(loaded, Marshal.PtrToStringAnsi(VeerunNativeMethods.slnGetRootCarrierFilename()));
         }
 
         [Fact]
