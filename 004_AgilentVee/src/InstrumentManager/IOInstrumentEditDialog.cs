@@ -206,7 +206,7 @@ namespace Agilent.Vee.InstrumentManager
 
 		void IIOIntstrumentEditView.DisableInterface()
 		{
-			m_intfComboBox.Enabled = true;
+			m_intfComboBox.Enabled = false;
 		}
 
 		void IIOIntstrumentEditView.AddBusType(string type, int value)
@@ -546,6 +546,7 @@ namespace Agilent.Vee.InstrumentManager
 
 		private void m_instrName_TextChanged(object sender, System.EventArgs e)
 		{
+			m_imService.RequestIOInstrInstrumentNameChanged();
 		}
 
 		private void m_boardNumber_ValueChanged(object sender, System.EventArgs e)

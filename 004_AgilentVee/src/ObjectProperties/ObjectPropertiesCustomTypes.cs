@@ -113,8 +113,8 @@ namespace Agilent.Vee.ObjectProperties
             {
                 // A current index that is the default, or one too large to appear in the list,
                 // highlights the default entry instead. For example, with 16 standard colours the
-                // list has 17 items, so index 17 or more falls back to the default.
-                if (currentColorIndex == defaultColorIndex || currentColorIndex >= Items.Count)
+                // list has 17 items, so index 16 or more falls back to the default.
+                if (currentColorIndex == defaultColorIndex || currentColorIndex + 1 >= Items.Count)
                 {
                    //===========
                    //highlight default value

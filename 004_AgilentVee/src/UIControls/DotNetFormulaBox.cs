@@ -789,7 +789,7 @@ namespace Agilent.Vee.UIControls
                         className = className.Trim(cutTags);
                         assemblyName = assemblyName.Trim(cutTags);
                         
-                        VeerunNativeMethods.buildInsightInfoForDotNetConstructor(builder, className, assemblyName);
+                        VeerunNativeMethods.buildInsightInfoForDotNetConstructor(builder, assemblyName, className);
                         isDotNetConstructor = true;
                     }
                 }

@@ -79,7 +79,13 @@ namespace Agilent.Vee.UIControls
         {
             get
             {
-                int str_length = Win32NativeMethods.GetWindowTextLength(this.Handle);
+                // Before its handle exists (Mono asks for the text while it builds the control)
+                // and where the window holds no text of its own (Mono's), the control's text is it.
+                int str_length = IsHandleCreated ? Win32NativeMethods.GetWindowTextLength(this.Handle) : 0;
+                if (str_length == 0)
+                {
+                    return base.Text;
+                }
                 StringBuilder text = new StringBuilder(str_length + 1);
                 Win32NativeMethods.GetWindowText(this.Handle, text, str_length + 1);
                 string tempStr = text.ToString();

@@ -179,14 +179,13 @@ namespace Agilent.Vee.UIControls
             m_tracesProperties[m_selectedTrace].IndexOfPointType = m_trace.IndexOfPointType;
 
             m_selectedTrace = m_lstbxTraces.SelectedIndex;
+            // The control edits the newly selected trace, so OK writes its pickers to that trace.
+            m_trace.ChangeTraceTo(m_tracesPtrs[m_selectedTrace]);
             // if the new trace has already been stored, just show stored values, otherwise get them from the engine
             if (m_tracesProperties[m_selectedTrace] == null)
             {
-                m_trace.ChangeTraceTo(m_tracesPtrs[m_selectedTrace]);
                 return;
             }
-            // Setting the pickers does not point the control at this trace; only ChangeTraceTo
-            // does.
             m_trace.TraceName = m_tracesProperties[m_selectedTrace].TraceName;
             m_trace.IndexOfScale = m_tracesProperties[m_selectedTrace].IndexOfScale;
             m_trace.IndexOfColor = m_tracesProperties[m_selectedTrace].IndexOfColor;
