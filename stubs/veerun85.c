@@ -698,7 +698,8 @@ void *userFunctionLibraryGetDeclaredVarNameAtIndex(void *aLibrary, int index) { 
 int contextGetNumberOfDeclaredVars(void *alibrary) { return 0; }
 void *contextGetDeclaredVarNameAtIndex(void *aLibrary, int index) { return NULL; }
 int contextIsSecured(void *alibrary) { return 0; }
-void *libraryGetName(void *library) { return NULL; }
+/* Every library has a name; the code model reads it as a string (NULL would be no string). */
+void *libraryGetName(void *library) { return (void *)""; }
 int isDotNetObject(const char *variableName, void *objectPtr, int scope) { return 0; }
 int isExternalCOMObject(const char *variableName, void *objectPtr, int scope) { return 0; }
 int extUFLibIsSecured(void *extLibrary) { return 0; }

@@ -798,13 +798,17 @@ namespace Agilent.Vee.ObjectModel
         Persona_Running
     }
 
+    /// <summary>
+    /// Internal is the properties window's name for the selected program objects, which the
+    /// selection service hands out as VeeObject: one value under two names.
+    /// </summary>
     public enum SelectionType
     {
         VeeObject,
         Text,
         Transaction,
-        Internal,
-        NothingSelected
+        NothingSelected,
+        Internal = VeeObject
     }
 
     public interface ISolution

@@ -3,12 +3,13 @@ using System;
 namespace Agilent.Vee.SharedTypesEng
 {
     /// <summary>
-    /// The watch window panels, by the number that the engine and WatchWindowInternal exchange.
+    /// The watch window panels, by the number that the engine and WatchWindowInternal exchange:
+    /// the window tab of each panel's VeeTreeGridView (0 to 3).
     /// </summary>
     public enum WatchWindowsEnum
     {
         /// <summary>No watch panel.</summary>
-        None,
+        None = -1,
         /// <summary>The global variables.</summary>
         Global,
         /// <summary>The local variables.</summary>

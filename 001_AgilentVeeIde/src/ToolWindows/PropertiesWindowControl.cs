@@ -135,7 +135,9 @@ namespace Agilent.Vee.Ide.ToolWindows {
 		}
 
 		void IPropertyGridView.OnSelectionChanged(SelectionChangedEventArgs e) {
-			if (e.SelectionType != SelectionType.Internal) {
+			// NothingSelected comes from the presenter when a solution has opened or closed: the
+			// grid then shows what is selected now.
+			if (e.SelectionType != SelectionType.Internal && e.SelectionType != SelectionType.NothingSelected) {
 				return;
 			}
 

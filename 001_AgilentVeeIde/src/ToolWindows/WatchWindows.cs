@@ -1,9 +1,10 @@
 using System.Windows.Forms;
+using Agilent.Vee.SharedTypesEng;
 
 namespace Agilent.Vee.Ide.ToolWindows
 {
 	/// <summary>
-	/// The Globals watch window: global and library variables (window tab 0). Its nodes are the
+	/// The Globals watch window: global and library variables. Its nodes are the
 	/// engine's; the user cannot delete them.
 	/// </summary>
 	class WatchGlobalsWindow : VeeTreeGridView, IWatchWindowView
@@ -12,13 +13,13 @@ namespace Agilent.Vee.Ide.ToolWindows
 		/// Creates the window with its context menu and the watch windows' images.
 		/// </summary>
 		public WatchGlobalsWindow(VeeContextMenu veeContextMenu, ImageList imageList)
-			: base(veeContextMenu, 0, imageList)
+			: base(veeContextMenu, (int)WatchWindowsEnum.Global, imageList)
 		{
 		}
 	}
 
 	/// <summary>
-	/// The Locals watch window: the variables of the context that runs (window tab 1). Its nodes
+	/// The Locals watch window: the variables of the context that runs. Its nodes
 	/// are the engine's; the user cannot delete them.
 	/// </summary>
 	class WatchLocalsWindow : VeeTreeGridView, IWatchWindowView
@@ -27,13 +28,13 @@ namespace Agilent.Vee.Ide.ToolWindows
 		/// Creates the window with its context menu and the watch windows' images.
 		/// </summary>
 		public WatchLocalsWindow(VeeContextMenu veeContextMenu, ImageList imageList)
-			: base(veeContextMenu, 1, imageList)
+			: base(veeContextMenu, (int)WatchWindowsEnum.Local, imageList)
 		{
 		}
 	}
 
 	/// <summary>
-	/// The Terminals watch window: the terminals the user chose to watch (window tab 2), which the
+	/// The Terminals watch window: the terminals the user chose to watch, which the
 	/// user may delete.
 	/// </summary>
 	class WatchTerminalsWindow : VeeTreeGridView, IWatchWindowView
@@ -42,7 +43,7 @@ namespace Agilent.Vee.Ide.ToolWindows
 		/// Creates the window with its context menu and the watch windows' images.
 		/// </summary>
 		public WatchTerminalsWindow(VeeContextMenu veeContextMenu, ImageList imageList)
-			: base(veeContextMenu, 2, imageList)
+			: base(veeContextMenu, (int)WatchWindowsEnum.Terminal, imageList)
 		{
 		}
 
@@ -56,7 +57,7 @@ namespace Agilent.Vee.Ide.ToolWindows
 	}
 
 	/// <summary>
-	/// The Variables watch window: the variables the user watches by name (window tab 3). A blank
+	/// The Variables watch window: the variables the user watches by name. A blank
 	/// first row takes a new name; the user may delete the rows.
 	/// </summary>
 	class WatchVariablesWindow : VeeTreeGridView, IWatchWindowView
@@ -66,7 +67,7 @@ namespace Agilent.Vee.Ide.ToolWindows
 		/// row for a new name.
 		/// </summary>
 		public WatchVariablesWindow(VeeContextMenu veeContextMenu, ImageList imageList)
-			: base(veeContextMenu, 3, imageList)
+			: base(veeContextMenu, (int)WatchWindowsEnum.Variable, imageList)
 		{
 			VeeTreeView.EnableTypeinName();
 		}
