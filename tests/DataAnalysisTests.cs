@@ -1,0 +1,28 @@
+using System;
+using System.Linq;
+using Agilent.Vee.DataAnalysis;
+using Xunit;
+
+namespace Agilent.Vee.Tests
+{
+    /// <summary>
+    /// Job 74: polynomial regression.
+    /// </summary>
+    public class DataAnalysisTests
+    {
+        [Fact]
+        public void Job74_AKnownPolynomialsPointsGiveBackItsCoefficientsAndTooFewPointsAreRefused()
+        {
+            double[] xy = Enumerable.Range(-2, 5).SelectMany(x => new double[] { x, 1 - 2 * x + 0.5 * x * x }).ToArray();
+            double[] coeff, fitted;
+            double goodness;
+            Regression.PolynomialRegression(xy, 2, out coeff, out goodness, out fitted);
+            Assert.Equal(new[] { 1, -2, 0.5 }, coeff.Select(c => Math.Round(c, 9)));
+            Assert.Equal(1, goodness, 9);
+            Assert.Equal(xy, fitted.Select(v => Math.Round(v, 9)));
+
+            var refused = Assert.Throws<ArgumentException>(() => Regression.PolynomialRegression(xy.Take(4).ToArray(), 2, out coeff, out goodness, out fitted));
+            Assert.StartsWith("A polynomial of order 2 needs at least 3 points; 2 given.", refused.Message);
+        }
+    }
+}
