@@ -1,20 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
-using Agilent.Vee.ColorCoding;
 using Agilent.Vee.Ide.Services;
 using Agilent.Vee.InstrumentManager;
+using Agilent.Vee.ObjectModel;
 using Xunit;
 
 namespace Agilent.Vee.Tests
 {
     /// <summary>
     /// Jobs 68-70 and 39: the instrument manager's dialogs and the colour-coding dialog open with
-    /// the values they are given and hand back what is chosen (shown modally under Xvfb).
+    /// the values they are given and hand back what is chosen (shown modally under Xvfb); colour
+    /// coding's settings file is written and read back.
     /// </summary>
     public class DialogsTests
     {
@@ -24,23 +26,34 @@ namespace Agilent.Vee.Tests
             ((Button)form.Controls.Find(button, true).Single()).PerformClick();
         }
 
-        /// <summary>Runs show, which opens a modal dialog, and answers the dialog once it is up.</summary>
-        internal static T Answer<T>(Func<T> show, Action<Form> answer)
+        /// <summary>Runs show, which opens modal dialogs, and answers each dialog in turn once it is up.</summary>
+        internal static T Answer<T>(Func<T> show, params Action<Form>[] answers)
         {
+            var answered = new List<Form>();
             using (var timer = new Timer { Interval = 20 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (dialog != null)
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
+                    if (dialog != null && answered.Count < answers.Length)
                     {
-                        timer.Stop();
-                        answer(dialog);
+                        answered.Add(dialog);
+                        answers[answered.Count - 1](dialog);
                     }
                 };
                 timer.Start();
                 return show();
             }
+        }
+
+        /// <summary>Answers a file dialog with a path.</summary>
+        private static Action<Form> ChooseFile(string path)
+        {
+            return form =>
+            {
+                form.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                form.Controls.OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
         }
 
         /// <summary>Plays the instrument manager service: records the requests the dialogs send.</summary>
@@ -191,34 +204,66 @@ namespace Agilent.Vee.Tests
         [Fact]
         public void Job39_ColourCodingDialogRecordsEachDevicesNewColourOnce()
         {
-            using (var dialog = new ColorCodingSelectionDialog())
-            {
-                dialog.AddNode("Devices", "NONE", "Gray", 8, Color.Gray);
-                dialog.AddNode("Formula", "Devices", "Blue", 2, Color.Blue);
-                dialog.AddNode("Math", "Devices", "Blue", 2, Color.Blue);
-                dialog.AddNode("Orphan", "Nowhere", "Blue", 2, Color.Blue);
-                dialog.SetNode("Formula", "Blue", 2, Color.Blue);
-                dialog.SetNode("Math", "Red", 1, Color.Red);
-                Assert.Equal(1, dialog.GetChangedCount());
+            IColorCodingSettings settings = new ColorCodingSetting();
+            settings.AddNode("Devices", "NONE", "Gray", 8, 128, 128, 128);
+            settings.AddNode("Formula", "Devices", "Blue", 2, 0, 0, 255);
+            settings.AddNode("Math", "Devices", "Blue", 2, 0, 0, 255);
+            settings.AddNode("Orphan", "Nowhere", "Blue", 2, 0, 0, 255);
+            settings.SetDeviceColor("Formula", "Blue", 2, 0, 0, 255);
+            settings.SetDeviceColor("Math", "Red", 1, 255, 0, 0);
+            Assert.Equal(1, settings.GetChangedCount());
 
-                var tree = (TreeView)dialog.Controls.Find("m_ccSettingTree", true).Single();
+            Assert.True(Answer(() => settings.Change(), form =>
+            {
+                var tree = (TreeView)form.Controls.Find("m_ccSettingTree", true).Single();
                 Assert.Equal(new[] { "Devices" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 ToolStripItemCollection menu = tree.ContextMenuStrip.Items;
                 tree.SelectedNode = tree.Nodes[0];
                 menu["applyToSubNodesToolStripMenuItem"].PerformClick();
                 menu["copyColorPatternToolStripMenuItem"].PerformClick();
-                dialog.AddNode("Pasted", "NONE", "Green", 3, Color.Green);
+                settings.AddNode("Pasted", "NONE", "Green", 3, 0, 128, 0);
                 tree.SelectedNode = tree.Nodes[1];
                 menu["pasteColorPatternToolStripMenuItem"].PerformClick();
-                Assert.Equal(Color.Gray, tree.Nodes[1].BackColor);
+                Assert.Equal(Color.FromArgb(128, 128, 128), tree.Nodes[1].BackColor);
+                Click(form, "OK");
+            }));
+            Assert.Equal(new[] { "Math", "Formula", "Pasted", null }, Enumerable.Range(0, 4).Select(settings.GetChangedDeviceNameAt));
+            Assert.Equal(new[] { 8, 8, 8, -1 }, Enumerable.Range(0, 4).Select(settings.GetChangedDeviceColorIndexAt));
 
-                Assert.Equal(DialogResult.OK, Answer(() => dialog.ShowDialog(), form => Click(form, "OK")));
-                Assert.Equal(new[] { "Math", "Formula", "Pasted", null }, Enumerable.Range(0, 4).Select(dialog.GetChangedDeviceNameAt));
-                Assert.Equal(new[] { 8, 8, 8, -1 }, Enumerable.Range(0, 4).Select(dialog.GetChangedDeviceColorIndexAt));
+            settings.Reset();
+            Assert.False(Answer(() => settings.Change(), form => Click(form, "OK")));
+        }
 
-                dialog.Reset();
-                Assert.Equal(DialogResult.Cancel, Answer(() => dialog.ShowDialog(), form => Click(form, "OK")));
+        [Fact]
+        public void ExportWritesTheSettingsFileThatImportReadsBackAndRefusalsAreReported()
+        {
+            IColorCodingSettings settings = new ColorCodingSetting();
+            string folder = Path.Combine(Path.GetTempPath(), "vee-cc-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "ColorCoding.xml");
+            Func<Action, string[]> captions = action =>
+            {
+                var shown = new List<string>();
+                Answer(() => { action(); return 0; }, ChooseFile(file), box => { shown.Add(box.Text); box.Close(); });
+                return shown.ToArray();
+            };
+            try
+            {
+                Assert.Empty(captions(settings.Export));
+                Assert.Equal("configuration/colorCodingSettings", string.Join("/", File.ReadAllLines(file).Skip(1).Take(2).Select(l => l.Trim(' ', '<', '>', '/'))));
+                Assert.Empty(captions(settings.Import));
+
+                File.WriteAllText(file, "<configuration><colorCodingSettings><device name=\"Formula\" value=\"Red\"/></colorCodingSettings></configuration>");
+                Assert.Equal(new[] { "Invalid Color Coding Property" }, captions(settings.Import));
+                File.WriteAllText(file, "<configuration><colorCodingSettings><device name=\"Formula\"/></colorCodingSettings></configuration>");
+                Assert.Equal(new[] { "Invalid Color Coding Property" }, captions(settings.Import));
+                File.WriteAllText(file, "<configuration>");
+                Assert.Equal(new[] { "Invalid Color Coding XML File" }, captions(settings.Import));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
-    }
+}
 }
