@@ -79,8 +79,8 @@ namespace Agilent.Vee.UIControls
         {
             get
             {
-                // Before its handle exists (Mono asks for the text while it builds the control)
-                // and where the window holds no text of its own (Mono's), the control's text is it.
+                // Before the handle exists (Mono asks for the text while it builds the control) and
+                // where the window holds no text of its own (Mono's), the control's own text is read.
                 int str_length = IsHandleCreated ? Win32NativeMethods.GetWindowTextLength(this.Handle) : 0;
                 if (str_length == 0)
                 {
