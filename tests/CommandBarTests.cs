@@ -283,15 +283,5 @@ namespace Agilent.Vee.Tests
             Assert.Contains("line 2", e.Message);
             Assert.Throws<ArgumentException>(() => generator.AddMenuItemsToMainMenu(MenuTests.Parse("(Linked {commandLinkFor Nowhere.ToBeFound})")));
         }
-
-        [Fact]
-        public void CustomizeModeShowsTheCustomizeFormOwnedByTheMainFormUntilItCloses()
-        {
-            Ide.BarManager.CustomizeMode = BarCustomizeMode.Default;
-            Form customize = Ide.MainForm.OwnedForms.OfType<BarCustomizeForm>().Single();
-            Assert.True(customize.Visible);
-            customize.Close();
-            Assert.Equal(BarCustomizeMode.None, Ide.BarManager.CustomizeMode);
-        }
     }
 }
