@@ -1,6 +1,8 @@
+using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ActiproSoftware.UIStudio.Bar;
 using Agilent.Vee.Ide;
@@ -33,6 +35,34 @@ namespace Agilent.Vee.Tests
         {
             IUserSettingsInternal settings = (IUserSettingsInternal)IdeFixture.Service<IUserSettings>(typeof(SUserSettings));
             return Path.Combine(settings.VeeUserFolderPath(), name);
+        }
+
+        [DllImport("libc")]
+        private static extern int dup(int fd);
+
+        [DllImport("libc")]
+        private static extern int dup2(int fd, int fd2);
+
+        /// <summary>What the engine stand-in writes to stderr while <paramref name="action"/> runs.</summary>
+        private static string EngineStderr(Action action)
+        {
+            string file = Path.GetTempFileName();
+            using (FileStream stream = File.OpenWrite(file))
+            {
+                int saved = dup(2);
+                dup2(stream.SafeFileHandle.DangerousGetHandle().ToInt32(), 2);
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    dup2(saved, 2);
+                }
+            }
+            string text = File.ReadAllText(file);
+            File.Delete(file);
+            return text;
         }
 
         [Fact]
@@ -135,6 +165,23 @@ namespace Agilent.Vee.Tests
             finally
             {
                 align.Active = true;
+            }
+        }
+
+        [Fact]
+        public void AFailedDefaultLayoutCopyIsReportedToTheEngineAsACaution()
+        {
+            string defaults = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultCommandBar.config");
+            File.Move(defaults, defaults + ".away");
+            try
+            {
+                string caution = EngineStderr(() => m_ide.Call("ResetCommandBarLayout"));
+                Assert.Contains("Caution: The default window layout could not be copied.", caution);
+                Assert.Contains(UserFile("CommandBar.config"), caution);
+            }
+            finally
+            {
+                File.Move(defaults + ".away", defaults);
             }
         }
     }
