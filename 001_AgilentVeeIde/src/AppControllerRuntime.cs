@@ -9,8 +9,7 @@ namespace Agilent.Vee.Ide
 {
     /// <summary>
     /// Class derived from AppControllerBase for the run-only flavor: a main form that only hosts
-    /// the display-driver site, no menus, toolbars or tool windows (WindowManagerRuntime), and
-    /// the Instrument Manager as a dialog.
+    /// the display-driver site, no menus, toolbars or tool windows (WindowManagerRuntime).
     /// </summary>
     internal class AppControllerRuntime : AppControllerBase
     {
@@ -18,11 +17,6 @@ namespace Agilent.Vee.Ide
         /// Singleton instance of this class.
         /// </summary>
         private static readonly AppControllerRuntime m_instance = new AppControllerRuntime();
-
-        /// <summary>
-        /// The presenter of the runtime Instrument Manager dialog.
-        /// </summary>
-        InstrumentManagerPresenter m_instrumentManagerPresenter;
 
         /// <summary>
         /// Private constructor for singleton pattern.
@@ -67,10 +61,10 @@ namespace Agilent.Vee.Ide
             IDebugger debugger = (IDebugger)m_serviceContainer.GetService(typeof(SDebugger));
             debugger.RunStateChanged += HandleRunStateChanged;
 
-            // The runtime Instrument Manager talks to the engine through the same service as the
-            // IDE's tool window, but shows as a dialog.
+            // The engine's Instrument Manager calls reach the runtime presenter's dialogs through the
+            // same service as the IDE's tool window.
             m_serviceContainer.AddService(typeof(SInstrumentManagerInternal), new InstrumentManagerInternal());
-            m_instrumentManagerPresenter = InstrumentManagerPresenter.InitializeRuntimeInstrumentManagerPresenter();
+            InstrumentManagerPresenter.InitializeRuntimeInstrumentManagerPresenter();
 
             bool runInBackground;
             string extraArg = PreprocessCommandLineArgs(args, out runInBackground);
@@ -83,20 +77,6 @@ namespace Agilent.Vee.Ide
         protected override IWindowManager InitWindowManager()
         {
             return new WindowManagerRuntime(MainForm);
-        }
-
-        /// <summary>
-        /// Shows the runtime Instrument Manager dialog over the main form, for the engine's
-        /// "Init, Read and Write" request; returns how it was closed.
-        /// </summary>
-        internal DialogResult ShowInstrumentManagerDialog()
-        {
-            Form dialog = m_instrumentManagerPresenter.CreateRuntimeInstrumentManagerDialog();
-            DialogResult result = dialog.ShowDialog(MainForm);
-            // The Instrument Manager control outlives the dialog, for the next one.
-            dialog.Controls.Clear();
-            dialog.Dispose();
-            return result;
         }
     }
 }
