@@ -318,19 +318,6 @@ namespace ActiproSoftware.SyntaxEditor
     {
         private readonly List<KeyValuePair<int, int>> m_spans = new List<KeyValuePair<int, int>>();
 
-        public SpanIndicatorLayer(string key)
-        {
-            Key = key;
-        }
-
-        public string Key { get; }
-
-        /// <summary>Marks the range of <paramref name="length"/> characters at <paramref name="offset"/>.</summary>
-        public void Add(int offset, int length)
-        {
-            m_spans.Add(new KeyValuePair<int, int>(offset, length));
-        }
-
         public void Clear()
         {
             m_spans.Clear();
@@ -341,11 +328,6 @@ namespace ActiproSoftware.SyntaxEditor
     public class SpanIndicatorLayerCollection
     {
         private readonly Dictionary<string, SpanIndicatorLayer> m_layers = new Dictionary<string, SpanIndicatorLayer>();
-
-        public void Add(SpanIndicatorLayer layer)
-        {
-            m_layers[layer.Key] = layer;
-        }
 
         /// <summary>The layer with the key, or null.</summary>
         public SpanIndicatorLayer this[string key]

@@ -44,13 +44,6 @@ namespace ActiproSoftware.SyntaxEditor
     /// <summary>An item of the member list.</summary>
     public class IntelliPromptMemberListItem
     {
-        public IntelliPromptMemberListItem(string text, int imageIndex, string description)
-        {
-            Text = text;
-            ImageIndex = imageIndex;
-            Description = description ?? "";
-        }
-
         public string Text { get; set; }
 
         public int ImageIndex { get; set; }
@@ -96,12 +89,6 @@ namespace ActiproSoftware.SyntaxEditor
         public IntelliPromptMemberListItem SelectedItem
         {
             get { return m_visible && m_listBox.SelectedIndex >= 0 ? m_items[m_listBox.SelectedIndex] : null; }
-        }
-
-        /// <summary>Adds an item (the engine fills the list while the box builds it).</summary>
-        public void Add(IntelliPromptMemberListItem item)
-        {
-            m_items.Add(item);
         }
 
         public void Clear()

@@ -132,8 +132,6 @@ namespace ActiproSoftware.SyntaxEditor
         /// <summary>Reads a language definition in the format described at the top of this file.</summary>
         public static SyntaxLanguage Load(Stream stream)
         {
-            if (stream == null)
-                throw new ArgumentNullException(nameof(stream));
             XmlDocument xml = new XmlDocument();
             xml.Load(stream);
             XmlElement root = xml.DocumentElement;

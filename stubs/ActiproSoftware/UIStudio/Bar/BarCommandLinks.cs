@@ -477,14 +477,14 @@ namespace ActiproSoftware.UIStudio.Bar
         internal static void Rebuild(BarCommandLinkCollection links, ToolStripItemCollection items, bool inMenu, bool isDropDown)
         {
             Clear(items);
-            Build(links, items, inMenu, 0);
+            Build(links, items, inMenu);
             if (isDropDown && items.Count == 0)
             {
                 items.Add(CreatePlaceholder());
             }
         }
 
-        private static void Build(BarCommandLinkCollection links, ToolStripItemCollection items, bool inMenu, int depth)
+        private static void Build(BarCommandLinkCollection links, ToolStripItemCollection items, bool inMenu)
         {
             foreach (BarCommandLink link in links)
             {
@@ -499,11 +499,7 @@ namespace ActiproSoftware.UIStudio.Bar
                 BarExpanderButtonLink expander = link as BarExpanderButtonLink;
                 if (expander != null)
                 {
-                    // An expander that (indirectly) holds itself is shown once.
-                    if (depth < 8)
-                    {
-                        Build(expander.ExpandedLinks, items, inMenu, depth + 1);
-                    }
+                    Build(expander.ExpandedLinks, items, inMenu);
                     continue;
                 }
                 items.Add(link.BuildItem(inMenu));

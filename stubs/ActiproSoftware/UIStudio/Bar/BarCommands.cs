@@ -66,70 +66,35 @@ namespace ActiproSoftware.UIStudio.Bar
         public string Text
         {
             get { return m_text; }
-            set
-            {
-                if (m_text != value)
-                {
-                    m_text = value;
-                    RefreshLinks();
-                }
-            }
+            set { Set(ref m_text, value); }
         }
 
         /// <summary>Gets or sets the tool tip text.</summary>
         public string ToolTipText
         {
             get { return m_toolTipText; }
-            set
-            {
-                if (m_toolTipText != value)
-                {
-                    m_toolTipText = value;
-                    RefreshLinks();
-                }
-            }
+            set { Set(ref m_toolTipText, value); }
         }
 
         /// <summary>Gets or sets whether the tool tip shows.</summary>
         public bool ToolTipEnabled
         {
             get { return m_toolTipEnabled; }
-            set
-            {
-                if (m_toolTipEnabled != value)
-                {
-                    m_toolTipEnabled = value;
-                    RefreshLinks();
-                }
-            }
+            set { Set(ref m_toolTipEnabled, value); }
         }
 
         /// <summary>Gets or sets whether the command can be clicked.</summary>
         public bool Enabled
         {
             get { return m_enabled; }
-            set
-            {
-                if (m_enabled != value)
-                {
-                    m_enabled = value;
-                    RefreshLinks();
-                }
-            }
+            set { Set(ref m_enabled, value); }
         }
 
         /// <summary>Gets or sets the image.</summary>
         public Image Image
         {
             get { return m_image; }
-            set
-            {
-                if (m_image != value)
-                {
-                    m_image = value;
-                    RefreshLinks();
-                }
-            }
+            set { Set(ref m_image, value); }
         }
 
         /// <summary>
@@ -178,6 +143,16 @@ namespace ActiproSoftware.UIStudio.Bar
             get { return m_keyboardShortcuts.Count == 0 ? null : m_keyboardShortcuts[0].DisplayText; }
         }
 
+        /// <summary>Sets a field of the command's look and shows the change on its links.</summary>
+        internal void Set<T>(ref T field, T value)
+        {
+            if (!Equals(field, value))
+            {
+                field = value;
+                RefreshLinks();
+            }
+        }
+
         internal void RefreshLinks()
         {
             foreach (BarCommandLink link in m_links)
@@ -203,28 +178,14 @@ namespace ActiproSoftware.UIStudio.Bar
         public bool Checkable
         {
             get { return m_checkable; }
-            set
-            {
-                if (m_checkable != value)
-                {
-                    m_checkable = value;
-                    RefreshLinks();
-                }
-            }
+            set { Set(ref m_checkable, value); }
         }
 
         /// <summary>Gets or sets the checked state.</summary>
         public bool Checked
         {
             get { return m_checked; }
-            set
-            {
-                if (m_checked != value)
-                {
-                    m_checked = value;
-                    RefreshLinks();
-                }
-            }
+            set { Set(ref m_checked, value); }
         }
 
         internal override bool IsChecked
