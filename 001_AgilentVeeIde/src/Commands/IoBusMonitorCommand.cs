@@ -9,11 +9,8 @@ namespace Agilent.Vee.Ide.Commands
 	/// </summary>
 	internal class IoBusMonitorCommand : CommandButtonBase
 	{
-		private IWindowManager m_windowManager;
-
 		internal IoBusMonitorCommand(IWindowManager windowManager) : base("IO.BusMonitor")
 		{
-			m_windowManager = windowManager;
 			m_enabled = true;
 			m_image = Resources.bmpIoBusMonitor;
 			m_toolTipText = Resources.IOBusMonitorCmd_ToolTipText;
