@@ -26,8 +26,13 @@ namespace Agilent.Vee.Ide.Commands
 			get { return (IDebugger)ServiceManager.Instance.GetService(typeof(SDebugger)); }
 		}
 
-		/// <summary>Whether the command may run in this run state.</summary>
-		protected abstract bool IsAllowedIn(RunState runState);
+		/// <summary>
+		/// Whether the command may run in this run state: any but Running.
+		/// </summary>
+		protected virtual bool IsAllowedIn(RunState runState)
+		{
+			return runState != RunState.Running;
+		}
 
 		/// <summary>
 		/// Enabled when the debugger's run state allows the command.
@@ -39,62 +44,51 @@ namespace Agilent.Vee.Ide.Commands
 	}
 
 	/// <summary>
-	/// Steps over the next object (F10) while the program is stopped or paused.
+	/// Base of the step commands: each steps the program one way while it is stopped or paused.
 	/// </summary>
-	internal class InternalDebugStepOverCommand : InternalDebugCommandBase
+	internal abstract class InternalDebugStepCommandBase : InternalDebugCommandBase
 	{
-		internal InternalDebugStepOverCommand() : base("DebugStepOver", Keys.F10)
-		{
-		}
+		private StepType m_stepType;
 
-		protected override bool IsAllowedIn(RunState runState)
+		protected InternalDebugStepCommandBase(string name, Keys keyBinding, StepType stepType)
+			: base(name, keyBinding)
 		{
-			return runState != RunState.Running;
+			m_stepType = stepType;
 		}
 
 		protected override void ExecuteCore()
 		{
-			Debugger.Step(StepType.Over);
+			Debugger.Step(m_stepType);
 		}
 	}
 
 	/// <summary>
-	/// Steps into the next object (F11) while the program is stopped or paused.
+	/// Steps over the next object (F10).
 	/// </summary>
-	internal class InternalDebugStepIntoCommand : InternalDebugCommandBase
+	internal class InternalDebugStepOverCommand : InternalDebugStepCommandBase
 	{
-		internal InternalDebugStepIntoCommand() : base("DebugStepInto", Keys.F11)
+		internal InternalDebugStepOverCommand() : base("DebugStepOver", Keys.F10, StepType.Over)
 		{
-		}
-
-		protected override bool IsAllowedIn(RunState runState)
-		{
-			return runState != RunState.Running;
-		}
-
-		protected override void ExecuteCore()
-		{
-			Debugger.Step(StepType.Into);
 		}
 	}
 
 	/// <summary>
-	/// Steps out of the current user function (Shift+F11) while the program is stopped or paused.
+	/// Steps into the next object (F11).
 	/// </summary>
-	internal class InternalDebugStepOutCommand : InternalDebugCommandBase
+	internal class InternalDebugStepIntoCommand : InternalDebugStepCommandBase
 	{
-		internal InternalDebugStepOutCommand() : base("DebugStepOut", Keys.Shift | Keys.F11)
+		internal InternalDebugStepIntoCommand() : base("DebugStepInto", Keys.F11, StepType.Into)
 		{
 		}
+	}
 
-		protected override bool IsAllowedIn(RunState runState)
+	/// <summary>
+	/// Steps out of the current user function (Shift+F11).
+	/// </summary>
+	internal class InternalDebugStepOutCommand : InternalDebugStepCommandBase
+	{
+		internal InternalDebugStepOutCommand() : base("DebugStepOut", Keys.Shift | Keys.F11, StepType.Out)
 		{
-			return runState != RunState.Running;
-		}
-
-		protected override void ExecuteCore()
-		{
-			Debugger.Step(StepType.Out);
 		}
 	}
 
@@ -105,11 +99,6 @@ namespace Agilent.Vee.Ide.Commands
 	{
 		internal InternalRunProgramCommand() : base("RunProgram", Keys.F5)
 		{
-		}
-
-		protected override bool IsAllowedIn(RunState runState)
-		{
-			return runState != RunState.Running;
 		}
 
 		protected override void ExecuteCore()
