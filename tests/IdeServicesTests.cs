@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ActiproSoftware.UIStudio.Bar;
 using StatusBar = ActiproSoftware.UIStudio.Bar.StatusBar;
 using ActiproSoftware.UIStudio.Dock;
 using Agilent.Vee.Ide;
@@ -18,13 +17,12 @@ namespace Agilent.Vee.Tests
 {
     /// <summary>
     /// The IDE's services registered as AppControllerBase/AppControllerPro.InitializeBaseServices
-    /// register them, on a form with the UI library's bar manager, dock manager and status bar
-    /// (shown under Xvfb). The user's folder is a fresh temporary one.
+    /// register them, on a form with the UI library's dock manager and status bar (shown under
+    /// Xvfb). The user's folder is a fresh temporary one.
     /// </summary>
     internal static class Ide
     {
         internal static readonly Form MainForm = new Form();
-        internal static readonly BarManager BarManager;
         internal static readonly StatusBar StatusBar = new StatusBar();
         internal static readonly string UserFolder = Path.Combine(Path.GetTempPath(), "vee-ide-tests-" + Guid.NewGuid().ToString("N"));
 
@@ -39,7 +37,6 @@ namespace Agilent.Vee.Tests
             File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Ide).Assembly.Location), "../../../../001_AgilentVeeIde/src/App.config"),
                 Path.Combine(settingsFolder, "user.config"));
 
-            BarManager = new BarManager(MainForm, "MainMenu");
             DockManager dockManager = new DockManager(MainForm);
             MainForm.Controls.Add(StatusBar);
             MainForm.Show();
@@ -77,8 +74,9 @@ namespace Agilent.Vee.Tests
     }
 
     /// <summary>
-    /// Jobs 8, 20, 33, 16, 37, 40-44: the IDE's services as the program registers them; the tests
-    /// play the engine through their *Internal members.
+    /// Jobs 8, 33, 16, 37, 40-44 and the output panes' rules (job 20's window is in
+    /// ToolWindowsTests): the IDE's services as the program registers them; the tests play the
+    /// engine through their *Internal members.
     /// </summary>
     public class IdeServicesTests
     {
@@ -95,7 +93,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job20_PanesAreWrittenClearedAndRemovedButNotTheBuiltInOnes()
+        public void PaneNamesAreTrimmedAndUniqueTextSplitsIntoLinesAndTheBuiltInPanesStay()
         {
             IOutputWindow output = Ide.Service<IOutputWindow>(typeof(SOutputWindow));
             IOutputWindowPane pane = output.CreatePane(" Build ");

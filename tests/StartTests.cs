@@ -358,7 +358,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void BitmapsByNameAreTransparentOnMagentaAndMissingOnesNull()
+        public void BitmapsAreFoundByNameAndAMissingOneIsNull()
         {
             Bitmap bitmap = AppController.GetBitmapResourceByName("bmpViewOutput");
             Assert.NotNull(bitmap);
