@@ -18,8 +18,13 @@ namespace Agilent.Vee.Ide
             // meaningful code when called from inside exception handling. Mono has no such code:
             // there the exception reported is the managed one.
             int exceptionCode = unchecked((int)CLR_EXCEPTION);
-            try { exceptionCode = Marshal.GetExceptionCode(); }
-            catch (PlatformNotSupportedException) { }
+            try
+            {
+                exceptionCode = Marshal.GetExceptionCode();
+            }
+            catch (PlatformNotSupportedException)
+            {
+            }
 
             // A dump is written before reporting because the report calls below may end the
             // process.
