@@ -29,20 +29,6 @@
 
 #define c_maxPath 4096
 
-/* One property as the engine describes it, laid out as the IDE's VeeProperty class (whose
-   Marshal.SizeOf the IDE passes to propDebugSizeofVeeProperty). This stand-in never fills one. */
-struct VeeProperty
-{
-    int flags;
-    int propertyType;
-    void *category;
-    void *isBrowsableSel;
-    void *isReadOnlySel;
-    void *setFromNonGetSavePropSel;
-    int refreshAllPropertiesOnSet;
-    int isDefaultProperty;
-};
-
 /* The folder under the user's documents that holds the runtime's programs and its Cache. */
 static const char c_programsDir[] = "VeePrograms";
 static const char c_version[] = "8.5";
@@ -284,14 +270,6 @@ void reportError(short eNum) { report("Error", eNum, ""); }
 void reportErrorWithStr(short eNum, const char *str1) { report("Error", eNum, str1); }
 void veerunWriteErrorEventLog(const char *pszMessages) { report("Error", 0, pszMessages); }
 
-/* The IDE passes the size of its VeeProperty so that a layout mismatch shows. */
-void propDebugSizeofVeeProperty(int size)
-{
-    if (size != (int)sizeof(struct VeeProperty))
-        fprintf(stderr, "Caution: VeeProperty is %d bytes in the IDE, %d here\n", size,
-                (int)sizeof(struct VeeProperty));
-}
-
 /* ---- Answers that must not be zero ---- */
 
 /* No mini map bitmap is drawn: success with no bitmap, so the caller stops waiting for one. */
@@ -435,6 +413,7 @@ int propShowOldVeePictureDialog(const char *fileName, unsigned char mode, short 
 {
     clear(newFileName); *newMode = 0; return 0;
 }
+void propDebugSizeofVeeProperty(int size) { }
 int propNumPropertiesForVeeCarrier(void *realPropertyOwner, int *panelDetailFilterBit)
 {
     *panelDetailFilterBit = 0; return 0;
