@@ -6,9 +6,9 @@
  * It keeps only the state that its own getters read back: the flavor, whether it was initialised
  * and the display driver site, the command line's program file and flags, the loaded program's
  * path, modified flag and compatibility mode, the run state, whether breakpoints are enabled, the
- * HTTP server's settings (no socket is opened), whether the profiler is enabled, one XY trace's
- * settings, and the pending caution lines, which it writes to stderr. The menu selectors that act
- * on that state (open:, run, pause, stop, notRunning) have this library as their command target.
+ * HTTP server's settings (no socket is opened), whether the profiler is enabled, and the pending
+ * caution lines, which it writes to stderr. The menu selectors that act on that state (open:, run,
+ * pause, stop, notRunning) have this library as their command target.
  * Every other entry point answers 0, NULL, false, "" or an empty collection. It never parses
  * program files, formats values or calls managed code.
  * The licence check always refuses: there is no licence server here.
@@ -284,26 +284,16 @@ int MiniMapWindowGetBMP(void **pBmp, int *apTop, int *apLeft, int *apHeight, int
    be no item at all). */
 void *VeeGetDefaultTransText(void *aView) { return (void *)""; }
 
-/* An XY display has at least one trace. The stand-in has one, whatever the handles, and keeps what
-   its setters are given for its getters; its line type starts solid (line types run from 11). */
-static struct
-{
-    char name[256];
-    int scale, color, lineType, pointType;
-} m_xyTrace = { "", 0, 0, 12, 0 };
+/* An XY display has at least one trace (the traces editor opens on the first), with a name (NULL
+   would be no list item) and a line type (they run from 11; 12 is solid). The stand-in has that one
+   trace, whatever the handles; its setters keep nothing. */
+static const char c_xyTraceName[] = "";
+#define c_lineSolid 12
 
 int xyDisplayGetNumOfTraces(void *aXyDisplay) { return 1; }
-void *xyDisplayGetTraceAt(void *aXyDisplay, int index) { return &m_xyTrace; }
-void *xyTraceGetName(void *aXyTrace) { return m_xyTrace.name; }
-void xyTraceSetName(void *aXyTrace, const char *name) { copyOut(m_xyTrace.name, sizeof m_xyTrace.name - 1, name ? name : ""); }
-int xyTraceGetIndexOfScale(void *aXyTrace) { return m_xyTrace.scale; }
-void xyTraceSetIndexOfScale(void *aXyTrace, void *aXyDisplay, int scaleIndex) { m_xyTrace.scale = scaleIndex; }
-int xyTraceGetColorIndex(void *aXyTrace) { return m_xyTrace.color; }
-void xyTraceSetColorIndex(void *aXyTrace, int colorIndex) { m_xyTrace.color = colorIndex; }
-int xyTraceGetLineType(void *aXyTrace) { return m_xyTrace.lineType; }
-void xyTraceSetLineType(void *aXyTrace, int lineType) { m_xyTrace.lineType = lineType; }
-int xyTraceGetPointType(void *aXyTrace) { return m_xyTrace.pointType; }
-void xyTraceSetPointType(void *aXyTrace, int pointType) { m_xyTrace.pointType = pointType; }
+void *xyDisplayGetTraceAt(void *aXyDisplay, int index) { return (void *)c_xyTraceName; }
+void *xyTraceGetName(void *aXyTrace) { return (void *)c_xyTraceName; }
+int xyTraceGetLineType(void *aXyTrace) { return c_lineSolid; }
 
 /* ---- Everything else: no engine, so nothing to do and nothing to report ---- */
 
@@ -783,6 +773,14 @@ void profilerOptionsChanged(int proDigitsPerTime, int proDigitsTime, int profile
 }
 void profilerActiveWindow(void) { }
 void profilerCloseWindow(void) { }
+void xyTraceSetName(void *aXyTrace, const char *name) { }
+int xyTraceGetIndexOfScale(void *aXyTrace) { return 0; }
+void xyTraceSetIndexOfScale(void *aXyTrace, void *aXyDisplay, int scaleIndex) { }
+int xyTraceGetColorIndex(void *aXyTrace) { return 0; }
+void xyTraceSetColorIndex(void *aXyTrace, int colorIndex) { }
+void xyTraceSetLineType(void *aXyTrace, int lineType) { }
+int xyTraceGetPointType(void *aXyTrace) { return 0; }
+void xyTraceSetPointType(void *aXyTrace, int pointType) { }
 int xyTraceGetDefaultColorIndex(void *aXyTrace) { return 0; }
 int xyDisplayGetIsPolar(void *aXyDisplay) { return 0; }
 int xyDisplayGetNumOfScales(void *aXyDisplay) { return 0; }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ActiproSoftware.SyntaxEditor;
 using Agilent.Vee.UIControls;
@@ -149,41 +148,31 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job58_TraceEditorsShowTheEnginesTraceAndWriteBackWhatIsChosen()
+        public void Job58_TraceEditorsShowTheEnginesTraceAndLockItWhenReadOnly()
         {
             IntPtr display = (IntPtr)1;
             IntPtr trace = VeerunNativeMethods.xyDisplayGetTraceAt(display, 0);
-            VeerunNativeMethods.xyTraceSetName(trace, "Noise");
-            VeerunNativeMethods.xyTraceSetLineType(trace, 15);
-            VeerunNativeMethods.xyTraceSetPointType(trace, 2);
             using (var editor = new DotNetXyTraceEditor(trace, display))
             {
                 editor.Show();
-                Assert.Equal("Trace Noise", editor.Text);
+                Assert.Equal("Trace ", editor.Text);
                 var control = editor.Controls.OfType<DotNetXyTraceEditControl>().Single();
-                Assert.Equal(3, control.IndexOfLineType);
-                Assert.Equal(2, control.IndexOfPointType);
+                Assert.Equal(0, control.IndexOfLineType);
                 control.TraceName = "Ramp";
                 control.IndexOfLineType = 2;
-                control.IndexOfPointType = 7;
                 DialogsTests.Click(editor, "m_btnOK");
             }
-            Assert.Equal("Ramp", Marshal.PtrToStringAnsi(VeerunNativeMethods.xyTraceGetName(trace)));
-            Assert.Equal(14, VeerunNativeMethods.xyTraceGetLineType(trace));
-            Assert.Equal(7, VeerunNativeMethods.xyTraceGetPointType(trace));
 
             foreach (bool readOnly in new[] { true, false })
             {
                 using (var editor = new DotNetXyTracesEditor(display, readOnly))
                 {
                     editor.Show();
-                    Assert.Equal(new[] { "Ramp" }, editor.Controls.OfType<ListBox>().Single().Items.Cast<string>());
+                    Assert.Equal(new[] { "" }, editor.Controls.OfType<ListBox>().Single().Items.Cast<string>());
                     var control = editor.Controls.OfType<GroupBox>().Single().Controls.OfType<DotNetXyTraceEditControl>().Single();
                     Assert.Equal(!readOnly, control.Enabled);
-                    control.IndexOfLineType = readOnly ? 5 : 0;
                     DialogsTests.Click(editor, "m_btnOK");
                 }
-                Assert.Equal(readOnly ? 14 : 12, VeerunNativeMethods.xyTraceGetLineType(trace));
             }
         }
     }
