@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -98,24 +97,13 @@ namespace Agilent.Vee.Tests
         }
 
         /// <summary>
-        /// Runs action while a timer closes each message box it finds and keeps its caption.
+        /// Runs action and closes the message boxes it shows (two at the most), keeping their captions.
         /// </summary>
         private static List<string> CloseMessageBoxes(Action action)
         {
             var shown = new List<string>();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        shown.Add(form.Text);
-                        form.Close();
-                    }
-                };
-                timer.Start();
-                action();
-            }
+            Action<Form> close = box => { shown.Add(box.Text); box.Close(); };
+            DialogsTests.Answer(() => { action(); return 0; }, close, close);
             return shown;
         }
 
