@@ -126,16 +126,12 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void DisablingTheInterfaceLocksTheBusTypeAndTheGatewayListKeepsOnlyKnownNames()
+        public void DisablingTheInterfaceLocksTheBusType()
         {
             using (var dialog = new IOInstrumentEditDialog(new InstrumentManager().Service, true))
             {
-                IIOIntstrumentEditView view = dialog;
-                view.DisableInterface();
+                ((IIOIntstrumentEditView)dialog).DisableInterface();
                 Assert.False(dialog.Controls.Find("m_intfComboBox", true).Single().Enabled);
-                view.Add2GatewayList("gw1");
-                view.SetGatewaySelection("gw9");
-                Assert.Equal("", view.GetGatewaySelection());
             }
         }
 

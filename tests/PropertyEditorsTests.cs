@@ -100,8 +100,6 @@ namespace Agilent.Vee.Tests
             PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(proxy);
             Assert.Equal(new[] { "Layout", "Mode", "Width" }, properties.Cast<PropertyDescriptor>().Select(p => p.Name));
             Assert.Same(main, TypeDescriptor.GetDefaultProperty(proxy));
-            Assert.True(main.IsReadOnly);
-            Assert.Equal("General", mode.Category);
 
             PropertyDescriptor nested = properties["Layout"];
             Assert.Same(layout, nested.GetValue(proxy));

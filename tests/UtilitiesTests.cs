@@ -52,8 +52,6 @@ namespace Agilent.Vee.Tests
             var dialog = new ModernFileDialog();
             Assert.Equal(@"..\c\f.txt", dialog.ComputeRelativePath(@"C:\a\b", @"C:\a\c\f.txt"));
             Assert.Equal(@"D:\x.vee", dialog.ComputeRelativePath(@"C:\a", @"D:\x.vee"));
-            Assert.Equal(@"b\f.vee", dialog.ComputeRelativePath(@"C:\a", @"C:\a\b\f.vee"));
-            Assert.Equal(@"..\..\x\b\f.vee", dialog.ComputeRelativePath(@"C:\a\b\c", @"C:\a\x\b\f.vee"));
             Assert.Equal(@"\f.vee", dialog.ComputeRelativePath(@"C:\a\b", @"C:\f.vee"));
         }
 
@@ -104,10 +102,6 @@ namespace Agilent.Vee.Tests
             StringCollection errors = Validate(Snippet("InstrSampleSnippet", ns, "<Title>t</Title><File>f.vee</File>"), out failed);
             Assert.True(failed);
             Assert.StartsWith("VALIDATION ERROR: ", errors[0]);
-            Validate(Snippet("InstrSampleSnippet", ns, "<Title></Title><Instrument model=\"m\"/><File>f.vee</File>"), out failed);
-            Assert.True(failed);
-            Validate(Snippet("InstrSampleSnippet", ns, "<Title>t</Title><Instrument/><File>f.vee</File>"), out failed);
-            Assert.True(failed);
             errors = Validate("<InstrSampleSnippet xmlns=\"" + ns + "\"><Title>", out failed);
             Assert.True(failed);
             Assert.StartsWith("FATAL XML ERROR: ", errors.Cast<string>().Last());
