@@ -239,7 +239,7 @@ namespace ActiproSoftware.UIStudio.Bar
             set
             {
                 m_backgroundFill = value;
-                m_item.Invalidate();
+                Invalidate();
             }
         }
 
@@ -272,10 +272,17 @@ namespace ActiproSoftware.UIStudio.Bar
             BackgroundFill = null;
         }
 
-        /// <summary>Redraws the panel.</summary>
+        /// <summary>
+        /// Redraws the panel while its status bar shows; a hidden one is drawn whole, with the
+        /// panel's new state, when it shows again (under Mono, invalidating the hidden strip on
+        /// every idle stalls the message loop).
+        /// </summary>
         public void Invalidate()
         {
-            m_item.Invalidate();
+            if (m_item.Owner != null && m_item.Owner.Visible)
+            {
+                m_item.Invalidate();
+            }
         }
     }
 
