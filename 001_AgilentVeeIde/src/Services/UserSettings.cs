@@ -130,16 +130,16 @@ namespace Agilent.Vee.Ide.Services
                     int currentMostPositiveIndex = j;
                     for (; currentUserVeeIndex < veeUserDirArray.GetLength(0); currentUserVeeIndex++)
                     {
-                        decimal mostPositiveNumber = Convert.ToDecimal(veeUserDirArray[currentMostPositiveIndex].ToString(), format);
-                        decimal nextNumber = Convert.ToDecimal(veeUserDirArray[currentUserVeeIndex].ToString(), format);
+                        decimal mostPositiveNumber = Convert.ToDecimal(veeUserDirArray[currentMostPositiveIndex].Name, format);
+                        decimal nextNumber = Convert.ToDecimal(veeUserDirArray[currentUserVeeIndex].Name, format);
                         if (mostPositiveNumber.CompareTo(nextNumber) < 0)
                         {
                             currentMostPositiveIndex = currentUserVeeIndex;
                         }
                     }
 
-                    decimal currentIndexNumber = Convert.ToDecimal(veeUserDirArray[j].ToString(), format);
-                    decimal mostPositiveIndexNumber = Convert.ToDecimal(veeUserDirArray[currentMostPositiveIndex].ToString(), format);
+                    decimal currentIndexNumber = Convert.ToDecimal(veeUserDirArray[j].Name, format);
+                    decimal mostPositiveIndexNumber = Convert.ToDecimal(veeUserDirArray[currentMostPositiveIndex].Name, format);
                     if (currentIndexNumber.CompareTo(mostPositiveIndexNumber) < 0)
                     {
                         DirectoryInfo temp;
@@ -154,9 +154,9 @@ namespace Agilent.Vee.Ide.Services
                 {
                     // Keeps folders at or below the current version. If the current version is
                     // 9.3, a 9.3 folder qualifies and a 10.0 folder is skipped.
-                    if (Convert.ToDecimal(ProductInfo.MajorVersionString, format).CompareTo(Convert.ToDecimal(dir.ToString(), format)) >= 0)
+                    if (Convert.ToDecimal(ProductInfo.MajorVersionString, format).CompareTo(Convert.ToDecimal(dir.Name, format)) >= 0)
                     {
-                        string tempPath = Path.Combine(Path.Combine(veeUserFolderPath, dir.ToString()),
+                        string tempPath = Path.Combine(Path.Combine(veeUserFolderPath, dir.Name),
                                 configFileName);
                         if (File.Exists(tempPath))
                             return tempPath;
@@ -361,7 +361,15 @@ namespace Agilent.Vee.Ide.Services
                 ((IUserSettingsInternal)this).OpenMutexAndWait("userSetting", ref mutex);
 
                 RestoreBackUpFile(userAppConfigureFilePath);
-                m_config.Save(ConfigurationSaveMode.Modified, true);
+                // Under Mono, a save in Modified mode leaves out the values of settings read from
+                // the file, and every save puts each value element back to the value it was read
+                // with (none for a setting added since): all is saved, and the values put back.
+                SettingElement[] settings = new SettingElement[m_section.Settings.Count];
+                m_section.Settings.CopyTo(settings, 0);
+                XmlNode[] values = Array.ConvertAll(settings, setting => setting.Value.ValueXml);
+                m_config.Save(ConfigurationSaveMode.Full, true);
+                for (int i = 0; i < settings.Length; i++)
+                    settings[i].Value.ValueXml = values[i];
             }
             catch (ConfigurationErrorsException)
             {
