@@ -1,13 +1,9 @@
 using System;
-using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using StatusBar = ActiproSoftware.UIStudio.Bar.StatusBar;
-using ActiproSoftware.UIStudio.Dock;
 using Agilent.Vee.Ide;
-using Agilent.Vee.Ide.Commands;
 using Agilent.Vee.Ide.Services;
 using Agilent.Vee.ObjectModel;
 using Agilent.Vee.Services;
@@ -16,70 +12,26 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// The IDE's services registered as AppControllerBase/AppControllerPro.InitializeBaseServices
-    /// register them, on a form with the UI library's dock manager and status bar (shown under
-    /// Xvfb). The user's folder is a fresh temporary one.
-    /// </summary>
-    internal static class Ide
-    {
-        internal static readonly Form MainForm = new Form();
-        internal static readonly StatusBar StatusBar = new StatusBar();
-        internal static readonly string UserFolder = Path.Combine(Path.GetTempPath(), "vee-ide-tests-" + Guid.NewGuid().ToString("N"));
-
-        static Ide()
-        {
-            // The program's configuration declares the settings section; the test runner's doesn't,
-            // so the user's file carries the declaration.
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", UserFolder);
-            string settingsFolder = Path.Combine(UserFolder, ProductInfo.ShortCompanyName,
-                ProductInfo.GetProductName(Flavor.VeePro), ProductInfo.MajorVersionString);
-            Directory.CreateDirectory(settingsFolder);
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Ide).Assembly.Location), "../../../../001_AgilentVeeIde/src/App.config"),
-                Path.Combine(settingsFolder, "user.config"));
-
-            DockManager dockManager = new DockManager(MainForm);
-            MainForm.Controls.Add(StatusBar);
-            MainForm.Show();
-
-            ServiceManager services = ServiceManager.Instance;
-            services.AddService(typeof(SWindowManager), new WindowManager(MainForm, dockManager));
-            IdleProcessor idleProcessor = new IdleProcessor();
-            services.AddService(typeof(SIdleProcessor), idleProcessor);
-            IdeApplication application = new IdeApplication();
-            services.AddService(typeof(SApplication), application);
-            services.AddService(typeof(SUserSettings), new UserSettings(Flavor.VeePro));
-
-            OutputWindow outputWindow = new OutputWindow();
-            ((OutputWindowPane)outputWindow.CreatePane("General")).Removable = false;
-            IOutputWindowPane debugPane = outputWindow.CreatePane("Debug");
-            ((OutputWindowPane)debugPane).Removable = false;
-            Trace.Listeners.Add(new OutputWindowTraceListener(debugPane));
-            services.AddService(typeof(SOutputWindow), outputWindow);
-            services.AddService(typeof(SVeeObjectFactory), new VeeObjectFactory());
-            services.AddService(typeof(STrackSelection), new TrackSelection());
-            services.AddService(typeof(SStatusBar), new VeeStatusBar(StatusBar, idleProcessor, application,
-                Service<IHttpServer>(typeof(SHttpServer)), Service<IDebugger>(typeof(SDebugger))));
-        }
-
-        internal static T Service<T>(Type key) where T : class
-        {
-            return ServiceManager.Instance.GetService(key) as T;
-        }
-
-        internal static string[] Lines(string paneName)
-        {
-            IOutputWindowPane pane = Service<IOutputWindow>(typeof(SOutputWindow)).GetPane(paneName);
-            return ((OutputWindowPane)pane).Lines.ToArray();
-        }
-    }
-
-    /// <summary>
     /// Jobs 8, 33, 16, 37, 40-44 and the output panes' rules (job 20's window is in
-    /// ToolWindowsTests): the IDE's services as the program registers them; the tests play the
-    /// engine through their *Internal members.
+    /// ToolWindowsTests): the IDE's services on the IDE built behind the licence; the tests play
+    /// the engine through their *Internal members.
     /// </summary>
+    [Collection("IDE")]
     public class IdeServicesTests
     {
+        private readonly IdeFixture m_ide;
+
+        public IdeServicesTests(IdeFixture ide)
+        {
+            m_ide = ide;
+        }
+
+        private static string[] Lines(string paneName)
+        {
+            IOutputWindowPane pane = IdeFixture.Service<IOutputWindow>(typeof(SOutputWindow)).GetPane(paneName);
+            return ((OutputWindowPane)pane).Lines.ToArray();
+        }
+
         [Fact]
         public void Job8_ErrorsAreReportedUnderMonoAndTheDumpIsNamedByTheTime()
         {
@@ -95,11 +47,14 @@ namespace Agilent.Vee.Tests
         [Fact]
         public void PaneNamesAreTrimmedAndUniqueTextSplitsIntoLinesAndTheBuiltInPanesStay()
         {
-            IOutputWindow output = Ide.Service<IOutputWindow>(typeof(SOutputWindow));
-            IOutputWindowPane pane = output.CreatePane(" Build ");
-            Assert.Equal("Build", pane.Name);
-            Assert.Throws<ArgumentException>(() => output.CreatePane("Build"));
-            output.ShowPane("Build");
+            IOutputWindow output = IdeFixture.Service<IOutputWindow>(typeof(SOutputWindow));
+            // Named to sort after General in the Output window's sorted list: Mono's ComboBox
+            // briefly selects the item before the selected one when an earlier item is removed,
+            // and the window makes that pane active.
+            IOutputWindowPane pane = output.CreatePane(" Test ");
+            Assert.Equal("Test", pane.Name);
+            Assert.Throws<ArgumentException>(() => output.CreatePane("Test"));
+            output.ShowPane("Test");
             string appended = null;
             EventHandler<TextAppendedEventArgs> handler = (s, e) => appended = e.AppendedText;
             ((OutputWindow)output).ActivePaneTextAppended += handler;
@@ -107,61 +62,108 @@ namespace Agilent.Vee.Tests
             pane.WriteLine("b" + Environment.NewLine + "c");
             ((OutputWindow)output).ActivePaneTextAppended -= handler;
             Assert.Equal("b" + Environment.NewLine + "c" + Environment.NewLine, appended);
-            Assert.Equal(new[] { "ab", "c", "" }, Ide.Lines("Build"));
+            Assert.Equal(new[] { "ab", "c", "" }, Lines("Test"));
             output.ClearAllPanes();
-            Assert.Empty(Ide.Lines("Build"));
+            Assert.Empty(Lines("Test"));
 
-            output.RemovePane("Build");
+            output.RemovePane("Test");
             Assert.Equal("General", output.GetActivePane().Name);
-            Assert.Throws<ArgumentException>(() => output.GetPane("Build"));
+            Assert.Throws<ArgumentException>(() => output.GetPane("Test"));
             Assert.Throws<OutputWindowPaneRemovalException>(() => output.RemovePane("General"));
             Assert.Throws<OutputWindowPaneRemovalException>(() => output.RemovePane("Debug"));
 
             Trace.WriteLine("traced");
-            Assert.Contains("traced", Ide.Lines("Debug"));
+            Assert.Contains("traced", Lines("Debug"));
         }
 
         [Fact]
         public void Job33_StatusBarShowsMessagesAndTheEnginesRunState()
         {
-            IStatusBar statusBar = Ide.Service<IStatusBar>(typeof(SStatusBar));
+            IStatusBar statusBar = IdeFixture.Service<IStatusBar>(typeof(SStatusBar));
             statusBar.WriteStatus("Loading", StatusBarMessageImportance.Important);
             Assert.Equal("Loading", statusBar.CurrentStatusMessage);
-            ToolStripItemCollection items = Ide.StatusBar.Controls.OfType<StatusStrip>().Single().Items;
+            ToolStripItemCollection items = m_ide.Form.StatusBar.Controls.OfType<StatusStrip>().Single().Items;
             Assert.Contains(items.Cast<ToolStripItem>(), item => item.Text == "Loading");
 
-            ((IDebuggerInternal)Ide.Service<IDebugger>(typeof(SDebugger))).RaiseRunStateChangedEvent(RunState.Running);
+            ((IDebuggerInternal)IdeFixture.Service<IDebugger>(typeof(SDebugger))).RaiseRunStateChangedEvent(RunState.Running);
             Assert.Contains(items.Cast<ToolStripItem>(), item => item.Available && item.ToolTipText == Agilent.Vee.Ide.Properties.Resources.StatusBar_RunStateRunning);
         }
 
         [Fact]
-        public void Job16_ViewStatusBarTogglesTheStatusBarAndItsCheck()
+        public void Job16_ViewStatusBarHidesAndShowsTheStatusBarWhileTheMessageLoopRuns()
         {
-            IStatusBar statusBar = Ide.Service<IStatusBar>(typeof(SStatusBar));
-            ViewStatusBarCommand command = new ViewStatusBarCommand(statusBar);
-            command.Execute();
-            Assert.False(statusBar.Visible);
-            Assert.False(command.Checked);
-            command.Execute();
-            Assert.True(statusBar.Visible);
-            Assert.True(command.Checked);
+            ICommandBarManager bars = IdeFixture.Service<ICommandBarManager>(typeof(SCommandBarManager));
+            IStatusBar statusBar = IdeFixture.Service<IStatusBar>(typeof(SStatusBar));
+            ICommandButton command = (ICommandButton)bars.Commands["View.StatusBar"];
+            var seen = new System.Collections.Generic.List<bool>();
+            int ticks = 0;
+            // Application.Run raises Application.Idle between the commands, as the start's loop does.
+            using (ApplicationContext loop = new ApplicationContext())
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    if (ticks++ % 2 == 0)
+                    {
+                        bars.RaiseCommand("View.StatusBar");
+                        seen.Add(statusBar.Visible);
+                        seen.Add(command.Checked);
+                    }
+                    if (ticks == 4)
+                        loop.ExitThread();
+                };
+                timer.Start();
+                Application.Run(loop);
+            }
+            Assert.Equal(new[] { false, false, true, true }, seen);
+            Assert.True(m_ide.Form.StatusBar.Visible);
         }
 
         [Fact]
         public void Job37_SettingsAreSavedAndReadBackByANewInstance()
         {
-            IUserSettings settings = Ide.Service<IUserSettings>(typeof(SUserSettings));
-            settings.Write("AppStatusBarVisible", false);
+            IUserSettings settings = IdeFixture.Service<IUserSettings>(typeof(SUserSettings));
+            settings.Write("AppStatusBarVisible", true);
+            settings.Write("AppWindowState", FormWindowState.Minimized);
+            settings.Save();
             settings.Write("AppWindowState", FormWindowState.Maximized);
             settings.Write("AppWindowBounds", new System.Drawing.Rectangle(1, 2, 3, 4));
             settings.Save();
+            Assert.Equal(FormWindowState.Maximized, settings.Read<FormWindowState>("AppWindowState"));
 
             IUserSettings reread = new UserSettings(Flavor.VeePro);
-            Assert.False(reread.Read<bool>("AppStatusBarVisible", true));
+            Assert.True(reread.Read<bool>("AppStatusBarVisible", false));
             Assert.Equal(FormWindowState.Maximized, reread.Read<FormWindowState>("AppWindowState"));
             Assert.Equal(new System.Drawing.Rectangle(1, 2, 3, 4), reread.Read<System.Drawing.Rectangle>("AppWindowBounds"));
             Assert.Equal(7, reread.Read("Missing", 7));
             Assert.Throws<ArgumentException>(() => reread.Read<int>("Missing"));
+        }
+
+        [Fact]
+        public void FirstStartOfThisVersionTakesTheNewestOlderVersionsSettingsAndIoConfiguration()
+        {
+            string home = Path.Combine(m_ide.Folder, "upgrade");
+            string product = Path.Combine(home, ProductInfo.ShortCompanyName, ProductInfo.GetProductName(Flavor.VeePro));
+            string config = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgilentVeeIde.exe.config"));
+            foreach (string version in new[] { "8.0", "7.5" })
+            {
+                Directory.CreateDirectory(Path.Combine(product, version));
+                File.WriteAllText(Path.Combine(product, version, "user.config"), config.Replace("<Agilent.Vee.Properties.Settings />",
+                    "<Agilent.Vee.Properties.Settings><setting name=\"From\" serializeAs=\"String\"><value>" + version + "</value></setting></Agilent.Vee.Properties.Settings>"));
+                File.WriteAllText(Path.Combine(product, version, "vee.io"), version);
+            }
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            try
+            {
+                UserSettings settings = new UserSettings(Flavor.VeePro);
+                Assert.True(((IUserSettingsInternal)settings).IsFirstTimeLaunching);
+                Assert.Equal("8.0", ((IUserSettings)settings).Read<string>("From"));
+                Assert.Equal("8.0", File.ReadAllText(Path.Combine(((IUserSettingsInternal)settings).VeeUserFolderPath(), "vee.io")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_ide.Folder);
+            }
         }
 
         [Fact]
@@ -181,7 +183,7 @@ namespace Agilent.Vee.Tests
             {
                 File.Delete(addinFile);
             }
-            string[] lines = Ide.Lines("General");
+            string[] lines = Lines("General");
             Assert.Contains("Hello connected", lines);
             Assert.Contains(lines, line => line.Contains("Hello") && line.Contains("loaded"));
             Assert.Contains(lines, line => line.Contains("Plain") && line.Contains("VEEUtils"));
@@ -194,7 +196,7 @@ namespace Agilent.Vee.Tests
         [Fact]
         public void Job41_ObjectTemplatesAreFoundByName()
         {
-            IVeeObjectFactory factory = Ide.Service<IVeeObjectFactory>(typeof(SVeeObjectFactory));
+            IVeeObjectFactory factory = IdeFixture.Service<IVeeObjectFactory>(typeof(SVeeObjectFactory));
             Assert.Contains("Formula", factory.ObjectNames);
             Assert.Contains("BusIOMonitor", factory.ObjectNames);
             Assert.StartsWith("(", factory.GetSerializedObjectByName("Formula").TrimStart());
@@ -204,7 +206,7 @@ namespace Agilent.Vee.Tests
         [Fact]
         public void Job42_SelectionChangesReachSubscribersAndNoSolutionMeansNothingSelected()
         {
-            ITrackSelection selection = Ide.Service<ITrackSelection>(typeof(STrackSelection));
+            ITrackSelection selection = IdeFixture.Service<ITrackSelection>(typeof(STrackSelection));
             SelectionType? changed = null;
             EventHandler<SelectionChangedEventArgs> handler = (s, e) => changed = e.SelectionType;
             selection.SelectionChanged += handler;
@@ -219,8 +221,8 @@ namespace Agilent.Vee.Tests
         [Fact]
         public void Job43_SolutionOpensAsTheEngineOpensItWithItsNameAndModifiedFlag()
         {
-            IApplication application = Ide.Service<IApplication>(typeof(SApplication));
-            string program = Path.Combine(Ide.UserFolder, "job43.vee");
+            IApplication application = IdeFixture.Service<IApplication>(typeof(SApplication));
+            string program = Path.Combine(m_ide.Folder, "job43.vee");
             File.WriteAllText(program, "");
             Assert.True(Agilent.Vee.VeerunInterop.VeerunNativeMethods.workspaceGetProgram(program, false));
             ISolution opened = null;
@@ -247,7 +249,7 @@ namespace Agilent.Vee.Tests
         [Fact]
         public void Job44_IdleProcessingRaisesIdleOnceACall()
         {
-            IdleProcessor idle = Ide.Service<IdleProcessor>(typeof(SIdleProcessor));
+            IdleProcessor idle = IdeFixture.Service<IdleProcessor>(typeof(SIdleProcessor));
             int calls = 0;
             EventHandler handler = (s, e) => calls++;
             idle.Idle += handler;

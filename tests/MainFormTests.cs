@@ -126,15 +126,12 @@ namespace Agilent.Vee.Tests
                 m_ide.Call("SaveUserWindowLayout");
                 Assert.True(File.Exists(UserFile("UserToolWindow.config")));
                 tools.Active = true;
-                IdeFixture.AnswerNextDialog(DialogResult.Yes);
-                m_ide.Call("LoadUserWindowLayout");
+                DialogsTests.Answer(() => m_ide.Call("LoadUserWindowLayout"), box => box.DialogResult = DialogResult.Yes);
                 Assert.False(tools.Active);
 
-                IdeFixture.AnswerNextDialog(DialogResult.No);
-                m_ide.Call("ResetWindowLayout");
+                DialogsTests.Answer(() => m_ide.Call("ResetWindowLayout"), box => box.DialogResult = DialogResult.No);
                 Assert.False(tools.Active);
-                IdeFixture.AnswerNextDialog(DialogResult.Yes);
-                m_ide.Call("ResetWindowLayout");
+                DialogsTests.Answer(() => m_ide.Call("ResetWindowLayout"), box => box.DialogResult = DialogResult.Yes);
                 Assert.True(tools.Active);
             }
             finally

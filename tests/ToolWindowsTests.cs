@@ -157,8 +157,7 @@ namespace Agilent.Vee.Tests
             watch.ModifyTreeNode(x, "4", "Int32", false);
             Assert.Equal("4", node.Value);
 
-            IdeFixture.AnswerNextDialog(DialogResult.OK);
-            globals.SetContentOnNode(node, "5", VeeTextBox.ContentType.Value);
+            DialogsTests.Answer(() => { globals.SetContentOnNode(node, "5", VeeTextBox.ContentType.Value); return 0; }, box => box.DialogResult = DialogResult.OK);
             Assert.Equal("4", node.Value);
             watch.DeleteAllValuesFromTreeView(0);
             Assert.Empty(globals.VeeTreeView.Nodes);
@@ -306,8 +305,7 @@ namespace Agilent.Vee.Tests
                 using (Form dialog = presenter.CreateRuntimeInstrumentManagerDialog())
                 {
                     Assert.Equal(Resources.InstrumentManager_ToolWindowTitle, dialog.Text);
-                    IdeFixture.AnswerNextDialog(DialogResult.OK);
-                    dialog.ShowDialog();
+                    DialogsTests.Answer(dialog.ShowDialog, shown => shown.DialogResult = DialogResult.OK);
                     Assert.IsType<InstrumentManagerControl>(dialog.Controls.Cast<Control>().Single());
                 }
             }

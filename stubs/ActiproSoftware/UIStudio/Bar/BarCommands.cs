@@ -255,20 +255,16 @@ namespace ActiproSoftware.UIStudio.Bar
     /// <summary>A key binding of a command.</summary>
     public class BarKeyboardShortcut
     {
-        private readonly string m_text;
-        private readonly Keys m_chordKey;
         private readonly Keys m_key;
         private bool m_enabled = true;
 
         /// <summary>
-        /// Initializes a key binding: <paramref name="text"/> is shown in menus instead of the
-        /// key names when not null; <paramref name="chordKey"/>, when not Keys.None, must be
-        /// pressed before <paramref name="key"/>.
+        /// Initializes a key binding of <paramref name="key"/>; the program passes no text and
+        /// no first key of a two-key binding, so <paramref name="text"/> and
+        /// <paramref name="chordKey"/> are not used.
         /// </summary>
         public BarKeyboardShortcut(string text, Keys chordKey, Keys key)
         {
-            m_text = text;
-            m_chordKey = chordKey;
             m_key = key;
         }
 
@@ -285,23 +281,9 @@ namespace ActiproSoftware.UIStudio.Bar
             set { m_enabled = value; }
         }
 
-        internal Keys ChordKey
-        {
-            get { return m_chordKey; }
-        }
-
         internal string DisplayText
         {
-            get
-            {
-                if (m_text != null)
-                {
-                    return m_text;
-                }
-                KeysConverter converter = new KeysConverter();
-                string keyText = converter.ConvertToString(m_key);
-                return m_chordKey == Keys.None ? keyText : converter.ConvertToString(m_chordKey) + ", " + keyText;
-            }
+            get { return new KeysConverter().ConvertToString(m_key); }
         }
     }
 

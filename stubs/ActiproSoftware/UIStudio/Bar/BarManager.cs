@@ -66,7 +66,6 @@ namespace ActiproSoftware.UIStudio.Bar
         private BarCustomizeMode m_customizeMode = BarCustomizeMode.None;
         private bool m_customizeEnabled = true;
         private bool m_builtInCustomizeDialogEnabled = true;
-        private Keys m_pendingChordKey = Keys.None;
         private XmlDocument m_baselineLayout;
 
         /// <summary>Occurs when a command's base UpdateState asks for its state.</summary>
@@ -456,8 +455,7 @@ namespace ActiproSoftware.UIStudio.Bar
 
         /// <summary>
         /// Clicks the command whose enabled key binding was pressed in the host form, after
-        /// asking it to update its state; a key that starts a two-key binding waits for the
-        /// second.
+        /// asking it to update its state.
         /// </summary>
         internal bool ProcessShortcut(Keys keyData)
         {
@@ -465,18 +463,11 @@ namespace ActiproSoftware.UIStudio.Bar
             {
                 return false;
             }
-            Keys chordKey = m_pendingChordKey;
-            m_pendingChordKey = Keys.None;
-            bool startsChord = false;
             foreach (BarCommand command in m_commands)
             {
                 foreach (BarKeyboardShortcut shortcut in command.KeyboardShortcuts)
                 {
-                    if (!shortcut.Enabled)
-                    {
-                        continue;
-                    }
-                    if (shortcut.ChordKey == chordKey && shortcut.Key == keyData)
+                    if (shortcut.Enabled && shortcut.Key == keyData)
                     {
                         command.UpdateState(new BarCommandLinkEventArgs(this, command));
                         if (command.Enabled)
@@ -485,14 +476,9 @@ namespace ActiproSoftware.UIStudio.Bar
                         }
                         return true;
                     }
-                    startsChord |= chordKey == Keys.None && shortcut.ChordKey == keyData;
                 }
             }
-            if (startsChord)
-            {
-                m_pendingChordKey = keyData;
-            }
-            return startsChord;
+            return false;
         }
 
         /// <summary>Hands key presses to the bar manager before any control sees them.</summary>
