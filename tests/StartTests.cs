@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Agilent.Vee.Ide;
@@ -34,34 +33,6 @@ namespace Agilent.Vee.Tests
         private static string BinFile(string name)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
-        }
-
-        private static void AssertStopsAtLicence(string exe, string args)
-        {
-            string stderr;
-            Assert.NotEqual(0, IdeFixture.RunChild(exe, args, out stderr));
-            Assert.Contains("no licence was found", stderr);
-        }
-
-        /// <summary>Writes a host exe whose Main starts the given flavor as Program.Main starts VeePro.</summary>
-        private static string WriteHost(int flavor)
-        {
-            string name = "FlavorHost" + flavor;
-            AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name),
-                AssemblyBuilderAccess.Save, AppDomain.CurrentDomain.BaseDirectory);
-            TypeBuilder type = assembly.DefineDynamicModule(name, name + ".exe").DefineType("Host", TypeAttributes.Public);
-            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
-            ILGenerator il = main.GetILGenerator();
-            il.Emit(OpCodes.Ldc_I4, flavor);
-            il.Emit(OpCodes.Call, typeof(AppController).GetMethod("CreateController"));
-            il.Emit(OpCodes.Ldc_I4, flavor);
-            il.Emit(OpCodes.Ldarg_0);
-            il.Emit(OpCodes.Callvirt, typeof(AppControllerBase).GetMethod("Run"));
-            il.Emit(OpCodes.Ret);
-            type.CreateType();
-            assembly.SetEntryPoint(main, PEFileKinds.WindowApplication);
-            assembly.Save(name + ".exe");
-            return BinFile(name + ".exe");
         }
 
         private string Preprocess(params string[] args)
@@ -115,7 +86,9 @@ namespace Agilent.Vee.Tests
                 Assert.StartsWith("Docked", windowManager.GetToolWindow(id).State.ToString());
             Assert.Equal(13, windowManager.ToolWindows.Count);
 
-            AssertStopsAtLicence(BinFile("AgilentVeeIde.exe"), "-nologo");
+            string output;
+            Assert.NotEqual(0, IdeFixture.RunChild(BinFile("AgilentVeeIde.exe"), "-nologo", out output));
+            Assert.Contains("no licence was found", output);
         }
 
         [Fact]
@@ -132,7 +105,12 @@ namespace Agilent.Vee.Tests
             {
                 current.SetValue(null, m_ide.Controller);
             }
-            AssertStopsAtLicence(WriteHost(Flavor.VeeRunOnly), "");
+            // The run-only start, traced so that its controller's own start-up is seen.
+            string output;
+            Assert.NotEqual(0, IdeFixture.RunChild(BinFile("AgilentVeeIde.exe"), "-runtime -nologo", out output, "--trace=T:Agilent.Vee.Ide.AppControllerRuntime"));
+            Assert.Contains("no licence was found", output);
+            Assert.Contains("ENTER: Agilent.Vee.Ide.AppControllerRuntime:CustomInitApp", output);
+            Assert.Equal(0, IdeFixture.RunChild(BinFile("AgilentVeeIde.exe"), "-runtime -regserver", out output));
         }
 
         [Fact]
@@ -325,9 +303,9 @@ namespace Agilent.Vee.Tests
 
             foreach (string args in new[] { "-regserver", "/unregserver" })
             {
-                string stderr;
-                Assert.Equal(0, IdeFixture.RunChild(BinFile("AgilentVeeIde.exe"), args, out stderr));
-                Assert.DoesNotContain("licence", stderr);
+                string output;
+                Assert.Equal(0, IdeFixture.RunChild(BinFile("AgilentVeeIde.exe"), args, out output));
+                Assert.DoesNotContain("licence", output);
             }
         }
 

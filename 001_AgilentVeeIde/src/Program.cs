@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace Agilent.Vee.Ide
 {
@@ -8,12 +9,19 @@ namespace Agilent.Vee.Ide
     static class Program
     {
         /// <summary>
-        /// Starts the VEE Pro flavor with the command line; returns the controller's exit code.
+        /// Starts the VEE Pro flavor with the command line, or the run-only flavor when the first
+        /// argument is -runtime, which the start takes off; returns the controller's exit code.
         /// </summary>
         [STAThread]
         static int Main(string[] args)
         {
-            return AppController.CreateController(Flavor.VeePro).Run(Flavor.VeePro, args);
+            int flavor = Flavor.VeePro;
+            if (args.Length > 0 && args[0] == "-runtime")
+            {
+                flavor = Flavor.VeeRunOnly;
+                args = args.Skip(1).ToArray();
+            }
+            return AppController.CreateController(flavor).Run(flavor, args);
         }
     }
 }
