@@ -154,8 +154,16 @@ namespace Agilent.Vee.Ide.Services
                             break;
                         }
 
-                        String deviceName = innerNode.Attributes.GetNamedItem("name").Value;
-                        String colorValue = innerNode.Attributes.GetNamedItem("value").Value;
+                        XmlNode nameAttr = innerNode.Attributes.GetNamedItem("name");
+                        XmlNode valueAttr = innerNode.Attributes.GetNamedItem("value");
+                        if (nameAttr == null || valueAttr == null)
+                        {
+                            bLoadOK = true; //failed to load
+                            break;
+                        }
+
+                        String deviceName = nameAttr.Value;
+                        String colorValue = valueAttr.Value;
 
                         // The first entry the native side rejects stops the import with its own
                         // message, not the format message.
