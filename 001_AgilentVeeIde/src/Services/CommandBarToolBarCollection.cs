@@ -70,17 +70,16 @@ namespace Agilent.Vee.Ide.Services
         /// <returns>A reference to the newly removed <see cref='ICommandBarToolBar'/>.</returns>
         ICommandBarToolBar ICommandBarToolBarCollection.RemoveToolBar(string name)
         {
-            // An unknown name returns null. The main menu key is not refused here, unlike in the
+            // An unknown name returns null. The main menu key is refused here, as in the
             // indexer.
             aBar.DockableToolBar toolBar = m_actiproToolbars[name];
-            if (toolBar == null)
+            if (toolBar == null || toolBar.Key == m_mainMenuKey || !(toolBar is ICommandBarToolBar))
             {
                 return null;
             }
 
             m_actiproToolbars.Remove(toolBar);
-            // This cast throws InvalidCastException for a bar that is not a CommandBarToolBar, and
-            // that bar has already been removed.
+            // Bars that are not ICommandBarToolBar were refused above, so this cast is safe.
             return (ICommandBarToolBar)toolBar;
         }
 
