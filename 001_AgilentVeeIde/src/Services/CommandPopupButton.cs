@@ -166,8 +166,7 @@ namespace Agilent.Vee.Ide.Services
 			}
 			set
 			{
-				if ((value == Keys.None && KeyboardShortcuts.Count > 0) ||
-					(value != Keys.None && KeyboardShortcuts.Count == 0))
+				if (((ICommand)this).KeyBinding != value)
 				{
 					KeyboardShortcuts.Clear();
 					BarKeyboardShortcut sc = new BarKeyboardShortcut(null
