@@ -23,6 +23,7 @@ namespace Agilent.Vee.Ide.Services
 
     private List<string> m_controlNames;
     private string m_category;
+    private List<ICommandExpanderButton> m_usedExpanderButtons = new List<ICommandExpanderButton>();
 
     public MruControls(ICommandBarManager commandBarManager, string category)
     {
@@ -68,6 +69,13 @@ namespace Agilent.Vee.Ide.Services
       {
         m_controlsCommandExpanderButton.CommandLinks.RemoveAt(i);
       }
+      foreach (ICommandExpanderButton expander in m_usedExpanderButtons)
+      {
+        for (int i = expander.CommandLinks.Count - 1; i >= 0; i--)
+        {
+          expander.CommandLinks.RemoveAt(i);
+        }
+      }
       m_controlNames.Clear();
       m_controlsPopupButtonLink.Command.Enabled = false;
     }
@@ -102,6 +110,10 @@ namespace Agilent.Vee.Ide.Services
       DynamicAddControlsCommand command = new DynamicAddControlsCommand(m_category, controlname, tooltip, selectorName, execArg, execArg2);
       m_commandBarManager.Commands.AddButtonCommand(command);
       commandExpanderButton.CommandLinks.AddButtonCommandLink(command);
+      if (!m_usedExpanderButtons.Contains(commandExpanderButton))
+      {
+        m_usedExpanderButtons.Add(commandExpanderButton);
+      }
 
       // The count goes from 0 to 1 only on the first add after construction or RemoveAll, so the
       // popup is enabled exactly then.
