@@ -181,12 +181,12 @@ namespace Agilent.Vee.Ide.Services
             {
                 throw new System.ArgumentException(Properties.Resources.WindowManager_ToolWindowDoesntExist, "dockTargetId");
             }
-            // This cast requires the target to be a VeeToolWindow, and docking happens only when
-            // that target is active.
-            VeeToolWindow veeTarget = (VeeToolWindow)dockTarget;
-			if (veeTarget != null && veeTarget.Active == true)
+            // A VeeToolWindow target is docked to only when it is active; the DockManager is always
+            // a valid target.
+            VeeToolWindow veeTarget = dockTarget as VeeToolWindow;
+			if (veeTarget == null || veeTarget.Active == true)
 			{
-				this.m_toolWindowImpl.DockTo(veeTarget, ConvertToActiproDockOperationType(dockPosition));
+				this.m_toolWindowImpl.DockTo(dockTarget, ConvertToActiproDockOperationType(dockPosition));
 			}
 		} // IToolWindow.DockTo(Guid dockTargetId, ToolWindowDockPosition dockPosition)
 
