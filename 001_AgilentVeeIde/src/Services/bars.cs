@@ -141,15 +141,18 @@ namespace Agilent.Vee.Ide.Services
 			}
 			set
 			{
-				// The list is rebuilt only when it goes between having no shortcut and having one.
-				if ((value == Keys.None && this.KeyboardShortcuts.Count > 0) || (value != Keys.None && this.KeyboardShortcuts.Count == 0))
+				// The list is rebuilt only when the binding changes.
+				if (((ICommand)this).KeyBinding != value)
 				{
-					// Clearing first leaves a single entry, so index 0 in the getter is the
+					// Clearing first leaves at most one entry, so index 0 in the getter is the
 					// shortcut just set.
 					KeyboardShortcuts.Clear();
-					BarKeyboardShortcut shortcut = new BarKeyboardShortcut(null, Keys.None, value);
-					shortcut.Enabled = false;
-					KeyboardShortcuts.Add(shortcut);
+					if (value != Keys.None)
+					{
+						BarKeyboardShortcut shortcut = new BarKeyboardShortcut(null, Keys.None, value);
+						shortcut.Enabled = false;
+						KeyboardShortcuts.Add(shortcut);
+					}
 					OnPropertyChanged("KeyBinding");
 				}
 			}
