@@ -333,6 +333,7 @@ namespace Agilent.Vee.Ide.ToolWindows
             if (m_Image != null)
             {
                 m_Image.Dispose();
+                m_Image = null;
             }
             // This is set while m_Image is disposed and being replaced, so pictureBox_Paint skips
             // drawing.
@@ -520,11 +521,11 @@ namespace Agilent.Vee.Ide.ToolWindows
         bool MoveTheRectAngle(int aiMovex, int aiMovey)
         {
             // solve the overbound
-            if (m_ImageRectangle.X <= 2)
+            if ((m_ImageRectangle.X + aiMovex) <= 2)
             {
                 m_ImageRectangle.X = 2;
             }
-            if ((m_ImageRectangle.X + aiMovex) >= (m_pictureBox.ClientRectangle.Width - m_ImageRectangle.Width))
+            else if ((m_ImageRectangle.X + aiMovex) >= (m_pictureBox.ClientRectangle.Width - m_ImageRectangle.Width))
             {
                 m_ImageRectangle.X = m_pictureBox.ClientRectangle.Width - m_ImageRectangle.Width;
             }
@@ -533,11 +534,11 @@ namespace Agilent.Vee.Ide.ToolWindows
                 m_ImageRectangle.X += (aiMovex);
             }
             //we need seprated the above with this one, because in the title, that part of picture would be hide by the window
-            if (m_ImageRectangle.Y <= 7)
+            if ((m_ImageRectangle.Y + aiMovey) <= 7)
             {
                 m_ImageRectangle.Y = 7;
             }
-            if ((m_ImageRectangle.Y + aiMovey) >= (m_pictureBox.ClientRectangle.Height - m_ImageRectangle.Height))
+            else if ((m_ImageRectangle.Y + aiMovey) >= (m_pictureBox.ClientRectangle.Height - m_ImageRectangle.Height))
             {
                 m_ImageRectangle.Y = m_pictureBox.ClientRectangle.Height - m_ImageRectangle.Height;
             }
@@ -572,6 +573,10 @@ namespace Agilent.Vee.Ide.ToolWindows
 
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (m_Image == null)
+            {
+                return;
+            }
             // This is set before the dialog opens so workspace updates do not redraw during
             // printing. It is cleared on every path out.
             m_isPrinting = true;
@@ -606,14 +611,15 @@ namespace Agilent.Vee.Ide.ToolWindows
                 if (m_isPrintingAutoFit)
                 {
                     iPrintWidth = e.MarginBounds.Width;
-                    // The width fills the margins and the height follows the same factor, then is
-                    // clipped to the margin height. A 650 wide margin and a 2000x1000 image give a
+                    // The width fills the margins and the height follows the same factor; if too
+                    // tall, both are shrunk to the margin height. A 650 wide margin and a 2000x1000 image give a
                     // factor of 0.325 and a height of 325.
                     float fScaleWidth = (float)iPrintWidth / m_Image.Width;
                     iPrintHeight = (int)(m_Image.Height * fScaleWidth);
                     if (iPrintHeight > e.MarginBounds.Height)
                     {
                         iPrintHeight = e.MarginBounds.Height;
+                        iPrintWidth = (int)(m_Image.Width * ((float)iPrintHeight / m_Image.Height));
                     }
                 }
                 else
@@ -644,6 +650,10 @@ namespace Agilent.Vee.Ide.ToolWindows
         {
             // The copy is made at the picture box size, which is what is shown, not at the full
             // bitmap resolution.
+            if (m_Image == null)
+            {
+                return;
+            }
             Bitmap InteropBitMap = new Bitmap(m_Image, m_pictureBox.ClientRectangle.Width, m_pictureBox.ClientRectangle.Height);
             Clipboard.SetData(System.Windows.Forms.DataFormats.Bitmap, InteropBitMap);
         }
@@ -652,6 +662,10 @@ namespace Agilent.Vee.Ide.ToolWindows
         {
             // The temporary file name comes from resources and is fixed, so each send overwrites
             // the last. The file is deleted once SendMailForMinimap returns.
+            if (m_Image == null)
+            {
+                return;
+            }
             string sPath = System.IO.Path.GetTempPath();
             sPath += Properties.Resources.Minimap_ExtentFileName;
             Bitmap InteropBitMap = new Bitmap(m_Image, m_pictureBox.ClientRectangle.Width, m_pictureBox.ClientRectangle.Height);
@@ -693,6 +707,10 @@ namespace Agilent.Vee.Ide.ToolWindows
 
         private void saveToFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (m_Image == null)
+            {
+                return;
+            }
             SaveFileDialog sfd = new SaveFileDialog();
             sfd.Filter = Properties.Resources.Minimap_SaveDialogFilter;
             sfd.Title = Properties.Resources.Minimap_SaveDialogTitle;
