@@ -308,7 +308,7 @@ namespace Agilent.Vee.Ide.ToolWindows
         private void m_functionList_SelectedIndexChanged(object sender, EventArgs e)
         {
             EventHandler<FunctionListItemArgs> handler = FunctionListItemSelected;
-            if (handler != null)
+            if (handler != null && m_categoryTree.SelectedNode != null)
             {
                 ListView.SelectedListViewItemCollection temp = m_functionList.SelectedItems;
 
