@@ -741,7 +741,7 @@ namespace Agilent.Vee.Ide.ToolWindows
             }
             // Existence is checked first, so a window that was never created or has already gone
             // isn't fetched by id.
-            if (m_windowManager.ToolWindowExists(ToolWindowId.InstrumentManagerWindow))
+            if (m_windowManager != null && m_windowManager.ToolWindowExists(ToolWindowId.InstrumentManagerWindow))
             {
                 // Closing goes through the tool window itself. The presenter and its service
                 // subscriptions remain.
