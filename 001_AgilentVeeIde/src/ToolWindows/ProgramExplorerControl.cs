@@ -65,6 +65,11 @@ namespace Agilent.Vee.Ide.ToolWindows
         /// loads, and again after its last function is deleted.
         /// </summary>
         private ProgramExplorerLibraryTreeNode m_localLibraryNode;
+        /// <summary>
+        /// The local library node last taken out of the tree, so a later local function can bring
+        /// it back.
+        /// </summary>
+        private ProgramExplorerLibraryTreeNode m_detachedLocalLibraryNode;
         private ProgramExplorerFolderTreeNode m_importedLibraryNode;
         private ProgramExplorerFolderTreeNode m_compiledLibraryNode;
         private ProgramExplorerFolderTreeNode m_remoteLibraryNode;
@@ -136,6 +141,7 @@ namespace Agilent.Vee.Ide.ToolWindows
             // The cached folder nodes belong to the old tree. They are reset so that the library
             // and variable handlers build fresh folders under the new document node.
             m_localLibraryNode = null;
+            m_detachedLocalLibraryNode = null;
             m_importedLibraryNode = null;
             m_compiledLibraryNode = null;
             m_remoteLibraryNode = null;
@@ -1447,6 +1453,10 @@ namespace Agilent.Vee.Ide.ToolWindows
             // A user function have been added in a local library. This handed all possible relationship
             // might be introduced by this function. i.e. variables added, events added etc. 
 
+            if(m_localLibraryNode == null)
+            {
+                m_localLibraryNode = m_detachedLocalLibraryNode;
+            }
             if(m_localLibraryNode.Parent == null)
             {
                 m_fileNode.Nodes.Add(m_localLibraryNode);
@@ -1565,6 +1575,7 @@ namespace Agilent.Vee.Ide.ToolWindows
             if(m_localLibraryNode.Nodes.Count == 0)
             {
                 m_fileNode.Nodes.Remove(m_localLibraryNode);
+                m_detachedLocalLibraryNode = m_localLibraryNode;
                 m_localLibraryNode = null;
             }
 
