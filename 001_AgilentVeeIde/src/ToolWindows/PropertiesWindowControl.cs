@@ -166,7 +166,7 @@ namespace Agilent.Vee.Ide.ToolWindows {
 					proxies[i] = proxy;
 				}
 			}
-			m_propertyGrid.SelectedObjects = proxies;
+			m_propertyGrid.SelectedObjects = Array.FindAll<object>(proxies, delegate(object p) { return p != null; });
 
             // Now update what the comboBox displays.
             m_comboBox.Items.Clear();
