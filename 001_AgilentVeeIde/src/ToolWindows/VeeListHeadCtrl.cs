@@ -61,7 +61,7 @@ namespace Agilent.Vee.Ide.ToolWindows
         /// Constructor with specificed the column number
         /// </summary>
         /// <param name="columnNum">Column Number</param>
-        public VeeListHeadCtrl(int columnNum){
+        public VeeListHeadCtrl(int columnNum) : this(){
             m_columnNumber = columnNum;
         }
 
@@ -166,7 +166,7 @@ namespace Agilent.Vee.Ide.ToolWindows
                     }
 
                     // With offset 0 and width 300, a release at x 120 gives 0.4.
-                    m_columnWidthPercentage[0] = 1.0f * e.X / (this.Size.Width-Xoffset);
+                    m_columnWidthPercentage[0] = 1.0f * (e.X - Xoffset) / this.Size.Width;
                     ChangeSeperatorRect();
                     // Listeners receive this live array, not a copy, so later drags also change
                     // what they hold.
@@ -192,7 +192,7 @@ namespace Agilent.Vee.Ide.ToolWindows
                         return; 
                     }
 
-                    m_columnWidthPercentage[1] = 1.0f * e.X / (this.Size.Width+Xoffset);
+                    m_columnWidthPercentage[1] = 1.0f * (e.X - Xoffset) / this.Size.Width;
 
                     ChangeSeperatorRect();
                     if (columWidthChanged != null)
