@@ -250,7 +250,7 @@ namespace Agilent.Vee.Ide.ToolWindows
             {
                 twodesNC = modifiedNode.Parent.Nodes;
             }
-            if (twodesNC.Find(newValue, false).Length > 0)
+            if (string.IsNullOrEmpty(newValue) || twodesNC.Find(newValue, false).Length > 0)
             {
                 string more = "'" + newValue + "' has already been watched!";
                 if (string.IsNullOrEmpty(newValue))
