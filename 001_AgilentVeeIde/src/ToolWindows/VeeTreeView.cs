@@ -1119,12 +1119,16 @@ namespace Agilent.Vee.Ide.ToolWindows
                                     string deviceName = fullpath.Substring(firstSeparatorPos + 2, endPos - firstSeparatorPos - 3);
                                     //get terminal name
                                     firstSeparatorPos = fullpath.IndexOf("}.");
-                                    endPos = fullpath.IndexOf(PathSeparator, firstSeparatorPos);
-                                    if (endPos < 0)
+                                    string terminalName = string.Empty;
+                                    if (firstSeparatorPos > -1)
                                     {
-                                        endPos = fullpath.Length;
+                                        endPos = fullpath.IndexOf(PathSeparator, firstSeparatorPos);
+                                        if (endPos < 0)
+                                        {
+                                            endPos = fullpath.Length;
+                                        }
+                                        terminalName = fullpath.Substring(firstSeparatorPos + 2, endPos - firstSeparatorPos - 2);
                                     }
-                                    string terminalName = fullpath.Substring(firstSeparatorPos + 2, endPos - firstSeparatorPos - 2);
                                     //merge description
                                     msg = "Context - \"" + contextName + "\", Device - \"" + deviceName + "\", Terminal - \"" + terminalName + "\"";
                                 }
