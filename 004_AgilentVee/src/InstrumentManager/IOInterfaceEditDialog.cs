@@ -63,10 +63,9 @@ namespace Agilent.Vee.InstrumentManager
                     m_editInterfaceComboBox.Items.Add(typeStr);
                     m_busTypeCollection.Add(value);
                 }
-                // Each call re-sets the selection, so the selection left in place comes from the
-                // last call. Index 0 is used when the selected item's name does not contain this
-                // type.
-                int index = 0;
+                // A call whose type is in the selected item's name selects that type. Other calls
+                // keep the current selection, or use index 0 when nothing is selected yet.
+                int index = m_editInterfaceComboBox.SelectedIndex < 0 ? 0 : m_editInterfaceComboBox.SelectedIndex;
                 if (data.Name.Contains(typeStr))
                 {
                     index = m_editInterfaceComboBox.Items.IndexOf(typeStr);
