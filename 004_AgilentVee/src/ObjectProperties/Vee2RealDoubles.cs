@@ -79,7 +79,7 @@ namespace Agilent.Vee.ObjectProperties
 
                 double[] vals = new double[2];
                 for (int i = 0; i < strs.Length; ++i)
-                    vals[i] = Convert.ToDouble(strs[i]);
+                    vals[i] = Convert.ToDouble(strs[i], culture);
 
                 Vee2Real64s retVal = new Vee2Real64s();
                 retVal.X = vals[0]; retVal.Y = vals[1];
@@ -99,8 +99,8 @@ namespace Agilent.Vee.ObjectProperties
                 if (culture == null)
                     culture = CultureInfo.CurrentCulture;
                 String separator = culture.TextInfo.ListSeparator;
-                String s1 = Convert.ToString(rVal.X);
-                String s2 = Convert.ToString(rVal.Y);
+                String s1 = Convert.ToString(rVal.X, culture);
+                String s2 = Convert.ToString(rVal.Y, culture);
                 // Written as "x<sep> y" with a space so ConvertFrom can read it back.
                 String sVal = s1 + separator + " " + s2;
                 return sVal;
