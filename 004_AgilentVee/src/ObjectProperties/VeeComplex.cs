@@ -113,7 +113,7 @@ namespace Agilent.Vee.ObjectProperties
 
                 double[] vals = new double[2];
                 for (int i = 0; i < strs.Length; ++i)
-                    vals[i] = Convert.ToDouble(strs[i]);
+                    vals[i] = Convert.ToDouble(strs[i], culture);
 
                 VeeComplex retComplex = new VeeComplex();
                 retComplex.Real = vals[0]; retComplex.Imag = vals[1];
@@ -133,8 +133,8 @@ namespace Agilent.Vee.ObjectProperties
                 if (culture == null)
                     culture = CultureInfo.CurrentCulture;
                 String separator = culture.TextInfo.ListSeparator;
-                String s1 = Convert.ToString(rVal.Real);
-                String s2 = Convert.ToString(rVal.Imag);
+                String s1 = Convert.ToString(rVal.Real, culture);
+                String s2 = Convert.ToString(rVal.Imag, culture);
                 // Output is "(real<sep> imag)"; ConvertFrom trims the extra space, so the text
                 // round-trips.
                 String sVal = "(" + s1 + separator + " " + s2 + ")";
