@@ -56,8 +56,7 @@ namespace Agilent.Vee.ObjectProperties {
             base.OnHandleCreated(e);
 
             // get the window handle of this property grid to determine its associated OS window
-            GCHandle gch = GCHandle.Alloc(Handle);
-            nint hwnd = GCHandle.ToIntPtr(gch);
+            nint hwnd = Handle;
             VeerunNativeMethods.veeViewsNotifyWndHandleCreated(m_parentVeeView, hwnd);
         }
 	}
