@@ -24,8 +24,8 @@ namespace Agilent.Vee.ObjectProperties {
 		PropertyDescriptorCollection m_propertyCollection;
 
         /// <summary>
-        /// Rebuilds m_propertyCollection from the native object; returns early leaving the previous
-        /// collection untouched when the object reports zero properties.
+        /// Rebuilds m_propertyCollection from the native object; returns early with an empty
+        /// collection when the object reports zero properties.
         /// </summary>
         private void SetupProperties() {
             // The managed size of VeeProperty is sent to native code so both sides can compare the
@@ -43,6 +43,7 @@ namespace Agilent.Vee.ObjectProperties {
             int numVeeProperties = VeerunNativeMethods.propNumPropertiesForVeeCarrier(m_realPropertyOwner, out panelDetailFilterBit);
 
             if (numVeeProperties == 0) {
+                m_propertyCollection = new PropertyDescriptorCollection(null);
 				return;
 			}
 
@@ -256,8 +257,8 @@ namespace Agilent.Vee.ObjectProperties {
 				return m_realPropertyOwner;
 			}
 
-            // Rebuilds only when the owner actually changes; with a zero-property owner the old
-            // collection remains.
+            // Rebuilds only when the owner actually changes; a zero-property owner gets an empty
+            // collection.
             set {
                 if (value != m_realPropertyOwner) {
                     m_realPropertyOwner = value;
