@@ -66,15 +66,15 @@ namespace Agilent.Vee.ObjectProperties {
             m_foreColorPen.DashStyle = XyLineTypeConverter.DashStyleForXyLineType(lineType);
 
             if (lineType == XyLineTypeEnum.LINE_STARTPT) {
-                // Y is measured from the height only, not offset by Bounds.Top.
-                int y = e.Bounds.Height / 2 + 1;
+                // Y is measured from Bounds.Top plus half the height.
+                int y = e.Bounds.Top + e.Bounds.Height / 2 + 1;
                 int x = e.Bounds.Left + e.Bounds.Width / 2;
                 e.Graphics.DrawLine(m_foreColorPen, x, y, x + 1, y);
             } else {
                 int border = 3;
                 int x1 = e.Bounds.Left + border;
                 int x2 = e.Bounds.Right - border;
-                int y = e.Bounds.Height / 2 + 1;
+                int y = e.Bounds.Top + e.Bounds.Height / 2 + 1;
                 e.Graphics.DrawLine(m_foreColorPen, x1, y, x2, y);
             }
         }
