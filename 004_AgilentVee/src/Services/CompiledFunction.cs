@@ -97,9 +97,8 @@ namespace Agilent.Vee.Services
 
         string IFunctionInternal.TargetObjectName
         {
-            // The property casts itself back to the same interface member, so reading it recurses
-            // until the stack overflows.
-            get { return ((IFunctionInternal)this).TargetObjectName; }
+            // The target object of a compiled function is named after the function itself.
+            get { return ((IFunction)this).Name; }
         }
 
         #endregion
