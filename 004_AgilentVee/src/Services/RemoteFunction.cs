@@ -108,8 +108,8 @@ namespace Agilent.Vee.Services
         {
             get 
             {
-                // The property resolves to itself, so reading it recurses without end.
-                return ((IFunctionInternal)this).TargetObjectName;
+                // The target object is identified by the function name.
+                return Name;
             }
         }
 
