@@ -9,6 +9,7 @@ namespace Agilent.Vee.Services
     {
         static private ServiceManager m_instance = null;
         static private object m_syncLock = new object();
+        static private volatile bool m_initialized = false;
         private ServiceContainer m_serviceContainer = new ServiceContainer();
 
         private ServiceManager()
@@ -20,23 +21,23 @@ namespace Agilent.Vee.Services
         {
             get 
             {
-                // Double-checked locking: the outer test skips the lock once the instance exists,
-                // and the inner test stops two threads that both passed the first check from
-                // building two managers.
-                if (m_instance == null)
+                // Double-checked locking: the outer test skips the lock once the instance exists
+                // and its services are registered, and the inner test stops two threads that both
+                // passed the first check from building two managers.
+                if (!m_initialized)
                 {
                     lock (m_syncLock)
                     {
                         if (m_instance == null)
                         {
-                            // The field is set before the services are added, so another thread
-                            // that skips the lock may briefly see a manager whose services are not
-                            // yet registered.
+                            // The field is set before the services are added; other threads only
+                            // skip the lock once the services are registered.
                             m_instance = new ServiceManager();
 
                             // Runs inside the lock and after the field is set, because the service
                             // registration below calls AddService through m_instance.
                             InitializeVeerunServices();
+                            m_initialized = true;
                         }
                     }
                 }
