@@ -201,7 +201,7 @@ namespace Agilent.Vee.UIControls
             base.OnGotFocus(e);
 
             //Select the last selected item when control regains focus.
-            if (SelectedIndex < 0 && m_lastSelectedIndex >= 0)
+            if (SelectedIndex < 0 && m_lastSelectedIndex >= 0 && m_lastSelectedIndex < Items.Count)
             {
                 SelectedIndex = m_lastSelectedIndex;
             }
@@ -481,11 +481,12 @@ namespace Agilent.Vee.UIControls
             {
                 // Stepping past the last item wraps to the first, and stepping before the first
                 // wraps to the last.
+                SelectedItems.Clear();
                 SetSelected(0, true);
                 return;
             }
 
-            SelectedIndex += 1;
+            HighlightAtLine(SelectedIndex + 1);
         }
 
         public void MoveToPreLine()
@@ -502,10 +503,11 @@ namespace Agilent.Vee.UIControls
 
             if (this.SelectedIndex == 0)
             {
+                SelectedItems.Clear();
                 SetSelected(this.Items.Count - 1, true);
                 return;
             }
-            SelectedIndex -= 1;
+            HighlightAtLine(SelectedIndex - 1);
         }
 
         public void HighlightAtLine(int line)
