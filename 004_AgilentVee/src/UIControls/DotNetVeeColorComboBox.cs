@@ -79,8 +79,8 @@ namespace Agilent.Vee.UIControls
             }
             set
             {
-                // Without a default color every assignment selects item 0.
-                if (m_defaultColorIndex == -1 || value == m_defaultColorIndex)
+                // An assignment equal to the default color index selects item 0.
+                if (value == m_defaultColorIndex)
                 { // Item with that index is the default index, Select the default item.
                     this.SelectedIndex = 0;
                 }
