@@ -41,6 +41,7 @@ namespace Agilent.Vee.UIControls
 
             //scale
             m_scale = new ComboBox();
+            m_scale.DropDownStyle = ComboBoxStyle.DropDownList;
             // Created here rather than in InitializeComponent, in the name box's column on the
             // scale label's row. The item labels depend on whether the display is polar.
             if (VeerunNativeMethods.xyDisplayGetIsPolar(m_xyDisplayPtr))
