@@ -102,7 +102,7 @@ namespace Agilent.Vee.ObjectProperties
 
         // grab two numbers
         double[] aPairD = new double[2];
-        aPairD[0] = Convert.ToDouble(strArray[0]);
+        aPairD[0] = Convert.ToDouble(strArray[0], culture);
 
         // check for leading decoration
         index = strArray[1].IndexOf("@");
@@ -118,7 +118,7 @@ namespace Agilent.Vee.ObjectProperties
             throw new ArgumentException("bad string, expected '(x,@y)' format");
         }
 
-        aPairD[1] = Convert.ToDouble(strArray[1]);
+        aPairD[1] = Convert.ToDouble(strArray[1], culture);
 
         // this is ours
         VeePComplex aVeePComplex = new VeePComplex();
@@ -151,10 +151,9 @@ namespace Agilent.Vee.ObjectProperties
         // but their seperator (might be ",")
         string sep = culture.TextInfo.ListSeparator;
 
-        // Formatted with the current culture, so the text round-trips through ConvertFrom only
-        // while the current culture and the culture argument agree.
-        string mag = Convert.ToString(aVeePComplex.Mag);
-        string phase = Convert.ToString(aVeePComplex.Phase);
+        // Formatted with the culture argument, as ConvertFrom reads it back.
+        string mag = Convert.ToString(aVeePComplex.Mag, culture);
+        string phase = Convert.ToString(aVeePComplex.Phase, culture);
 
         // Example: Mag 3, Phase 45 with separator "," gives "(3, @45)", which ConvertFrom parses
         // back.
