@@ -81,6 +81,13 @@ namespace Agilent.Vee.Tests
             Assert.Null(((ICodeModelGetVeeObjectInternal)model).GetVeeObjectForIntPtr(c_function));
             Assert.Equal(new[] { "loaded User Functions", "added g1", "added g2", "deleted g2", "deleted g1",
                 "deleted User Functions" }, events);
+
+            engine.RaiseLibraryLoadedEvent(c_library, VeeConstants.def_USER_FUNC_DLL);
+            ILibrary compiled = model.ImportedLibraries.Single();
+            foreach (IFunction function in new IFunction[] { new CompiledFunction(c_function, compiled), new RemoteFunction(c_function, compiled) })
+            {
+                Assert.Equal(function.Name, ((IFunctionInternal)function).TargetObjectName);
+            }
         }
 
         [Fact]

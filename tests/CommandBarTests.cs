@@ -80,6 +80,12 @@ namespace Agilent.Vee.Tests
             Assert.Same(menu, manager.ContextMenus["Hello menu"]);
             Assert.Throws<ArgumentException>(() => manager.ContextMenus["Nope"]);
             Assert.Same(toolBar, manager.Toolbars.RemoveToolBar("Add-in"));
+            Assert.Null(manager.Toolbars.RemoveToolBar("MainMenu"));
+            Assert.NotNull(m_ide.Form.BarManager.DockableToolBars["MainMenu"]);
+
+            hello.KeyBinding = Keys.F7;
+            hello.KeyBinding = Keys.F8;
+            Assert.Equal(Keys.F8, hello.KeyBinding);
         }
 
         [Fact]
@@ -185,6 +191,9 @@ namespace Agilent.Vee.Tests
             Assert.True(windowsForms.Command.Enabled);
             Assert.Equal(new[] { "Button" }, Captions(((ICommandLinkPopupButton)windowsForms.CommandLinks["WinFormsControls.Controls.CommonControls"]).CommandLinks));
             Assert.Equal(new[] { "MyControl" }, Captions(windowsForms.CommandLinks));
+            builtIn.RemoveAll();
+            builtIn.Add("Button", "addDotNetControl:", "System.Windows.Forms.Button");
+            Assert.Equal(new[] { "Button" }, Captions(((ICommandLinkPopupButton)windowsForms.CommandLinks["WinFormsControls.Controls.CommonControls"]).CommandLinks));
 
             IMruControls activeX = IdeFixture.Service<IMruControls>(typeof(SMruActiveXControls));
             activeX.Add("Calendar", "addActiveXControl:", "MSCAL.Calendar");

@@ -161,6 +161,7 @@ namespace Agilent.Vee.Tests
                 IIOInterfaceEditDialogView view = edit;
                 view.AddBusType("GPIB", 1);
                 view.AddBusType("LAN", 4);
+                view.AddBusType("USB", 7);
                 view.SetBoardNumber(3);
                 view.SetGateway("gw");
                 Assert.True(Answer(() => view.ShowInterfaceEditDialog(), form => Click(form, "m_okButton")));
@@ -252,6 +253,8 @@ namespace Agilent.Vee.Tests
                 File.WriteAllText(file, "<configuration><colorCodingSettings><device name=\"Formula\" value=\"Red\"/></colorCodingSettings></configuration>");
                 Assert.Equal(new[] { "Invalid Color Coding Property" }, captions(settings.Import));
                 File.WriteAllText(file, "<configuration><colorCodingSettings><device name=\"Formula\"/></colorCodingSettings></configuration>");
+                Assert.Equal(new[] { "Invalid Color Coding Property" }, captions(settings.Import));
+                File.WriteAllText(file, "<configuration><colorCodingSettings><device id=\"Formula\" colour=\"Red\"/></colorCodingSettings></configuration>");
                 Assert.Equal(new[] { "Invalid Color Coding Property" }, captions(settings.Import));
                 File.WriteAllText(file, "<configuration>");
                 Assert.Equal(new[] { "Invalid Color Coding XML File" }, captions(settings.Import));

@@ -73,6 +73,8 @@ namespace Agilent.Vee.Tests
             engine.RaiseGlobalVariableDeletedEvent("g");
             ((IUserFunctionLibraryInternal)model.LocalUserFunctionLibrary).RaiseLocalUserFunctionDeletedEvent(c_function);
             Assert.Equal(new[] { main }, document.Nodes.Cast<TreeNode>());
+            ((IUserFunctionLibraryInternal)model.LocalUserFunctionLibrary).RaiseLocalUserFunctionAddedEvent(c_function);
+            Assert.IsType<ProgramExplorerUserFunctionTreeNode>(Child(document, model.LocalUserFunctionLibrary.Name).Nodes.Cast<TreeNode>().Single());
 
             ((IIdeApplicationInternal)IdeFixture.Service<IApplication>(typeof(SApplication))).RaiseSolutionClosedEvent();
             Assert.Empty(tree.Nodes);

@@ -207,14 +207,25 @@ namespace Agilent.Vee.Tests
                 new object[] { VeePropertyType.Prop_2Real64s, new Vee2Real64s(1.5, 2), "1.5, 2" },
                 new object[] { VeePropertyType.Prop_Complex, new VeeComplex(1.5, -2), "(1.5, -2)" },
                 new object[] { VeePropertyType.Prop_PComplex, new VeePComplex(3, 45), "(3, @45)" },
+                new object[] { VeePropertyType.Prop_PComplex, new VeePComplex(0.5, 45), "(0.5, @45)" },
             };
-            foreach (object[] c in cases)
+            // The thread's own culture writes decimals with a comma; the culture handed in decides.
+            CultureInfo threadCulture = CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
             {
-                TypeConverter pair = converter((VeePropertyType)c[0]);
-                Assert.Equal(c[2], pair.ConvertToString(null, culture, c[1]));
-                Assert.Equal(c[1], pair.ConvertFromString(null, culture, (string)c[2]));
-                Assert.Throws<ArgumentException>(() => pair.ConvertFromString(null, culture, "1, 2, 3"));
-                Assert.Throws<ArgumentException>(() => pair.ConvertFromString(null, culture, " "));
+                foreach (object[] c in cases)
+                {
+                    TypeConverter pair = converter((VeePropertyType)c[0]);
+                    Assert.Equal(c[2], pair.ConvertToString(null, culture, c[1]));
+                    Assert.Equal(c[1], pair.ConvertFromString(null, culture, (string)c[2]));
+                    Assert.Throws<ArgumentException>(() => pair.ConvertFromString(null, culture, "1, 2, 3"));
+                    Assert.Throws<ArgumentException>(() => pair.ConvertFromString(null, culture, " "));
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = threadCulture;
             }
             Assert.Equal(new VeePComplex(3, 45), converter(VeePropertyType.Prop_PComplex).ConvertFromString(null, culture, "3, 45"));
             Assert.Throws<ArgumentException>(() => converter(VeePropertyType.Prop_Complex).ConvertFromString(null, culture, "( )"));

@@ -81,6 +81,8 @@ namespace Agilent.Vee.Tests
                 window.Activate();
                 IdeFixture.Pump();
                 Assert.True(label.Visible && window.State != ToolWindowState.Closed);
+                window.DockTo(ToolWindowDockTarget.MdiInterface, ToolWindowDockPosition.LeftOuter);
+                Assert.Equal(ToolWindowState.DockedLeft, window.State);
                 window.Close();
                 Assert.NotEqual(ToolWindowState.Closed, window.State);
                 veto = false;
@@ -308,6 +310,7 @@ namespace Agilent.Vee.Tests
                     DialogsTests.Answer(dialog.ShowDialog, shown => shown.DialogResult = DialogResult.OK);
                     Assert.IsType<InstrumentManagerControl>(dialog.Controls.Cast<Control>().Single());
                 }
+                ((IInstrumentManagerInternal)ServiceManager.Instance.GetService(typeof(SInstrumentManagerInternal))).RaiseDestroyInstrumentManagerEvent(false);
             }
             finally
             {

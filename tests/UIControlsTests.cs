@@ -122,6 +122,11 @@ namespace Agilent.Vee.Tests
                 list.DeleteItemAtIndex(0);
                 list.DeleteItemAtIndex(9);
                 Assert.Equal("WRITE TEXT z", list.GetItemTextAt(0));
+                list.HighlightAtLine(0);
+                list.MoveToNextLine();
+                list.MoveToNextLine();
+                list.MoveToPreLine();
+                Assert.Equal(new[] { 1 }, list.SelectedIndices.Cast<int>());
 
                 list.UpdateColors(1, 2, 3, 4, 5, 6);
                 Assert.Equal(Color.FromArgb(0, 0, 0), list.HighlightedBackColor);
