@@ -10,7 +10,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 49 and 50: the code model that CodeModel mirrors from the engine (the stand-in holds an
+    /// The code model that CodeModel mirrors from the engine (the stand-in holds an
     /// empty program) and keeps in step as the engine calls its Raise* members; the object model
     /// that add-ins walk from a code project down. Needs the engine stand-in (libveerun85.so).
     /// </summary>
@@ -45,7 +45,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job49_MirrorsFollowTheEnginesLibrariesFunctionsAndGlobals()
+        public void MirrorsFollowTheEnginesLibrariesFunctionsAndGlobals()
         {
             ICodeModel empty = new CodeProject().CodeModel;
             Assert.NotNull(empty.Main);
@@ -124,7 +124,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job50_AddInsWalkFromTheProjectToObjectsFunctionsAndVariables()
+        public void AddInsWalkFromTheProjectToObjectsFunctionsAndVariables()
         {
             var project = new CodeProject();
             ICodeModel model = project.CodeModel;

@@ -14,7 +14,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 11, 13, 15, 17, 34, 35, 36 on the IDE built behind the licence: the command-bar service,
+    /// On the IDE built behind the licence: the command-bar service,
     /// its toolbars and commands, the menu definitions and the services that keep menu entries, as
     /// the start builds them.
     /// </summary>
@@ -55,7 +55,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job13_CommandsAndToolbarsAreAddedAndRaisedByName()
+        public void CommandsAndToolbarsAreAddedAndRaisedByName()
         {
             ICommandBarManager manager = Manager;
             int runs = 0;
@@ -89,7 +89,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job15_ToolbarsShowTheirLinksAndViewToolbarsTogglesThem()
+        public void ToolbarsShowTheirLinksAndViewToolbarsTogglesThem()
         {
             ICommandBarManager manager = Manager;
             Assert.Equal(s_toolbarNames, manager.Toolbars.Select(t => t.Name).Where(s_toolbarNames.Contains));
@@ -114,7 +114,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job17_HiddenKeysRunAndStopTheProgramAndOpenTheBrowser()
+        public void HiddenKeysRunAndStopTheProgramAndOpenTheBrowser()
         {
             ICommandBarManager manager = Manager;
             Assert.Equal(Keys.F5, manager.Commands["Internal.RunProgram"].KeyBinding);
@@ -151,7 +151,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job34_RecentFilesKeepTheNewestTenThatExistAndAreSaved()
+        public void RecentFilesKeepTheNewestTenThatExistAndAreSaved()
         {
             IMruFiles recent = IdeFixture.Service<IMruFiles>(typeof(SMruFiles));
             string[] files = Enumerable.Range(0, 12).Select(i => Path.Combine(m_ide.Folder, "Recent" + i + ".vee")).ToArray();
@@ -180,7 +180,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job35_RecentControlsGoUnderTheirMenusOnce()
+        public void RecentControlsGoUnderTheirMenusOnce()
         {
             IMruControls builtIn = IdeFixture.Service<IMruControls>(typeof(SMruBuiltInDotNetControls));
             ICommandLinkPopupButton windowsForms = Popup("MainMenu.Device", "Device.WindowsFormsControls");
@@ -205,7 +205,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job36_ActiveWindowsListTheEnginesWindows()
+        public void ActiveWindowsListTheEnginesWindows()
         {
             IMruWindowsInternal windows = IdeFixture.Service<IMruWindowsInternal>(typeof(SMruWindowsInternal));
             ICommandLinkPopupButton activeWindows = Popup("MainMenu.Window", "Window.ActiveWindows");
@@ -221,7 +221,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job11_ACustomMenuInsertsItsItemsAndABadOneFailsWithItsPosition()
+        public void ACustomMenuInsertsItsItemsAndABadOneFailsWithItsPosition()
         {
             MenuGenerator generator = new MenuGenerator(Manager, IdeFixture.Service<IVeeObjectFactory>(typeof(SVeeObjectFactory)));
             generator.AddMenuItemsToMainMenu(MenuTests.Parse("\"MENU->Tools->END\" (\"My Item\" mySel)\n\"MENU->File->Open\" (\"&Close\" close)"));

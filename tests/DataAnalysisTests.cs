@@ -6,12 +6,12 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Job 74: polynomial regression.
+    /// Polynomial regression.
     /// </summary>
     public class DataAnalysisTests
     {
         [Fact]
-        public void Job74_AKnownPolynomialsPointsGiveBackItsCoefficients()
+        public void AKnownPolynomialsPointsGiveBackItsCoefficients()
         {
             double[] xy = Enumerable.Range(-2, 5).SelectMany(x => new double[] { x, 1 - 2 * x + 0.5 * x * x }).ToArray();
             double[] coeff, fitted;

@@ -14,7 +14,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 68-70 and 39: the instrument manager's dialogs and the colour-coding dialog open with
+    /// The instrument manager's dialogs and the colour-coding dialog open with
     /// the values they are given and hand back what is chosen (shown modally under Xvfb); colour
     /// coding's settings file is written and read back.
     /// </summary>
@@ -80,7 +80,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job68_InstrumentPropertiesOpenWithTheEnginesValuesAndHandBackTheChoices()
+        public void InstrumentPropertiesOpenWithTheEnginesValuesAndHandBackTheChoices()
         {
             var engine = new InstrumentManager();
             using (var dialog = new IOInstrumentEditDialog(engine.Service, false))
@@ -136,7 +136,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job69_InterfaceSelectAndEditDialogsOfferTheBusTypesAndReturnTheChoice()
+        public void InterfaceSelectAndEditDialogsOfferTheBusTypesAndReturnTheChoice()
         {
             using (var select = new IOInterfaceSelectDialog())
             {
@@ -174,7 +174,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job70_FindInstrumentSettingsReturnTheChoiceOnOkOnly()
+        public void FindInstrumentSettingsReturnTheChoiceOnOkOnly()
         {
             using (var settings = new IOInstrumentSetting())
             {
@@ -199,7 +199,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job39_ColourCodingDialogRecordsEachDevicesNewColourOnce()
+        public void ColourCodingDialogRecordsEachDevicesNewColourOnce()
         {
             IColorCodingSettings settings = new ColorCodingSetting();
             settings.AddNode("Devices", "NONE", "Gray", 8, 128, 128, 128);

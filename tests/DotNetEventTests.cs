@@ -7,7 +7,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Job 53: a .NET object's event joined to a user function (DotNetEvent → Vee2NetEvent →
+    /// A .NET object's event joined to a user function (DotNetEvent → Vee2NetEvent →
     /// Managed2Vee.CallVeeUserFunction), as far as the engine stand-in's answers let it go (it says
     /// VEE is not running, so no user function is called). Needs the engine and Win32 stand-ins.
     /// </summary>
@@ -22,7 +22,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job53_ConnectedEventReachesManaged2VeeUntilDisconnected()
+        public void ConnectedEventReachesManaged2VeeUntilDisconnected()
         {
             var button = new Button();
             IntPtr unknown = Marshal.GetIUnknownForObject(button);

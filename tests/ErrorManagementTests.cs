@@ -15,14 +15,14 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 76 (send error report) and 77 (.NET exception → engine error text).
+    /// Sending an error report, and a .NET exception turned into the engine's error text.
     /// </summary>
     public class ErrorManagementTests
     {
         private const string c_checkSignature = "\n\nPlease check that the member exists and the signature matches";
 
         [Fact]
-        public void Job77_InvokedMembersExceptionIsReportedWithItsInnerException()
+        public void InvokedMembersExceptionIsReportedWithItsInnerException()
         {
             var thrown = new InvalidOperationException("bad state", new FormatException("bad digits"));
             string text = ErrorUtils.GetVeeErrorInfoFromDotNetException(new TargetInvocationException(thrown));
@@ -108,7 +108,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job76_ReportIsPostedWithWrappedTextAndTheDumpInBase64()
+        public void ReportIsPostedWithWrappedTextAndTheDumpInBase64()
         {
             string dump = Path.Combine(Path.GetTempPath(), "vee-report-" + Guid.NewGuid().ToString("N") + ".dmp");
             File.WriteAllBytes(dump, new byte[] { 1, 2, 3, 250 });

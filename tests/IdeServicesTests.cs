@@ -12,8 +12,8 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 8, 33, 16, 37, 40-44 and the output panes' rules (job 20's window is in
-    /// ToolWindowsTests): the IDE's services on the IDE built behind the licence; the tests play
+    /// The output panes' rules (the Output window itself is in ToolWindowsTests) and the IDE's
+    /// services on the IDE built behind the licence; the tests play
     /// the engine through their *Internal members.
     /// </summary>
     [Collection("IDE")]
@@ -33,7 +33,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job8_ErrorsAreReportedUnderMonoAndTheDumpIsNamedByTheTime()
+        public void ErrorsAreReportedUnderMonoAndTheDumpIsNamedByTheTime()
         {
             ExceptionManager.ErrorReport(new InvalidOperationException("failed"));
 
@@ -77,7 +77,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job33_StatusBarShowsMessagesAndTheEnginesRunState()
+        public void StatusBarShowsMessagesAndTheEnginesRunState()
         {
             IStatusBar statusBar = IdeFixture.Service<IStatusBar>(typeof(SStatusBar));
             statusBar.WriteStatus("Loading", StatusBarMessageImportance.Important);
@@ -90,7 +90,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job16_ViewStatusBarHidesAndShowsTheStatusBarWhileTheMessageLoopRuns()
+        public void ViewStatusBarHidesAndShowsTheStatusBarWhileTheMessageLoopRuns()
         {
             ICommandBarManager bars = IdeFixture.Service<ICommandBarManager>(typeof(SCommandBarManager));
             IStatusBar statusBar = IdeFixture.Service<IStatusBar>(typeof(SStatusBar));
@@ -120,7 +120,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job37_SettingsAreSavedAndReadBackByANewInstance()
+        public void SettingsAreSavedAndReadBackByANewInstance()
         {
             IUserSettings settings = IdeFixture.Service<IUserSettings>(typeof(SUserSettings));
             settings.Write("AppStatusBarVisible", true);
@@ -167,7 +167,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job40_AddinsBesideTheProgramAreLoadedOrReported()
+        public void AddinsBesideTheProgramAreLoadedOrReported()
         {
             string folder = Path.GetDirectoryName(typeof(AddinManager).Assembly.Location);
             string addinFile = Path.Combine(folder, "tests.addin");
@@ -194,7 +194,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job41_ObjectTemplatesAreFoundByName()
+        public void ObjectTemplatesAreFoundByName()
         {
             IVeeObjectFactory factory = IdeFixture.Service<IVeeObjectFactory>(typeof(SVeeObjectFactory));
             Assert.Contains("Formula", factory.ObjectNames);
@@ -204,7 +204,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job42_SelectionChangesReachSubscribersAndNoSolutionMeansNothingSelected()
+        public void SelectionChangesReachSubscribersAndNoSolutionMeansNothingSelected()
         {
             ITrackSelection selection = IdeFixture.Service<ITrackSelection>(typeof(STrackSelection));
             SelectionType? changed = null;
@@ -219,10 +219,10 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job43_SolutionOpensAsTheEngineOpensItWithItsNameAndModifiedFlag()
+        public void SolutionOpensAsTheEngineOpensItWithItsNameAndModifiedFlag()
         {
             IApplication application = IdeFixture.Service<IApplication>(typeof(SApplication));
-            string program = Path.Combine(m_ide.Folder, "job43.vee");
+            string program = Path.Combine(m_ide.Folder, "Opened.vee");
             File.WriteAllText(program, "");
             Assert.True(Agilent.Vee.VeerunInterop.VeerunNativeMethods.workspaceGetProgram(program, false));
             ISolution opened = null;
@@ -247,7 +247,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job44_IdleProcessingRaisesIdleOnceACall()
+        public void IdleProcessingRaisesIdleOnceACall()
         {
             IdleProcessor idle = IdeFixture.Service<IdleProcessor>(typeof(SIdleProcessor));
             int calls = 0;

@@ -13,7 +13,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 10, 14 and 19 on the main window built behind the licence: the main menu from its
+    /// The main window built behind the licence: the main menu from its
     /// definition, the customize form, and the window layouts saved, loaded and reset.
     /// </summary>
     [Collection("IDE")]
@@ -66,7 +66,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job10_MainMenuIsBuiltFromTheDefinition()
+        public void MainMenuIsBuiltFromTheDefinition()
         {
             Collection<MenuItemInfo> items;
             using (StreamReader reader = new StreamReader(typeof(AppController).Assembly.GetManifestResourceStream("MainMenu.txt")))
@@ -86,7 +86,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job14_CustomizeFormShowsOverTheMainWindowSelectsLinksHidesToolbarsAndEndsTheMode()
+        public void CustomizeFormShowsOverTheMainWindowSelectsLinksHidesToolbarsAndEndsTheMode()
         {
             DockableToolBar debug = Bars.DockableToolBars["Debug"];
             Bars.CustomizeMode = BarCustomizeMode.Default;
@@ -115,7 +115,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job19_LayoutsAreCopiedAtStartSavedForTheUserLoadedAndReset()
+        public void LayoutsAreCopiedAtStartSavedForTheUserLoadedAndReset()
         {
             DockableToolBar tools = Bars.DockableToolBars["Tools"];
             Assert.True(File.Exists(UserFile("CommandBar.config")));

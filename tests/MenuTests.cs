@@ -12,7 +12,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 9 (parse a menu definition) and 12 (menu items routed to the engine), and the
+    /// A menu definition parsed and its items routed to the engine, and the
     /// scanner's, parser's and routed commands' rules.
     /// </summary>
     public class MenuTests
@@ -23,7 +23,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job9_DefinitionGivesItsItemsSeparatorsShortcutsAndSelectors()
+        public void DefinitionGivesItsItemsSeparatorsShortcutsAndSelectors()
         {
             var items = Parse("; the file menu\n(&File (\"&New\\aCtrl+Shift+N\" new [desc \"New\"] [imageResourceName bmpFileNew])\n"
                 + "  [separator] (\"Open...\" open: \"a.vee\" [visibleWhen notRunning]) # comment\n  (E&xit exit))\n"
@@ -69,7 +69,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job12_ItemsReachTheEnginesCommandTargetWithTheirArgument()
+        public void ItemsReachTheEnginesCommandTargetWithTheirArgument()
         {
             string program = Path.GetTempFileName();
             var debug = Parse("(Debug (&Run run [desc \"Run it\"]) (\"&Open\\aCtrl+O\" open: \"" + program

@@ -12,7 +12,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 22 and 23 on the IDE built behind the licence: the Program Explorer follows the solution
+    /// On the IDE built behind the licence: the Program Explorer follows the solution
     /// and its code model as the engine raises them, and its context-menu commands follow the
     /// engine's run state.
     /// </summary>
@@ -43,7 +43,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job22_TreeShowsTheSolutionAndFollowsTheEnginesLoadsAndDeletes()
+        public void TreeShowsTheSolutionAndFollowsTheEnginesLoadsAndDeletes()
         {
             TreeView tree;
             ICodeModel model = OpenSolution(out tree);
@@ -94,7 +94,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job23_VariableCommandsActOnTheSelectedVariableOnlyWhileTheEngineIsStopped()
+        public void VariableCommandsActOnTheSelectedVariableOnlyWhileTheEngineIsStopped()
         {
             TreeView tree;
             ICodeModel model = OpenSolution(out tree);

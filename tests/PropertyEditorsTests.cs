@@ -15,7 +15,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 59-67: the property grid, the engine properties' descriptors, and their converters and
+    /// The property grid, the engine properties' descriptors, and their converters and
     /// editors; values come from the engine stand-in, which answers zeros and empty strings.
     /// </summary>
     public class PropertyEditorsTests
@@ -60,7 +60,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job59_PropertyGridOnAPanelStopsBeingCurrentWhenItLosesTheFocus()
+        public void PropertyGridOnAPanelStopsBeingCurrentWhenItLosesTheFocus()
         {
             using (Form form = new Form())
             {
@@ -86,7 +86,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job60_ProxyGivesTheGridOneDescriptorPerEnginePropertyWithItsListsNested()
+        public void ProxyGivesTheGridOneDescriptorPerEnginePropertyWithItsListsNested()
         {
             Assert.Equal(0, TypeDescriptor.GetProperties(new VeePropertyProxy((IntPtr)1)).Count);
 
@@ -115,7 +115,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job61_ColourPropertiesOfferTheEnginesColoursAndPaintTheirSwatch()
+        public void ColourPropertiesOfferTheEnginesColoursAndPaintTheirSwatch()
         {
             VeePropertyDescriptor colour = Describe(VeePropertyType.Prop_Color, "BackColor");
             VeePropertyProxy proxy = Proxy(colour);
@@ -147,7 +147,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job62_FontsShowTheirNameOrTheirWholeStyleAndOpenTheEnginesDialog()
+        public void FontsShowTheirNameOrTheirWholeStyleAndOpenTheEnginesDialog()
         {
             VeePropertyDescriptor font = Describe(VeePropertyType.Prop_Font_Allow_Resize, "Font");
             var value = (VeeFont)font.GetValue(Proxy(font));
@@ -164,7 +164,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job63_NumberFormatsSayWhatTheyFormatAndOpenTheEnginesDialogs()
+        public void NumberFormatsSayWhatTheyFormatAndOpenTheEnginesDialogs()
         {
             VeePropertyDescriptor format = Describe(VeePropertyType.Prop_NumberFormat, "Format");
             VeePropertyDescriptor record = Describe(VeePropertyType.Prop_NumberFormatRecord, "Fields");
@@ -183,7 +183,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job64_PicturesShowTheirFileAndModeAndOpenTheEnginesDialog()
+        public void PicturesShowTheirFileAndModeAndOpenTheEnginesDialog()
         {
             VeePropertyDescriptor picture = Describe(VeePropertyType.Prop_Picture, "Picture");
             object value = picture.GetValue(Proxy(picture));
@@ -197,7 +197,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job65_PairsAndComplexValuesTurnIntoTextAndBack()
+        public void PairsAndComplexValuesTurnIntoTextAndBack()
         {
             CultureInfo culture = CultureInfo.InvariantCulture;
             Func<VeePropertyType, TypeConverter> converter = type => Describe(type, "v").Converter;
@@ -232,7 +232,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job66_LineAndPointTypesConvertByNameAndArePickedFromDrawnLists()
+        public void LineAndPointTypesConvertByNameAndArePickedFromDrawnLists()
         {
             VeePropertyDescriptor line = Describe(VeePropertyType.Prop_LineType, "LineType");
             VeePropertyDescriptor point = Describe(VeePropertyType.Prop_PointType, "PointType");
@@ -259,7 +259,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job67_XyScalesAndTracesOpenTheirEditorsOnTheEnginesDisplay()
+        public void XyScalesAndTracesOpenTheirEditorsOnTheEnginesDisplay()
         {
             VeePropertyDescriptor scales = Describe(VeePropertyType.Prop_XyScales, "Scales");
             VeePropertyDescriptor traces = Describe(VeePropertyType.Prop_XyTraces, "Traces");

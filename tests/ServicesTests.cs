@@ -9,7 +9,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 45-48: the service container and the debugger, HTTP server and modal-behaviour services
+    /// The service container and the debugger, HTTP server and modal-behaviour services
     /// that it registers itself; the tests play the engine through the services' *Internal members.
     /// Needs the engine stand-in (libveerun85.so).
     /// </summary>
@@ -25,7 +25,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job45_ContainerHoldsItsOwnServicesAndHandsBackWhatIsAdded()
+        public void ContainerHoldsItsOwnServicesAndHandsBackWhatIsAdded()
         {
             ServiceManager manager = ServiceManager.Instance;
             Assert.Same(manager, ServiceManager.Instance);
@@ -50,7 +50,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job46_DebuggerDrivesTheEngineAndPassesItsRunStateChangesOn()
+        public void DebuggerDrivesTheEngineAndPassesItsRunStateChangesOn()
         {
             IDebugger debugger = Service<IDebugger>(typeof(SDebugger));
             debugger.Run();
@@ -100,7 +100,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job47_HttpServerGoesThroughTheEngineAndWebRequestsReachTheOwnersThread()
+        public void HttpServerGoesThroughTheEngineAndWebRequestsReachTheOwnersThread()
         {
             IHttpServer server = Service<IHttpServer>(typeof(SHttpServer));
             IHttpServerInternal engineSide = (IHttpServerInternal)server;
@@ -154,7 +154,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job48_ModalBehaviourChangesReachSubscribersWithTheNewState()
+        public void ModalBehaviourChangesReachSubscribersWithTheNewState()
         {
             IModalBehaviorInternal modal = Service<IModalBehaviorInternal>(typeof(SModalBehavior));
             bool? isModal = null;

@@ -16,7 +16,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 1-7 and 38: the start (stopping at the refused licence), the IDE built behind it, the
+    /// The start (stopping at the refused licence), the IDE built behind it, the
     /// command line, the first show, the title, shutdown, the display-driver site and the
     /// window placement; then the rules and branches they rest on.
     /// </summary>
@@ -66,7 +66,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job1_IdeBehindLicenceShowsMenusToolbarsStatusBarAndToolWindows_StartStopsAtLicence()
+        public void IdeBehindLicenceShowsMenusToolbarsStatusBarAndToolWindows_StartStopsAtLicence()
         {
             MainForm form = m_ide.Form;
             Assert.True(form.Visible);
@@ -92,7 +92,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job2_RunOnlyFlavorGetsTheRuntimeControllerWhichAlsoStopsAtLicence()
+        public void RunOnlyFlavorGetsTheRuntimeControllerWhichAlsoStopsAtLicence()
         {
             FieldInfo current = typeof(AppController).GetField("m_currentController", BindingFlags.Static | BindingFlags.NonPublic);
             current.SetValue(null, null);
@@ -114,7 +114,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job3_WindowOptionsAreTakenAndTheRestHandedToTheEngineWithBackslashPathsQuoted()
+        public void WindowOptionsAreTakenAndTheRestHandedToTheEngineWithBackslashPathsQuoted()
         {
             MainForm form = m_ide.Form;
             Rectangle bounds = form.Bounds;
@@ -149,7 +149,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job4_FirstShowLoadsAndRunsTheProgramWithoutBreakpoints_AutoExitClosesWhenStopped()
+        public void FirstShowLoadsAndRunsTheProgramWithoutBreakpoints_AutoExitClosesWhenStopped()
         {
             string program = Path.Combine(m_ide.Folder, "p.vee");
             File.WriteAllText(program, "");
@@ -174,7 +174,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job5_TitleShowsModifiedMarkSolutionNameRunStateAndProduct()
+        public void TitleShowsModifiedMarkSolutionNameRunStateAndProduct()
         {
             string program = Path.Combine(m_ide.Folder, "Tank Test.vee");
             File.WriteAllText(program, "");
@@ -200,7 +200,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job6_QuitRaisesClosingSavesSettingsAndLayoutsAndShutsDown()
+        public void QuitRaisesClosingSavesSettingsAndLayoutsAndShutsDown()
         {
             IApplication application = IdeFixture.Service<IApplication>(typeof(SApplication));
             IWindowManager windowManager = IdeFixture.Service<IWindowManager>(typeof(SWindowManager));
@@ -230,7 +230,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job7_DisplayDriverSiteFillsTheWindowAndNoMessageIsDiverted()
+        public void DisplayDriverSiteFillsTheWindowAndNoMessageIsDiverted()
         {
             DispDriverSite site = m_ide.Site;
             Assert.Same(m_ide.Form, site.Parent);
@@ -249,7 +249,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job38_SavedPlacementIsRestoredOnlyWhenItLiesOnOneScreen()
+        public void SavedPlacementIsRestoredOnlyWhenItLiesOnOneScreen()
         {
             MainForm form = m_ide.Form;
             Rectangle bounds = form.Bounds;

@@ -16,7 +16,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 18, 20, 21 and 24-32 on the IDE built behind the licence: each tool window as
+    /// On the IDE built behind the licence: each tool window as
     /// CreateToolWindows joins it to its presenter and service; the tests play the engine on the
     /// service and read what the window shows.
     /// </summary>
@@ -59,7 +59,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job18_WindowManagerMakesDockableWindowsRaisesTheirEventsAndHidesThemWhileRunning()
+        public void WindowManagerMakesDockableWindowsRaisesTheirEventsAndHidesThemWhileRunning()
         {
             using (Form form = new Form())
             {
@@ -97,7 +97,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job20_OutputWindowShowsTheActivePanesLinesAndSwitchesPanes()
+        public void OutputWindowShowsTheActivePanesLinesAndSwitchesPanes()
         {
             IOutputWindow output = IdeFixture.Service<IOutputWindow>(typeof(SOutputWindow));
             object view = View<object>(ToolWindowId.OutputWindow, "m_outputWindowView");
@@ -128,7 +128,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job21_PropertiesWindowShowsAContextsPropertiesUntilTheSolutionCloses()
+        public void PropertiesWindowShowsAContextsPropertiesUntilTheSolutionCloses()
         {
             object view = View<object>(ToolWindowId.PropertyGridWindow, "m_propertyGridView");
             ComboBox objects = Field<ComboBox>(view, "m_comboBox");
@@ -149,7 +149,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job24_WatchWindowsShowWhatTheEngineAddsAndUpdates_AnEditTheEngineRefusesIsNotKept()
+        public void WatchWindowsShowWhatTheEngineAddsAndUpdates_AnEditTheEngineRefusesIsNotKept()
         {
             IWatchWindowInternal watch = IdeFixture.Service<IWatchWindowInternal>(typeof(SWatchWindowInternal));
             VeeTreeGridView globals = ((WatchWindowPresenter)Presenter(ToolWindowId.GlobalWatchWindow)).TreeGridView;
@@ -170,7 +170,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job25_CallStackShowsTheFramesTheEngineSendsAndMarksTheChosenOne()
+        public void CallStackShowsTheFramesTheEngineSendsAndMarksTheChosenOne()
         {
             ICallStackWindow callStack = IdeFixture.Service<ICallStackWindow>(typeof(SCallStackWindow));
             object view = View<object>(ToolWindowId.CallStackWindow, "m_callStackWindowView");
@@ -189,7 +189,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job26_FindResultsShowWhatTheEngineFoundAndClear()
+        public void FindResultsShowWhatTheEngineFoundAndClear()
         {
             IFindResultsInternal find = IdeFixture.Service<IFindResultsInternal>(typeof(SFindResultsInternal));
             object view = View<object>(ToolWindowId.FindResultsWindow, "m_findResultsView");
@@ -216,7 +216,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job27_BrowserShowsTheEnginesCategoriesFunctionsAndDescription()
+        public void BrowserShowsTheEnginesCategoriesFunctionsAndDescription()
         {
             IFOBInternal fob = IdeFixture.Service<IFOBInternal>(typeof(SFOBInternal));
             object view = View<object>(ToolWindowId.FOBWindow, "m_fobWindowControl");
@@ -270,7 +270,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job28_InstrumentManagerKeepsTheEnginesTreeOfInterfacesAndInstruments()
+        public void InstrumentManagerKeepsTheEnginesTreeOfInterfacesAndInstruments()
         {
             IInstrumentManagerInternal im = IdeFixture.Service<IInstrumentManagerInternal>(typeof(SInstrumentManagerInternal));
             object view = View<object>(ToolWindowId.InstrumentManagerWindow, "m_currentInstrumentManagerView");
@@ -296,7 +296,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job29_RuntimeInstrumentManagerDialogFillsItsTreeWhenShown()
+        public void RuntimeInstrumentManagerDialogFillsItsTreeWhenShown()
         {
             object ideService = IdeFixture.Service<object>(typeof(SInstrumentManagerInternal));
             ServiceManager.Instance.RemoveService(typeof(SInstrumentManagerInternal));
@@ -320,7 +320,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job30_MiniMapIsShownAndClosedAsTheEngineAsks()
+        public void MiniMapIsShownAndClosedAsTheEngineAsks()
         {
             IDockableMiniMapInternal miniMap = IdeFixture.Service<IDockableMiniMapInternal>(typeof(SDockableMiniMapInternal));
             IToolWindow window = IdeFixture.Service<IWindowManager>(typeof(SWindowManager)).GetToolWindow(ToolWindowId.DockableMiniMapWindow);
@@ -332,7 +332,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job31_ProfilerShowsTheEnginesRowsAndItsButtonsFollowProfiling()
+        public void ProfilerShowsTheEnginesRowsAndItsButtonsFollowProfiling()
         {
             IProfilerInternal profiler = IdeFixture.Service<IProfilerInternal>(typeof(SProfilerInternal));
             ProfilerWindowControl view = View<ProfilerWindowControl>(ToolWindowId.ProfilerWindow, "m_profilerWindowView");
@@ -358,7 +358,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job32_BusMonitorCommandIsOnTheToolsToolbarAndPlacesTheMonitor()
+        public void BusMonitorCommandIsOnTheToolsToolbarAndPlacesTheMonitor()
         {
             ICommandBarManager bars = IdeFixture.Service<ICommandBarManager>(typeof(SCommandBarManager));
             Assert.Contains(bars.Toolbars["Tools"].CommandLinks.Cast<ICommandLink>(), l => l.Command.FullName == "IO.BusMonitor");

@@ -12,7 +12,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 54-58: the controls that the engine places on its panels, created and shown on a form
+    /// The controls that the engine places on its panels, created and shown on a form
     /// under Xvfb, with the engine stand-in answering.
     /// </summary>
     public class UIControlsTests
@@ -47,7 +47,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job54_FormulaBoxKeepsTypedTextColoursItsTokensAndAnswersItsTriggers()
+        public void FormulaBoxKeepsTypedTextColoursItsTokensAndAnswersItsTriggers()
         {
             using (Form form = new Form())
             {
@@ -72,7 +72,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job55_TextBoxFollowsItsStyleKeepsTypedTextAndLeavesTabsToThePanel()
+        public void TextBoxFollowsItsStyleKeepsTypedTextAndLeavesTabsToThePanel()
         {
             using (Form form = new Form())
             {
@@ -100,7 +100,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job56_TransactionListStartsWithTheDefaultLineAndEditsAroundIt()
+        public void TransactionListStartsWithTheDefaultLineAndEditsAroundIt()
         {
             using (Form form = new Form())
             {
@@ -135,7 +135,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job57_EnumComboBoxTakesItsPlaceAndOffersOnlyItsItems()
+        public void EnumComboBoxTakesItsPlaceAndOffersOnlyItsItems()
         {
             using (Form form = new Form())
             {
@@ -153,7 +153,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job58_TraceEditorsShowTheEnginesTraceAndLockItWhenReadOnly()
+        public void TraceEditorsShowTheEnginesTraceAndLockItWhenReadOnly()
         {
             IntPtr display = (IntPtr)1;
             IntPtr trace = VeerunNativeMethods.xyDisplayGetTraceAt(display, 0);

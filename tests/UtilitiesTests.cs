@@ -16,7 +16,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Jobs 71-73, 75 and 78: compressed program files, relative paths, instrument-sample snippet
+    /// Compressed program files, relative paths, instrument-sample snippet
     /// validation, process statistics and tree-view capture (Windows Forms under Xvfb).
     /// </summary>
     public class UtilitiesTests
@@ -24,7 +24,7 @@ namespace Agilent.Vee.Tests
         private const string c_snippetSchema = "Agilent.Vee.InstrumentSampleFinder.InstrSampleSnippet";
 
         [Fact]
-        public void Job71_ProgramsGoThroughVeeZipUnderTheirOwnHeaderAndComeBackTheSame()
+        public void ProgramsGoThroughVeeZipUnderTheirOwnHeaderAndComeBackTheSame()
         {
             byte[] program = Encoding.ASCII.GetBytes(string.Concat(Enumerable.Repeat("(device 1 (name \"Formula\"))\n", 200)));
             var file = new MemoryStream();
@@ -47,7 +47,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job72_RelativePathsClimbToTheSharedFolderAndOtherDrivesStayWhole()
+        public void RelativePathsClimbToTheSharedFolderAndOtherDrivesStayWhole()
         {
             var dialog = new ModernFileDialog();
             Assert.Equal(@"..\c\f.txt", dialog.ComputeRelativePath(@"C:\a\b", @"C:\a\c\f.txt"));
@@ -78,7 +78,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job73_SnippetsAreCheckedForTheirRootNamespaceAndShape()
+        public void SnippetsAreCheckedForTheirRootNamespaceAndShape()
         {
             string ns = new SchemaValidator(c_snippetSchema).RootNamespaceName;
             const string body = "<Title>Measure DC volts</Title><Instrument model=\"34401A\" interface=\"GPIB\"/><File>dcv.vee</File>";
@@ -110,7 +110,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job75_StatisticsLogANewPeakAndForcedLinesByCountByIntervalOrOnRequest()
+        public void StatisticsLogANewPeakAndForcedLinesByCountByIntervalOrOnRequest()
         {
             TextWriter error = Console.Error, output = Console.Out;
             var log = new StringWriter();
@@ -154,7 +154,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job78_TreeViewIsCapturedWholeAndTheControlIsPutBack()
+        public void TreeViewIsCapturedWholeAndTheControlIsPutBack()
         {
             using (Form form = new Form())
             {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Agilent.Vee.Tests
 {
     /// <summary>
-    /// Job 52: the VEE .NET AppDomain that Vee2NetWrapper hosts Vee2Net in. Needs the engine
+    /// The VEE .NET AppDomain that Vee2NetWrapper hosts Vee2Net in. Needs the engine
     /// stand-in (libveerun85.so) and the Win32 stand-in, and MONO_PATH on the output folder (test.sh),
     /// where the new domain, rooted at its empty cache folder, finds the program's assemblies.
     /// </summary>
@@ -24,7 +24,7 @@ namespace Agilent.Vee.Tests
         }
 
         [Fact]
-        public void Job52_Vee2NetLivesInItsOwnDomainOverAFreshCacheUntilReleased()
+        public void Vee2NetLivesInItsOwnDomainOverAFreshCacheUntilReleased()
         {
             string programs = VeeProgramsFolder();
             string cache = Path.Combine(programs, "Cache");
