@@ -86,8 +86,7 @@ namespace Agilent.Vee.Ide.Services
                 // The native flavor integer is mapped to the managed enum by VeeConstants; the
                 // mapping of unknown values is decided there.
                 int val = VeerunNativeMethods.appGetVeeFlavor();
-                ProductEdition retVal = VeeConstants.ConvertIntToProductEdition(val);
-                return retVal;
+                return VeeConstants.ConvertIntToProductEdition(val);
             }
         }
 

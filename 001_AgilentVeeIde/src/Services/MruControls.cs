@@ -126,8 +126,7 @@ namespace Agilent.Vee.Ide.Services
     private string GetControlNameForComparison(string controlname)
     {
       //control names are case insensitive
-      string result = controlname.ToLowerInvariant();
-      return result;
+      return controlname.ToLowerInvariant();
     }
   }
 

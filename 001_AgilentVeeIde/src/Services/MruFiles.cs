@@ -207,8 +207,7 @@ namespace Agilent.Vee.Ide.Services
     //File names are case-insensitive for comparison purposes
     private string GetFilenameForComparison(string filename)
     {
-      string result = filename.ToLowerInvariant();
-      return result;
+      return filename.ToLowerInvariant();
     }
 
     /// <summary>

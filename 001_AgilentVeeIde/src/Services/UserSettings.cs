@@ -406,8 +406,7 @@ namespace Agilent.Vee.Ide.Services
             // The variable name is VEEHOME followed by the major version, for example VEEHOME9.3
             // when the version string is "9.3".
             string env = String.Format("VEEHOME{0}", ProductInfo.MajorVersionString);
-            string veehome = Environment.GetEnvironmentVariable(env);
-            return veehome;
+            return Environment.GetEnvironmentVariable(env);
         }
 
         /// <summary>

@@ -1956,8 +1956,7 @@ namespace Agilent.Vee.Ide.ToolWindows
             {
                 return null;
             }
-            IUserFunction uf = c as IUserFunction;
-            return uf;
+            return c as IUserFunction;
         }
 
         private void PopulateEventHandlerInternal(ProgramExplorerTreeNode handlerNode, String variableName, ProgramExplorerTreeNode targetNode, Boolean init)

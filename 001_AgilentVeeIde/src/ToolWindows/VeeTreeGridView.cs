@@ -143,8 +143,7 @@ namespace Agilent.Vee.Ide.ToolWindows
             TreeNode[] nodesRtn = v.Nodes.Find(nodeName, false);
             if (nodesRtn.Length > 0)
             {
-                VeeTreeNode vnRtn = (VeeTreeNode)nodesRtn[0];
-                return vnRtn;
+                return (VeeTreeNode)nodesRtn[0];
             }
             return null;
         }
@@ -305,8 +304,7 @@ namespace Agilent.Vee.Ide.ToolWindows
 
         internal bool SetNodeValueLimits(VeeTreeNode modifiedNode)
         {
-            bool isLimited = VeerunNativeMethods.WatchWindowSetValueLimits(modifiedNode.FullPath, modifiedNode.TreeView.PathSeparator, modifiedNode.Name, WindowTab);
-            return isLimited;
+            return VeerunNativeMethods.WatchWindowSetValueLimits(modifiedNode.FullPath, modifiedNode.TreeView.PathSeparator, modifiedNode.Name, WindowTab);
         }
 
         /// <summary>

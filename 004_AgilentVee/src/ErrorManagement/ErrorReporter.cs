@@ -178,8 +178,7 @@ namespace Agilent.Vee.ErrorManagement
 				}
 			}
 			sb.Append("\r\n");
-			String returnVal = sb.ToString();
-			return returnVal;
+			return sb.ToString();
 		}
 	}
 }

@@ -103,8 +103,7 @@ namespace Agilent.Vee.ObjectProperties
                 String s1 = Convert.ToString(rVal.X);
                 String s2 = Convert.ToString(rVal.Y);
                 // Written as "x<sep> y" with a space so ConvertFrom can read it back.
-                String sVal = s1 + separator + " " + s2;
-                return sVal;
+                return s1 + separator + " " + s2;
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -151,8 +150,7 @@ namespace Agilent.Vee.ObjectProperties
             int x = (int)obj;
             obj = propertyValues["Y"];
             int y = (int)obj;
-            Vee2Int32s returnVal = new Vee2Int32s(x,y);
-            return returnVal;
+            return new Vee2Int32s(x,y);
         }
     }
 

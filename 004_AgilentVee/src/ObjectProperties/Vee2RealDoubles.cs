@@ -102,8 +102,7 @@ namespace Agilent.Vee.ObjectProperties
                 String s1 = Convert.ToString(rVal.X, culture);
                 String s2 = Convert.ToString(rVal.Y, culture);
                 // Written as "x<sep> y" with a space so ConvertFrom can read it back.
-                String sVal = s1 + separator + " " + s2;
-                return sVal;
+                return s1 + separator + " " + s2;
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -151,8 +150,7 @@ namespace Agilent.Vee.ObjectProperties
             double x = (double)obj;
             obj = propertyValues["Y"];
             double y = (double)obj;
-            Vee2Real64s rVal = new Vee2Real64s(x,y);
-            return rVal;
+            return new Vee2Real64s(x,y);
         }
     }
 

@@ -137,8 +137,7 @@ namespace Agilent.Vee.ObjectProperties
                 String s2 = Convert.ToString(rVal.Imag, culture);
                 // Output is "(real<sep> imag)"; ConvertFrom trims the extra space, so the text
                 // round-trips.
-                String sVal = "(" + s1 + separator + " " + s2 + ")";
-                return sVal;
+                return "(" + s1 + separator + " " + s2 + ")";
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -185,8 +184,7 @@ namespace Agilent.Vee.ObjectProperties
             double real = (double)obj;
             obj = propertyValues["Imag"];
             double imag = (double)obj;
-            VeeComplex rVal = new VeeComplex(real, imag);
-            return rVal;
+            return new VeeComplex(real, imag);
         }
     }
 

@@ -28,8 +28,7 @@ namespace Agilent.Vee.ObjectProperties
                 // all fields are the same format info, the only difference if display formatied/unformatted
                 // so we will support both formats here
                 VeeNumberFormatRecord nfr = (VeeNumberFormatRecord)value;
-                string str = "Format Fields";
-                return str;
+                return "Format Fields";
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

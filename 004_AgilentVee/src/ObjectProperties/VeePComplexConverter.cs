@@ -212,8 +212,7 @@ namespace Agilent.Vee.ObjectProperties
       object phase = propertyValues["Phase"];
       double dPhase = (double)phase;
 
-      VeePComplex aComplex = new VeePComplex(dMag,dPhase);
-      return aComplex;
+      return new VeePComplex(dMag,dPhase);
     }
   }
 }

@@ -408,8 +408,7 @@ namespace Agilent.Vee.ObjectProperties {
             if (destinationType == typeof(string)) {
                 VeePropList vpl = (VeePropList)value;
                 // Throws if ParentDescriptor was never assigned.
-                string label = vpl.ParentDescriptor.DisplayName;
-                return label;
+                return vpl.ParentDescriptor.DisplayName;
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

@@ -57,8 +57,7 @@ namespace Agilent.Vee.ObjectProperties
             if (destinationType == typeof(string))
             {
                 VeeXyTraces v = (VeeXyTraces)value;
-                string s = "X, Y Traces Properties";
-                return s;
+                return "X, Y Traces Properties";
             }
 
             return base.ConvertTo(context, culture, value, destinationType);

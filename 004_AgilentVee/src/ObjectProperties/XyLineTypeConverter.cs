@@ -44,8 +44,7 @@ namespace Agilent.Vee.ObjectProperties  {
                 string s = (string)value;
                 // Unknown text falls back to Solid, so conversion from string never fails.
                 XyLineTypeEnum lineType = XyLineTypeForString(s);
-                int retVal = IndexForXyLineType(lineType);
-                return retVal;
+                return IndexForXyLineType(lineType);
             }
             return base.ConvertFrom(context, culture, value);
         }
@@ -54,8 +53,7 @@ namespace Agilent.Vee.ObjectProperties  {
             if (destinationType == typeof(string)) {
                 int index = (int)value;
                 XyLineTypeEnum lineType = XyLineTypeForIndex(index);
-                string retVal = StringForXyLineType(lineType);
-                return retVal;
+                return StringForXyLineType(lineType);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -68,15 +66,13 @@ namespace Agilent.Vee.ObjectProperties  {
                 return XyLineTypeEnum.LINE_SOLID;
             }
 
-            XyLineTypeEnum ret = (XyLineTypeEnum)enumVal;
-            return ret;
+            return (XyLineTypeEnum)enumVal;
         }
 
         internal static int IndexForXyLineType(XyLineTypeEnum lineType) {
             int enumVal = (int)lineType;
             // Inverse of XyLineTypeForIndex: LINE_SOLID gives 0.
-            int index = enumVal - lineTypeMinVal;
-            return index;
+            return enumVal - lineTypeMinVal;
         }
 
         internal static DashStyle DashStyleForXyLineType(XyLineTypeEnum lineType) {

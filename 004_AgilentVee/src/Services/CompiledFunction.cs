@@ -63,8 +63,7 @@ namespace Agilent.Vee.Services
             get
             {
                 // The native name is read as an ANSI C string; a null pointer gives a null name.
-                String name = Marshal.PtrToStringAnsi(VeerunNativeMethods.compiledFunctionName(m_functionPtr));
-                return name;
+                return Marshal.PtrToStringAnsi(VeerunNativeMethods.compiledFunctionName(m_functionPtr));
             }
         }
 

@@ -30,8 +30,7 @@ namespace Agilent.Vee.Services
             get 
             {
                 // This reads the native name pointer as an ANSI string.
-                String name = Marshal.PtrToStringAnsi(VeerunNativeMethods.remoteFunctionName(m_functionPtr));
-                return name;	
+                return Marshal.PtrToStringAnsi(VeerunNativeMethods.remoteFunctionName(m_functionPtr));
             }		
         }
         #region IFunction Members
@@ -60,8 +59,7 @@ namespace Agilent.Vee.Services
         {
             get
             {
-                String name = Marshal.PtrToStringAnsi(VeerunNativeMethods.remoteFunctionName(m_functionPtr));
-                return name;
+                return Marshal.PtrToStringAnsi(VeerunNativeMethods.remoteFunctionName(m_functionPtr));
             }
         }
 

@@ -34,8 +34,7 @@ namespace Agilent.Vee.Services
             int length = VeerunNativeMethods.ufInputTermListStrlen(ptr);
             StringBuilder buffer = new StringBuilder(length);
             VeerunNativeMethods.ufInputTermList(ptr, buffer, length);
-            string termNames = buffer.ToString();
-            return termNames;
+            return buffer.ToString();
         }
  
         #region IFunction Members
@@ -90,8 +89,7 @@ namespace Agilent.Vee.Services
                     // Library functions are called with the name of the library as a prefix
                     string libraryImportedName = ((ILibrary)m_userFunctionLibrary).Name;
                     // For example, library "Lib" and function "Scale" give "Lib.Scale".
-                    string libraryPrefixedName = libraryImportedName + "." + functionName;
-                    return libraryPrefixedName;
+                    return libraryImportedName + "." + functionName;
                 }
                 return functionName;
             }
@@ -104,8 +102,7 @@ namespace Agilent.Vee.Services
                 // For example, "Lib.Scale" with input terms "A, B" gives "Lib.Scale(A, B)".
                 string callingName = ((IFunction)this).CallingName;
                 string inputTermNames = InputTermNames();
-                string functionCall = callingName + "(" + inputTermNames + ")";
-                return functionCall;
+                return callingName + "(" + inputTermNames + ")";
             }
         }
 

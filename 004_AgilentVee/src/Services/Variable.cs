@@ -91,8 +91,7 @@ namespace Agilent.Vee.Services
         {
             get
             {
-                ReadOnlyCollection<IUserFunction> functions = new ReadOnlyCollection<IUserFunction>(m_eventHandlers);
-                return functions;
+                return new ReadOnlyCollection<IUserFunction>(m_eventHandlers);
             }
         }
 

@@ -33,8 +33,7 @@ namespace Agilent.Vee.Services
                 int length = VeerunNativeMethods.nportFullNameStrlen(nPortDevicePtr);
                 StringBuilder buffer = new StringBuilder(length);
                 VeerunNativeMethods.nportFullName(nPortDevicePtr, buffer, length);
-                string veeObjectName = buffer.ToString();
-                return veeObjectName;
+                return buffer.ToString();
             }
         }
 

@@ -88,8 +88,7 @@ namespace Agilent.Vee.UIControls
                 }
                 StringBuilder text = new StringBuilder(str_length + 1);
                 Win32NativeMethods.GetWindowText(this.Handle, text, str_length + 1);
-                string tempStr = text.ToString();
-                return tempStr;
+                return text.ToString();
             }
         }
 
