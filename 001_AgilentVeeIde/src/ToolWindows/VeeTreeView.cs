@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using Agilent.Vee.SharedTypesEng;
 
 namespace Agilent.Vee.Ide.ToolWindows
 {
@@ -1094,18 +1095,18 @@ namespace Agilent.Vee.Ide.ToolWindows
                 if (m_selectedNodes.Count == 1)
                 {
                     int tabIndex = m_parentVeeTreeGrid.WindowTab;
-                    switch (tabIndex)
+                    switch ((WatchWindowsEnum)tabIndex)
                     {
-                        case 0:
+                        case WatchWindowsEnum.Global:
                             if (m_selectedNodes[0].TreeView != null)
                             {
                                 msg = m_selectedNodes[0].FullPath;
                             }
                             break;
-                        case 1:
+                        case WatchWindowsEnum.Local:
                             msg = "Local to context variables";
                             break;
-                        case 2:
+                        case WatchWindowsEnum.Terminal:
                             if (m_selectedNodes[0].TreeView != null)
                             {
                                 string fullpath = m_selectedNodes[0].FullPath;
@@ -1138,7 +1139,7 @@ namespace Agilent.Vee.Ide.ToolWindows
                                 }
                             }
                             break;
-                        case 3:
+                        case WatchWindowsEnum.Variable:
                             msg = "To add a variable to watch, double-click and type in the name field, or use the Variable context menu, or the Program Explorer context menu";
                             break;
                     }
@@ -1150,18 +1151,18 @@ namespace Agilent.Vee.Ide.ToolWindows
             }
             else
             {
-                switch (m_parentVeeTreeGrid.WindowTab)
+                switch ((WatchWindowsEnum)m_parentVeeTreeGrid.WindowTab)
                 {
-                    case 0:
+                    case WatchWindowsEnum.Global:
                         msg = "Global and local to library variables";
                         break;
-                    case 1:
+                    case WatchWindowsEnum.Local:
                         msg = "Local to context variables";
                         break;
-                    case 2:
+                    case WatchWindowsEnum.Terminal:
                         msg = "Output and input terminals";
                         break;
-                    case 3:
+                    case WatchWindowsEnum.Variable:
                         msg = "To add a variable to watch, double-click and type in the name field, or use the Variable context menu, or the Program Explorer context menu";
                         break;
                 }
