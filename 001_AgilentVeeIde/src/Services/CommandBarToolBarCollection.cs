@@ -70,17 +70,16 @@ namespace Agilent.Vee.Ide.Services
         /// <returns>A reference to the newly removed <see cref='ICommandBarToolBar'/>.</returns>
         ICommandBarToolBar ICommandBarToolBarCollection.RemoveToolBar(string name)
         {
-            // An unknown name returns null. The main menu key is refused here, as in the
-            // indexer.
-            aBar.DockableToolBar toolBar = m_actiproToolbars[name];
-            if (toolBar == null || toolBar.Key == m_mainMenuKey || !(toolBar is ICommandBarToolBar))
+            // The indexer gives null for an unknown name, the main menu and bars not created by
+            // this wrapper, so none of those is removed.
+            ICommandBarToolBar toolBar = ((ICommandBarToolBarCollection)this)[name];
+            if (toolBar == null)
             {
                 return null;
             }
 
-            m_actiproToolbars.Remove(toolBar);
-            // Bars that are not ICommandBarToolBar were refused above, so this cast is safe.
-            return (ICommandBarToolBar)toolBar;
+            m_actiproToolbars.Remove((aBar.DockableToolBar)toolBar);
+            return toolBar;
         }
 
         #region IEnumerable<ICommandBarToolBar> Members
