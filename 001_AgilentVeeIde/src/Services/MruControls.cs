@@ -23,6 +23,9 @@ namespace Agilent.Vee.Ide.Services
 
     private List<string> m_controlNames;
     private string m_category;
+    /// <summary>
+    /// Every expander that Add has put a link under, so RemoveAll empties the submenus too.
+    /// </summary>
     private List<ICommandExpanderButton> m_usedExpanderButtons = new List<ICommandExpanderButton>();
 
     public MruControls(ICommandBarManager commandBarManager, string category)
@@ -64,14 +67,10 @@ namespace Agilent.Vee.Ide.Services
     /// </summary>
     public void RemoveAll()
     {
-      int count = m_controlsCommandExpanderButton.CommandLinks.Count;
-      for (int i = count - 1; i >= 0; i--)
-      {
-        m_controlsCommandExpanderButton.CommandLinks.RemoveAt(i);
-      }
       foreach (ICommandExpanderButton expander in m_usedExpanderButtons)
       {
-        for (int i = expander.CommandLinks.Count - 1; i >= 0; i--)
+        int count = expander.CommandLinks.Count;
+        for (int i = count - 1; i >= 0; i--)
         {
           expander.CommandLinks.RemoveAt(i);
         }
