@@ -7,7 +7,7 @@
  * window system here, so the message, focus, keyboard and device-context functions answer
  * neutrally: nothing is sent, no key is down, and a device context has 96 dots per inch and no
  * mapping (MM_TEXT). CreateCompatibleBitmap makes a real bitmap, in the form that Mono's
- * System.Drawing takes for an HBITMAP (a GDI+ bitmap of libgdiplus).
+ * System.Drawing takes for an HBITMAP (a GDI+ bitmap of libgdiplus), and DeleteObject frees it.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -144,4 +144,13 @@ void *CreateCompatibleBitmap(void *hDC, int width, int height)
     if (!create || width <= 0 || height <= 0 || create(width, height, 0, c_pixelFormat32bppRgb, NULL, &bitmap) != 0)
         return NULL;
     return bitmap;
+}
+
+/* Frees a bitmap that CreateCompatibleBitmap made; FALSE for NULL or when libgdiplus is missing. */
+int DeleteObject(void *hObject)
+{
+    typedef int (*DisposeImage)(void *);
+    void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
+    DisposeImage dispose = gdiplus ? (DisposeImage)dlsym(gdiplus, "GdipDisposeImage") : NULL;
+    return hObject != NULL && dispose != NULL && dispose(hObject) == 0;
 }

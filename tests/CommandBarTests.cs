@@ -86,6 +86,17 @@ namespace Agilent.Vee.Tests
             hello.KeyBinding = Keys.F7;
             hello.KeyBinding = Keys.F8;
             Assert.Equal(Keys.F8, hello.KeyBinding);
+
+            ICommandButton find = new ProgramExplorerDocumentFindCommand("Tests", "Find", "Find");
+            manager.Commands.AddButtonCommand(find);
+            Assert.True(manager.Commands.Contains("Tests.Find"));
+            manager.Commands.Remove(find);
+            Assert.False(manager.Commands.Contains("Tests.Find"));
+
+            ICommandPopupButton generate = manager.Commands.AddPopupButtonCommand("Tests", "Generate", "Generate");
+            ICommandLinkPopupButton generateLink = (ICommandLinkPopupButton)((BarCommand)generate).CreateCommandLink();
+            generateLink.CommandLinks.AddCommandLink(hello);
+            Assert.Equal(1, generateLink.CommandLinks.Count);
         }
 
         [Fact]

@@ -122,6 +122,7 @@ namespace Agilent.Vee.Tests
             Assert.IsType<VeeColorConverter>(colour.Converter);
             Assert.Equal(0, colour.GetValue(proxy));
             Assert.Equal(0, colour.Converter.ConvertFrom("Red"));
+            Assert.Equal("", colour.Converter.ConvertToString(null));
 
             VeeColorControl shown = null;
             var site = new GridSite(proxy, colour, control => shown = (VeeColorControl)control);
@@ -133,6 +134,8 @@ namespace Agilent.Vee.Tests
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
                 graphics.Clear(Color.White);
+                new VeeColorEditor().PaintValue(new PaintValueEventArgs(site, -1, graphics, new Rectangle(0, 0, 4, 4)));
+                Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(1, 1).ToArgb());
                 new VeeColorEditor().PaintValue(new PaintValueEventArgs(site, 0, graphics, new Rectangle(0, 0, 4, 4)));
                 Assert.Equal(Color.FromArgb(0, 0, 0).ToArgb(), bitmap.GetPixel(1, 1).ToArgb());
             }

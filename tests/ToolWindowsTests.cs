@@ -83,6 +83,8 @@ namespace Agilent.Vee.Tests
                 Assert.True(label.Visible && window.State != ToolWindowState.Closed);
                 window.DockTo(ToolWindowDockTarget.MdiInterface, ToolWindowDockPosition.LeftOuter);
                 Assert.Equal(ToolWindowState.DockedLeft, window.State);
+                window.DockTo(ToolWindowDockTarget.MdiInterface, ToolWindowDockPosition.BottomOuter);
+                Assert.Equal(ToolWindowState.DockableInsideHost, window.State);
                 window.Close();
                 Assert.NotEqual(ToolWindowState.Closed, window.State);
                 veto = false;

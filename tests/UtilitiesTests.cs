@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Specialized;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -177,6 +179,17 @@ namespace Agilent.Vee.Tests
                 Assert.Equal(DockStyle.Fill, tree.Dock);
                 Assert.Equal(BorderStyle.FixedSingle, tree.BorderStyle);
                 Assert.True(tree.Scrollable);
+
+                // A page with a header note: the first tile is as wide as the margins, and the next
+                // one starts there.
+                typeof(PrintTreeViewUtil).GetField("m_headerString", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(util, "Note");
+                using (var page = new Bitmap(100, 400))
+                using (Graphics graphics = Graphics.FromImage(page))
+                {
+                    typeof(PrintTreeViewUtil).GetMethod("printDocument_PrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(util,
+                        new object[] { null, new PrintPageEventArgs(graphics, new Rectangle(10, 10, 20, 300), new Rectangle(0, 0, 100, 400), null) });
+                }
+                Assert.Equal(20, info.PrintLastPosition.X);
 
                 string path = util.GetImageFilePath();
                 try

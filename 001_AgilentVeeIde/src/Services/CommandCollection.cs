@@ -69,10 +69,18 @@ namespace Agilent.Vee.Ide.Services
         /// <param name="command">The command to remove.</param>
         public void Remove(ICommand command)
         {
-            // This cast throws InvalidCastException for an ICommand that is not a BarCommand, for
-            // example the ICommandButton handed to AddButtonCommand, which is stored inside a
-            // wrapper.
-            m_actiproCommands.Remove((aBar.BarCommand)command);
+            // The ICommandButton handed to AddButtonCommand is stored inside a wrapper, so that
+            // wrapper is the entry removed.
+            aBar.BarCommand barCommand = command as aBar.BarCommand;
+            foreach (aBar.BarCommand candidate in m_actiproCommands)
+            {
+                CustomICommandButtonImplWrapper wrapper = candidate as CustomICommandButtonImplWrapper;
+                if (barCommand == null && wrapper != null && wrapper.WrappedObject == command)
+                {
+                    barCommand = wrapper;
+                }
+            }
+            m_actiproCommands.Remove(barCommand);
         }
 
         /// <summary>

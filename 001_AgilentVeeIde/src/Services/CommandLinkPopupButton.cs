@@ -11,7 +11,7 @@ namespace Agilent.Vee.Ide.Services
 		private CommandLinkCollection m_commandLinks;
 
 		public CommandLinkPopupButton(BarPopupButtonCommand barPopupButtonCommand)
-			: base(barPopupButtonCommand)
+			: this(barPopupButtonCommand, new CommandCollection(barPopupButtonCommand.BarManager.Commands))
 		{
 		}
 

@@ -116,7 +116,8 @@ namespace Agilent.Vee.Ide.Services
 		{
 			get
 			{
-				// Only five Actipro states are mapped; any other state throws.
+				// A window docked to the top or bottom is docked inside the host; any other
+				// unmapped state throws.
 				ActiproSoftware.UIStudio.Dock.ToolWindowState state = this.m_toolWindowImpl.State;
 				switch(state)
 				{
@@ -130,6 +131,9 @@ namespace Agilent.Vee.Ide.Services
 						return Agilent.Vee.ObjectModel.ToolWindowState.Closed;
 					case ActiproSoftware.UIStudio.Dock.ToolWindowState.DockedRight:
 						return Agilent.Vee.ObjectModel.ToolWindowState.DockedRight;
+					case ActiproSoftware.UIStudio.Dock.ToolWindowState.DockedTop:
+					case ActiproSoftware.UIStudio.Dock.ToolWindowState.DockedBottom:
+						return Agilent.Vee.ObjectModel.ToolWindowState.DockableInsideHost;
 					default:
 						throw new System.NotImplementedException("Unknown ToolWindow state");
 				}

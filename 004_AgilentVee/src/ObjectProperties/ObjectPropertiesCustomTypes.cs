@@ -54,7 +54,9 @@ namespace Agilent.Vee.ObjectProperties
 
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
         {
-            if (destinationType == typeof(String))
+            // A null value (no colour chosen) goes to the base converter, which gives an empty
+            // string.
+            if (destinationType == typeof(String) && value != null)
             {
                 int colorIndex = (int)value;
                 // First call with a null buffer and zero length only asks for the required buffer
@@ -380,7 +382,8 @@ namespace Agilent.Vee.ObjectProperties
         /// </summary>
         public override void PaintValue(PaintValueEventArgs e)
         {
-            if (e.Value == null)
+            // No value, or no colour defined (-1), has no swatch.
+            if (e.Value == null || (int)e.Value == c_noColorDefined)
                 return;
             short red, green, blue;
             int colorIndex = (int)(e.Value);

@@ -42,6 +42,9 @@ namespace Agilent.Vee.Win32Interop
         [DllImport("gdi32.dll")]
         public static extern IntPtr CreateCompatibleBitmap( IntPtr hDC,int width, int height );
 
+        [DllImport("gdi32.dll")]
+        public static extern bool DeleteObject( IntPtr hObject );
+
         #endregion
 
 

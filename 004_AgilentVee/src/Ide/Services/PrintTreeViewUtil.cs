@@ -138,7 +138,7 @@ namespace Agilent.Vee.Ide.Services
                 }
 
                 sourceRectangle = new Rectangle(m_treeViewInfo.PrintLastPosition,
-                                        new Size(e.MarginBounds.Right, e.MarginBounds.Bottom - (int)point.Y));
+                                        new Size(e.MarginBounds.Width, e.MarginBounds.Bottom - (int)point.Y));
                 // The image starts 8 units below the last text line, and its height shrinks by the
                 // same amount.
                 destinationRectangle = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y + ((int)point.Y - pageTop + 8),
@@ -274,6 +274,8 @@ namespace Agilent.Vee.Ide.Services
             finally
             {
                 imgBrush.Dispose();
+                // Image.FromHbitmap made its own copy, so the bitmap handle is freed here.
+                Win32NativeMethods.DeleteObject(bitmapPtr);
                 imgGraphics.Dispose();
                 // The control's settings are restored even when the capture fails.
                 this.ResetTreeViewInfo();
