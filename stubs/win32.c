@@ -133,13 +133,19 @@ int SetMapMode(void *hDC, int nMapMode) { return c_mmText; }
 /* MM_TEXT maps logical to device units one to one, so the points stay as they are. */
 int LPtoDP(void *hDC, void *lpPoints, int nCount) { return 1; }
 
+/* A function of libgdiplus by name, or NULL when the library or the function is missing. */
+static void *gdiplusFunction(const char *name)
+{
+    void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
+    return gdiplus ? dlsym(gdiplus, name) : NULL;
+}
+
 /* A screen-compatible (32 bits per pixel) bitmap of the size asked for; Image.FromHbitmap under
    Mono copies it. NULL when the size is empty or libgdiplus cannot make it. */
 void *CreateCompatibleBitmap(void *hDC, int width, int height)
 {
     typedef int (*CreateBitmapFromScan0)(int, int, int, int, void *, void **);
-    void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
-    CreateBitmapFromScan0 create = gdiplus ? (CreateBitmapFromScan0)dlsym(gdiplus, "GdipCreateBitmapFromScan0") : NULL;
+    CreateBitmapFromScan0 create = (CreateBitmapFromScan0)gdiplusFunction("GdipCreateBitmapFromScan0");
     void *bitmap = NULL;
     if (!create || width <= 0 || height <= 0 || create(width, height, 0, c_pixelFormat32bppRgb, NULL, &bitmap) != 0)
         return NULL;
@@ -150,7 +156,6 @@ void *CreateCompatibleBitmap(void *hDC, int width, int height)
 int DeleteObject(void *hObject)
 {
     typedef int (*DisposeImage)(void *);
-    void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
-    DisposeImage dispose = gdiplus ? (DisposeImage)dlsym(gdiplus, "GdipDisposeImage") : NULL;
+    DisposeImage dispose = (DisposeImage)gdiplusFunction("GdipDisposeImage");
     return hObject != NULL && dispose != NULL && dispose(hObject) == 0;
 }
